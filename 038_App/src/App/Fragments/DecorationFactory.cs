@@ -22,9 +22,9 @@ namespace App.Fragments
 
         private static readonly DecorationFactory instance = new DecorationFactory();
 
-        public static DecorationFactory A() => instance;
+        public static DecorationFactory GetInstance() => instance;
 
-        public IEnumerable<DecorationLine> A(Point3D start, Point3D end, double size, int strokes, ArrowStyle style)
+        public IEnumerable<DecorationLine> CreateArrowLines(Point3D start, Point3D end, double size, int strokes, ArrowStyle style)
         {
             var lines = new List<DecorationLine> { new DecorationLine(null, Vector(start), Vector(end)) };
             Direction along = end - start;

@@ -1173,7 +1173,7 @@ namespace App.Fragments
                 // box.
                 Point3D start = basePoint + directionX * -0.01;
                 Point3D end = basePoint + directionX * (length + 0.01);
-                foreach (DecorationLine line in DecorationFactory.A().A(start, end, 0.02, 5, DecorationFactory.ArrowStyle.Both))
+                foreach (DecorationLine line in DecorationFactory.GetInstance().CreateArrowLines(start, end, 0.02, 5, DecorationFactory.ArrowStyle.Both))
                 {
                     decorations.Add(line);
                 }
@@ -1187,7 +1187,7 @@ namespace App.Fragments
                 Direction offset = axisEnd - _punktNew;
                 Point3D start = _punktNew + offset * -0.25;
                 Point3D end = axisEnd + offset * 0.25;
-                foreach (DecorationLine line in DecorationFactory.A().A(start, end, 0.02, 5, DecorationFactory.ArrowStyle.None))
+                foreach (DecorationLine line in DecorationFactory.GetInstance().CreateArrowLines(start, end, 0.02, 5, DecorationFactory.ArrowStyle.None))
                 {
                     decorations.Add(line);
                 }
