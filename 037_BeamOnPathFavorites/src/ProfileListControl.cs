@@ -50,21 +50,21 @@ public class ProfileListControl : F.WrapperControl<SimpleListControl>
         // rebuild the rows so the icons show the new state.
         if (e.ColumnIndex == 1)
         {
-            this.GetProfileSource().A(g.A(), SelectionMode.IsolatedTrimming);
+            this.GetProfileSource().SetMode(g.A(), SelectionMode.IsolatedTrimming);
             this.RaiseContentChanged();
             this.RefreshRows();
             return;
         }
         if (e.ColumnIndex == 2)
         {
-            this.GetProfileSource().A(g.A(), SelectionMode.RowTrimming);
+            this.GetProfileSource().SetMode(g.A(), SelectionMode.RowTrimming);
             this.RaiseContentChanged();
             this.RefreshRows();
             return;
         }
         if (e.ColumnIndex == 3)
         {
-            this.GetProfileSource().A(g.A(), SelectionMode.ContinuousTrimming);
+            this.GetProfileSource().SetMode(g.A(), SelectionMode.ContinuousTrimming);
             this.RaiseContentChanged();
             this.RefreshRows();
             return;
@@ -110,7 +110,7 @@ public class ProfileListControl : F.WrapperControl<SimpleListControl>
             return null;
         }
         // This assumes a profile source is set; with a null source this call is made on null.
-        ObjectEventArgs? g = this.GetProfileSource().A(f);
+        ObjectEventArgs? g = this.GetProfileSource().GetById(f);
         return g;
     }
 

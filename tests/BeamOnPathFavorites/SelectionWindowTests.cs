@@ -27,10 +27,10 @@ namespace SteelPlugin.Tests.BeamOnPathFavorites
             // the second row's second and third icons: in a row, then continuous trimming of its parameter alone
             list.SelectRow(1);
             list.ClickIcon(2);
-            Assert.Equal(SelectionMode.RowTrimming, filter.A(1).Mode);
+            Assert.Equal(SelectionMode.RowTrimming, filter.GetById(1).Mode);
             list.ClickIcon(3);
-            Assert.Equal(SelectionMode.ContinuousTrimming, filter.A(1).Mode);
-            Assert.Equal(SelectionMode.Default, filter.A(0).Mode);
+            Assert.Equal(SelectionMode.ContinuousTrimming, filter.GetById(1).Mode);
+            Assert.Equal(SelectionMode.Default, filter.GetById(0).Mode);
 
             // the alignment chosen (the second button) goes to every parameter
             ((SelectControl)group.Children.First()).SelectedIndex = 1;

@@ -135,7 +135,7 @@ namespace BeamOnPathFavorites
 				IsEnabled = true;
 				for (int index = 0; index < Collection.A().Count; index++)
 				{
-					Collection.A(Collection.A()[index].A(), value);
+					Collection.SetMode(Collection.A()[index].A(), value);
 				}
 			}
 		}
@@ -149,7 +149,7 @@ namespace BeamOnPathFavorites
 			if (Collection != null && Collection.A() != null && Collection.A().Count > 0)
 			{
 				IsEnabled = false;
-				Collection.A(index, value);
+				Collection.SetMode(index, value);
 			}
 		}
 

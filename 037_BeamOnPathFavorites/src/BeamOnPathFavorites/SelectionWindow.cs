@@ -267,7 +267,7 @@ namespace BeamOnPathFavorites
                 {
                     // Re-applies the chosen mode to each item by its key, so every entry shares
                     // one alignment mode afterwards.
-                    this.mProfileList.GetProfileSource().A(this.mProfileList.GetProfileSource().A()[i].A(), aALIGNING);
+                    this.mProfileList.GetProfileSource().SetMode(this.mProfileList.GetProfileSource().A()[i].A(), aALIGNING);
                 }
             }
             this.mProfileList.RefreshRows();

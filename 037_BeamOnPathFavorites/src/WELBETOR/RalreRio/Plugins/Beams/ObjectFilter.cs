@@ -6,7 +6,7 @@ namespace WELBETOR.RalreRio.Plugins.Beams
     /// <summary>
     /// The parameters of a beam's profile with the mode each is trimmed (or aligned, or fixed) by:
     /// the trim table lists them, the trim panel and the command set one's mode by its id or all of them.
-    /// A(), GetItems() and Items are the list; A(id) the one of that id; A(id, mode) sets its mode.
+    /// A(), GetItems() and Items are the list; GetById(id) the one of that id; SetMode(id, mode) sets its mode.
     /// </summary>
     public class ObjectFilter
     {
@@ -18,12 +18,12 @@ namespace WELBETOR.RalreRio.Plugins.Beams
 
         public List<ObjectEventArgs> GetItems() => Parameters;
 
-        public ObjectEventArgs A(int id) => Parameters.FirstOrDefault(parameter => parameter.Id == id);
+        public ObjectEventArgs GetById(int id) => Parameters.FirstOrDefault(parameter => parameter.Id == id);
 
         /// <summary>Sets the mode of the parameter of that id (an id of none changes nothing).</summary>
-        public void A(int id, SelectionMode mode)
+        public void SetMode(int id, SelectionMode mode)
         {
-            ObjectEventArgs parameter = A(id);
+            ObjectEventArgs parameter = GetById(id);
             if (parameter != null)
                 parameter.DefaultTrimmingParam = mode;
         }
