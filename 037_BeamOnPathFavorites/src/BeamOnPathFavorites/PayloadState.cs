@@ -159,7 +159,7 @@ namespace BeamOnPathFavorites
 
 			// The starting profile comes from ProfileHistory. Rotation starts at 0, and no target
 			// object is set until one is chosen.
-			Target = ProfileHistory.a(repository);
+			Target = ProfileHistory.CreateDefault(repository);
 			RotationParameter = new Parameter(0);
 			TargetObject = null;
 		}

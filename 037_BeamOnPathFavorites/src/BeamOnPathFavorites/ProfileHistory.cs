@@ -5,7 +5,7 @@ namespace BeamOnPathFavorites
     /// <summary>The section beams on a path start with: the catalogue's first profile.</summary>
     internal static class ProfileHistory
     {
-        public static ItemData a(Profiles.IRecordRepository repository)
+        public static ItemData CreateDefault(Profiles.IRecordRepository repository)
         {
             var data = new ItemData();
             data.A(repository?.Find().FirstOrDefault());
