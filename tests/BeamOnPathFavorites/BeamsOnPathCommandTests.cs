@@ -72,7 +72,7 @@ namespace SteelPlugin.Tests.BeamOnPathFavorites
             var document = Document3D();
             var path = Path(document, new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 2, 0));
             var section = new global::BeamOnPathFavorites.ItemData();
-            section.A(started.Profiles[1]);
+            section.SetProfile(started.Profiles[1]);
             var factory = started.Container.Resolve<WELBETOR.RalreRio.Plugins.Beams.Models.Beams.Abstractions.IBeamsOnPathFactory>();
             var settings = new global::BeamOnPathFavorites.BeamOnPathSettings(document, section, path, new Direction(0, 0, 1)) { RotationAngle = new Parameter(0.0) };
             var beam = factory.CreateBeamOnPath(settings).GetBeam();

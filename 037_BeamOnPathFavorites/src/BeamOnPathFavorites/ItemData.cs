@@ -24,7 +24,7 @@ namespace BeamOnPathFavorites
 
         public Status.SteelSection A() => Profile;
 
-        public void A(Status.SteelSection profile)
+        public void SetProfile(Status.SteelSection profile)
         {
             Profile = profile;
             if (profile != null)
@@ -33,9 +33,9 @@ namespace BeamOnPathFavorites
 
         public string a() => Material;
 
-        public void a(string material) => Material = material ?? string.Empty;
+        public void SetMaterial(string material) => Material = material ?? string.Empty;
 
-        public void A(SelectionMode fixPoint) => FixPoint = fixPoint;
+        public void SetFixPoint(SelectionMode fixPoint) => FixPoint = fixPoint;
 
         public string GetName() => Name;
 

@@ -171,9 +171,9 @@ namespace BeamOnPathFavorites
 		public void ApplyFavorite(BeamOnPathFavoriteItemPayload payload)
 		{
 			ProfileRecord profile = _repository.a(item => item.Guid.Equals(payload.BeamProfileGuid));
-			Target.A(profile);
-			Target.a(payload.Material);
-			Target.A(payload.FixPoint);
+			Target.SetProfile(profile);
+			Target.SetMaterial(payload.Material);
+			Target.SetFixPoint(payload.FixPoint);
 			RotationParameter = new Parameter(((Parameter)payload.RotationDegree).Value);
 			SetAllValues(payload.FixPoint);
 			Context = payload.GlobalTrimType;

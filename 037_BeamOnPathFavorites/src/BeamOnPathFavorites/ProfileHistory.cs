@@ -8,7 +8,7 @@ namespace BeamOnPathFavorites
         public static ItemData CreateDefault(Profiles.IRecordRepository repository)
         {
             var data = new ItemData();
-            data.A(repository?.Find().FirstOrDefault());
+            data.SetProfile(repository?.Find().FirstOrDefault());
             return data;
         }
     }
