@@ -8,7 +8,7 @@ namespace App.Fragments
     /// </summary>
     public static class ControlBuilder
     {
-        public static FrameControl A(string caption, BaseControl[] controls)
+        public static FrameControl CreateFrame(string caption, BaseControl[] controls)
         {
             var frame = new FrameControl(caption) { HeaderText = caption };
             frame.Children.AddRange(controls);

@@ -8,7 +8,7 @@ namespace Q
     /// </summary>
     public static class FrameFactory
     {
-        public static FrameControl A(string caption, BaseControl[] controls) => App.Fragments.ControlBuilder.A(caption, controls);
+        public static FrameControl A(string caption, BaseControl[] controls) => App.Fragments.ControlBuilder.CreateFrame(caption, controls);
 
         public static FrameControl A(string caption, BaseControl control) => A(caption, new[] { control });
 

@@ -57,7 +57,7 @@ namespace App.Fragments
       objectPanel.SecondaryTileTransformed += OnSecondaryTileTransformed;
       objectPanel.TertiaryTileTransformed += OnTertiaryTileTransformed;
       // Each child grid is wrapped in a titled frame before being placed in its row.
-      objectFrame = ControlBuilder.A(LocalizedResources.LocalizedText20, new BaseControl[1]
+      objectFrame = ControlBuilder.CreateFrame(LocalizedResources.LocalizedText20, new BaseControl[1]
       {
       this.objectPanel.Grid
       });
@@ -67,7 +67,7 @@ namespace App.Fragments
       // in its initial state.
       parameterEditor = new NumericParameterEditor(this.editor);
       parameterEditor.ParameterChanged += OnParameterChanged;
-      parameterFrame = ControlBuilder.A(LocalizedResources.LocalizedText05, new BaseControl[1]
+      parameterFrame = ControlBuilder.CreateFrame(LocalizedResources.LocalizedText05, new BaseControl[1]
       {
       this.parameterEditor.Grid
       });
