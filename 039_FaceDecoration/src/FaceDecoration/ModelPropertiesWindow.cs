@@ -178,7 +178,7 @@ namespace FaceDecoration
 		{
 			// The parameter is updated before subscribers are notified, so handlers read the new
 			// value.
-			ValueBinder.A(model.GetParameter(), sender as NumericInputControl);
+			ValueBinder.SetFromInput(model.GetParameter(), sender as NumericInputControl);
 			EventHandler eventHandler = valueChanged;
 			if (eventHandler == null)
 			{

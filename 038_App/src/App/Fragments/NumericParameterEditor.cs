@@ -64,7 +64,7 @@ namespace App.Fragments
       SetActive(false);
       try
       {
-        ParameterValues.A(editor.BeamParameter, input);
+        ParameterValues.SetFromInput(editor.BeamParameter, input);
       }
       finally
       {

@@ -13,7 +13,7 @@ namespace App.Fragments
 
         public static double B(Parameter parameter) => GetValue(parameter);
 
-        public static void A(Parameter parameter, NumericInputControl input)
+        public static void SetFromInput(Parameter parameter, NumericInputControl input)
         {
             if (input.Variable != null)
                 parameter.Variable = input.Variable;
