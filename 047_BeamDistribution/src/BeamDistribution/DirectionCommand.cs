@@ -838,7 +838,7 @@ namespace BeamDistribution
                                 parameters.SetOperation(directionOperation);
                                 if (directionOperation.IsClosed())
                                 {
-                                    editor.Options.a().IsChecked = false;
+                                    editor.Options.GetEndsToggle().IsChecked = false;
                                 }
                             }
                             if (objectPoint3Ds.Count >= 2)
@@ -864,7 +864,7 @@ namespace BeamDistribution
                                 parameters.SetOperation(directionOperation);
                                 if (directionOperation.IsClosed())
                                 {
-                                    editor.Options.a().IsChecked = false;
+                                    editor.Options.GetEndsToggle().IsChecked = false;
                                 }
                                 // A path with no contour or no edges still gets its operation, but
                                 // the rotation reference is left unchanged.
@@ -911,7 +911,7 @@ namespace BeamDistribution
                                 }
                                 if (directionOperation.IsClosed())
                                 {
-                                    editor.Options.a().IsChecked = false;
+                                    editor.Options.GetEndsToggle().IsChecked = false;
                                 }
                                 parameters.SetOperation(directionOperation);
                             }
@@ -932,7 +932,7 @@ namespace BeamDistribution
                                     parameters.SetOperation(directionOperation);
                                     // For loops, the panel option is always cleared, unlike the
                                     // other kinds, which clear it only when C() returns true.
-                                    editor.Options.a().IsChecked = false;
+                                    editor.Options.GetEndsToggle().IsChecked = false;
                                     if (prLoop.Edges.Length <= 0)
                                         break;
                                     // A planar loop takes its plane normal as the reference
@@ -976,7 +976,7 @@ namespace BeamDistribution
                 }
             }
 
-            if (editor.Options.a().CheckState != CheckState.Unchecked)
+            if (editor.Options.GetEndsToggle().CheckState != CheckState.Unchecked)
             {
                 parameters.f().A(false);
             }

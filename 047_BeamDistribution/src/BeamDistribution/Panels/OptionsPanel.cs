@@ -57,7 +57,7 @@ namespace m
         public BaseControl GetControl() => frame;
 
         /// <summary>The toggle of whether the ends of the line take beams.</summary>
-        public ToggleControl a() => endsToggle;
+        public ToggleControl GetEndsToggle() => endsToggle;
 
         /// <summary>Shows how distances are measured.</summary>
         public void SetDistanceKind(DistanceType kind)
