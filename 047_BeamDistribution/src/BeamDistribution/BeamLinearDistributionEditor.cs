@@ -256,7 +256,7 @@ namespace BeamDistribution
 		/// <summary>
 		/// Empties the objects shown with the preview (its caller starts a new row).
 		/// </summary>
-		public void a()
+		public void ClearPreviewObjects()
 		{
 			((ArrayHolder<ModelObject[]>)DistributionPage.GetModelObjectsControl()).Value = new ModelObject[0];
 		}

@@ -309,7 +309,7 @@ namespace BeamDistribution
                         // After a commit, a fresh parameter set is created, so the next row starts
                         // empty instead of editing the one just written.
                         parameters = new DistributionParameters(ModelFactory.A(GetDocument()));
-                        editor.a();
+                        editor.ClearPreviewObjects();
                         editor.Undo();
                         editor.Redo();
                         editor.EndEdit();
