@@ -1375,7 +1375,7 @@ namespace BeamDistribution
         /// </summary>
         protected override void OnOperationResult(ModelObject newTarget, D.OperationResult result)
         {
-            PointValue value = ModelConverter.A(result, documentService);
+            PointValue value = ModelConverter.GetBeam(result, documentService);
             editor?.ApplyDistance(value);
             currentStep = previousStep;
             this.Init_CommandRemoveOperations();

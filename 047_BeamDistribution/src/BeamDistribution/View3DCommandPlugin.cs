@@ -43,7 +43,7 @@ namespace BeamDistribution {
         /// commands are built, and the direction command is created first because the distribution
         /// command takes it as a dependency.
         /// </summary>
-        public override void OpenDocument(TFlex.Model.Document document, int commandNumericId) { if (commandNumericId == CommandCodes.Code02) { ModelConverter.U().A(FixPointMode.Start); DirectionCommand directionCommand = new DirectionCommand(MainPlugin, a.DocumentHelper.a(document), SystemStorage); BeamDistributionCommand command = new BeamDistributionCommand(MainPlugin, document, directionCommand); command.Run(document.ActiveView); } }
+        public override void OpenDocument(TFlex.Model.Document document, int commandNumericId) { if (commandNumericId == CommandCodes.Code02) { ModelConverter.GetFixPointDefault().A(FixPointMode.Start); DirectionCommand directionCommand = new DirectionCommand(MainPlugin, a.DocumentHelper.a(document), SystemStorage); BeamDistributionCommand command = new BeamDistributionCommand(MainPlugin, document, directionCommand); command.Run(document.ActiveView); } }
 
         public override System.Collections.Generic.IEnumerable<IdentifiedLabel> FindCommands(string rootMenuCaption) {
             // The caption is returned only under the matching root menu, so the command never

@@ -18,7 +18,7 @@ namespace BeamDistribution
         /// The beam of a picked beam operation: the catalogue's profile of the
         /// operation's fragment file, with the fragment's material; null without a fragment.
         /// </summary>
-        public static PointValue A(D.OperationResult result, Profiles.IRecordRepository catalogue)
+        public static PointValue GetBeam(D.OperationResult result, Profiles.IRecordRepository catalogue)
         {
             var fragment = result?.Fragment;
             if (fragment == null)
@@ -32,7 +32,7 @@ namespace BeamDistribution
         private static readonly FixPointDefault fixPointDefault = new FixPointDefault();
 
         /// <summary>The fix point new beams take.</summary>
-        public static FixPointDefault U() => fixPointDefault;
+        public static FixPointDefault GetFixPointDefault() => fixPointDefault;
 
         /// <summary>
         /// The fix points a beam of the profile can take: without a profile only
