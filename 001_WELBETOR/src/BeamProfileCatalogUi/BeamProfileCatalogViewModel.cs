@@ -198,14 +198,14 @@ namespace BeamProfileCatalogUi
             var dataSet = new Domain2.ProfileDataSet(profileViewModel.a(), null, null, Resources2.ResourceKeys.W());
             var properties = new Layout.NameValuePair[]
             {
-        new Layout.NameValuePair(Resources2.ResourceKeys.w(), dataSet.d()),
-        new Layout.NameValuePair(Resources2.ResourceKeys.X(), dataSet.D()),
-        new Layout.NameValuePair(Resources2.ResourceKeys.x(), dataSet.G()),
-        new Layout.NameValuePair(Resources2.ResourceKeys.Y(), dataSet.E()),
-        new Layout.NameValuePair(Resources2.ResourceKeys.y(), dataSet.e()),
-        new Layout.NameValuePair(Resources2.ResourceKeys.Z(), dataSet.g()),
-        new Layout.NameValuePair(Resources2.ResourceKeys.z(), dataSet.F()),
-        new Layout.NameValuePair(Resources2.ResourceKeys.aA(), dataSet.f())
+        new Layout.NameValuePair(Resources2.ResourceKeys.w(), dataSet.GetWidth()),
+        new Layout.NameValuePair(Resources2.ResourceKeys.X(), dataSet.GetHeight()),
+        new Layout.NameValuePair(Resources2.ResourceKeys.x(), dataSet.GetBarWidth()),
+        new Layout.NameValuePair(Resources2.ResourceKeys.Y(), dataSet.GetFlangeThickness()),
+        new Layout.NameValuePair(Resources2.ResourceKeys.y(), dataSet.GetRadius()),
+        new Layout.NameValuePair(Resources2.ResourceKeys.Z(), dataSet.GetFlangeGradient()),
+        new Layout.NameValuePair(Resources2.ResourceKeys.z(), dataSet.GetFlangeTransitionRadius()),
+        new Layout.NameValuePair(Resources2.ResourceKeys.aA(), dataSet.GetFlangeRadius())
             };
             GetPreviewViewModel().A(properties);
         }

@@ -17,20 +17,20 @@ namespace Domain2
 
         private SectionDimensions Dimensions => Profile?.Dimensions;
 
-        public double d() => Dimensions?.Width ?? 0;
+        public double GetWidth() => Dimensions?.Width ?? 0;
 
-        public double D() => Dimensions?.Height ?? 0;
+        public double GetHeight() => Dimensions?.Height ?? 0;
 
-        public double G() => Dimensions?.BarWidth ?? 0;
+        public double GetBarWidth() => Dimensions?.BarWidth ?? 0;
 
-        public double E() => Dimensions?.FlangeThickness ?? 0;
+        public double GetFlangeThickness() => Dimensions?.FlangeThickness ?? 0;
 
-        public double e() => Dimensions?.Radius ?? 0;
+        public double GetRadius() => Dimensions?.Radius ?? 0;
 
-        public double g() => Dimensions?.FlangeGradient ?? 0;
+        public double GetFlangeGradient() => Dimensions?.FlangeGradient ?? 0;
 
-        public double F() => Dimensions?.FlangeTransitionRadius ?? 0;
+        public double GetFlangeTransitionRadius() => Dimensions?.FlangeTransitionRadius ?? 0;
 
-        public double f() => Dimensions?.FlangeRadius ?? 0;
+        public double GetFlangeRadius() => Dimensions?.FlangeRadius ?? 0;
     }
 }
