@@ -409,7 +409,7 @@ public class ProfileCatalogView : DependencyObject {
     /// </summary>
     private bool CanToggleFavorite(object parameter)
         => parameter is ProfileCommandParameter commandParameter
-            && commandParameter.A() is BeamProfileViewModel
+            && commandParameter.GetItem() is BeamProfileViewModel
             && this.FavoriteStore != null;
 
     /// <summary>
@@ -418,13 +418,13 @@ public class ProfileCatalogView : DependencyObject {
     /// </summary>
     private void ToggleFavorite(object parameter) {
         var commandParameter = parameter as ProfileCommandParameter;
-        var profile = commandParameter?.A() as BeamProfileViewModel;
+        var profile = commandParameter?.GetItem() as BeamProfileViewModel;
 
         if (profile == null || commandParameter == null) {
             return;
         }
 
-        this.SetFavorite(profile, commandParameter.a());
+        this.SetFavorite(profile, commandParameter.IsFavorite());
     }
 
     /// <summary>

@@ -15,13 +15,13 @@ namespace BeamProfileCatalogUi
         }
 
         /// <summary>The row the command acts on.</summary>
-        public object A()
+        public object GetItem()
         {
             return item;
         }
 
         /// <summary>The favourite state asked for.</summary>
-        public bool a()
+        public bool IsFavorite()
         {
             return isFavorite;
         }
