@@ -111,10 +111,10 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Windows
 		}
 
 		public TypeFilter? GetSelectedProfile()
-			=> CatalogControl.A().C();
+			=> CatalogControl.GetView().C();
 
 		public void SetSelectedProfile(TypeFilter? value)
-			=> CatalogControl.A().A(value);
+			=> CatalogControl.GetView().A(value);
 
 		/// <summary>
 		/// Null when no view model is attached.

@@ -38,6 +38,6 @@ namespace WELBETOR.RalreRio.Beams.Profiles.UI.Controls.BeamsProfileCatalog
         }
 
         /// <summary>The catalogue's view.</summary>
-        public ProfileCatalogView A() => view;
+        public ProfileCatalogView GetView() => view;
     }
 }
