@@ -3,11 +3,11 @@ using TFlex.Model;
 namespace BoltVariables
 {
     /// <summary>
-    /// The variables of one slotted hole of a bolt array: diameter A(), axis distance B(),
-    /// opening b(), offsets D() (x) and d() (y), the linear hole shape C() and the circular
+    /// The variables of one slotted hole of a bolt array: diameter, axis distance, opening, offsets (x and y),
+    /// the linear hole shape C() and the circular
     /// hole kind c(). In the array's "all rows" entry the flags E() (diameter), e() (axis distance), F() (opening),
     /// f() (shape), G() (circular kind), g() (x offset) and H() (y offset) tell whether all rows agree, and the setters
-    /// by value (A, a, B, b, C of a parameter) copy a row's value into it.
+    /// of a parameter (SetDiameter ... SetOffsetY) copy a row's value into it.
     /// </summary>
     public class LongholeVars
     {
@@ -25,15 +25,15 @@ namespace BoltVariables
 
         private BoltOptions.CircularHoleKind circularHoleType;
 
-        public Parameter A() => this.diameter;
+        public Parameter GetDiameter() => this.diameter;
 
-        public Parameter B() => this.axisDistance;
+        public Parameter GetAxisDistance() => this.axisDistance;
 
-        public Parameter b() => this.opening;
+        public Parameter GetOpening() => this.opening;
 
-        public Parameter D() => this.offsetX;
+        public Parameter GetOffsetX() => this.offsetX;
 
-        public Parameter d() => this.offsetY;
+        public Parameter GetOffsetY() => this.offsetY;
 
         public BoltLayouts.HoleShape C() => this.linearHoleType;
 
@@ -69,15 +69,15 @@ namespace BoltVariables
 
         public void D(bool value) => this.sameOffsetY = value;
 
-        public void A(Parameter value) => Copy(value, this.diameter);
+        public void SetDiameter(Parameter value) => Copy(value, this.diameter);
 
-        public void a(Parameter value) => Copy(value, this.axisDistance);
+        public void SetAxisDistance(Parameter value) => Copy(value, this.axisDistance);
 
-        public void B(Parameter value) => Copy(value, this.opening);
+        public void SetOpening(Parameter value) => Copy(value, this.opening);
 
-        public void b(Parameter value) => Copy(value, this.offsetX);
+        public void SetOffsetX(Parameter value) => Copy(value, this.offsetX);
 
-        public void C(Parameter value) => Copy(value, this.offsetY);
+        public void SetOffsetY(Parameter value) => Copy(value, this.offsetY);
 
         private static void Copy(Parameter from, Parameter to)
         {

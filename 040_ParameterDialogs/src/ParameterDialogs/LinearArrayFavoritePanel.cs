@@ -300,7 +300,7 @@ namespace ParameterDialogs {
                 else if (this.boltArray.B()[qw].c() == BoltOptions.CircularHoleKind.Slotted)
                 {
                     this.GetHostControl().A(Localization.StringTable.GetString39(), 1);
-                    this.GetHostControl().A(Localization.StringTable.GetString43(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].b()));
+                    this.GetHostControl().A(Localization.StringTable.GetString43(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetOpening()));
                     this.GetHostControl().A(Localization.StringTable.GetString42(), 2);
                 }
             }
@@ -316,14 +316,14 @@ namespace ParameterDialogs {
                 this.GetHostControl().A(Localization.StringTable.GetString44(), this.boltArray.A().f()[0].c());
             }
 
-            this.GetHostControl().A(Localization.StringTable.GetString45(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].B()));
+            this.GetHostControl().A(Localization.StringTable.GetString45(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetAxisDistance()));
             // The rotation is shown with its sign flipped.
             this.GetHostControl().A(Localization.StringTable.GetString46(), -ParameterModel.UnitConverter.B(this.boltArray.b()));
             this.GetHostControl().A(Localization.StringTable.GetString47(), ParameterModel.UnitConverter.B(this.boltArray.K()));
             this.GetHostControl().A(Localization.StringTable.GetString48(), 2);
             this.GetHostControl().A(Localization.StringTable.GetString49(), 0);
-            this.GetHostControl().A(Localization.StringTable.GetString50(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].D()));
-            this.GetHostControl().A(Localization.StringTable.GetString51(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].d()));
+            this.GetHostControl().A(Localization.StringTable.GetString50(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetOffsetX()));
+            this.GetHostControl().A(Localization.StringTable.GetString51(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetOffsetY()));
             // This is the second write to this key in the method, after line 463, and it overrides
             // the earlier value with 0.
             this.GetHostControl().A(Localization.StringTable.GetString34(), 0);

@@ -17,11 +17,11 @@ namespace ParameterDialogs
 
             // Values are copied as numbers, not as parameter objects, so the hole keeps its own
             // parameter instances.
-            lhV.A().Value     = varsPayload.Diameter.Value;
-            lhV.B().Value = varsPayload.AxisDistance.Value;
-            lhV.b().Value   = varsPayload.Opening.Value;
-            lhV.D().Value = varsPayload.HoleOffsetX.Value;
-            lhV.d().Value = varsPayload.HoleOffsetY.Value;
+            lhV.GetDiameter().Value     = varsPayload.Diameter.Value;
+            lhV.GetAxisDistance().Value = varsPayload.AxisDistance.Value;
+            lhV.GetOpening().Value   = varsPayload.Opening.Value;
+            lhV.GetOffsetX().Value = varsPayload.HoleOffsetX.Value;
+            lhV.GetOffsetY().Value = varsPayload.HoleOffsetY.Value;
 
             // Both the linear and circular hole types are set; which one applies depends on the
             // array kind.

@@ -356,7 +356,7 @@ namespace ParameterDialogs
 			if (model.B()[model.h()].e() || model.h() != 0)
 			{
 				ExtraBinding1.A(false);
-				Parameter value = model.B()[model.h()].B();
+				Parameter value = model.B()[model.h()].GetAxisDistance();
 				ExtraBinding1.A(value);
 			}
 			else
@@ -368,7 +368,7 @@ namespace ParameterDialogs
 			if (model.B()[model.h()].F() || model.h() != 0)
 			{
 				ExtraBinding2.A(false);
-				Parameter value2 = model.B()[model.h()].b();
+				Parameter value2 = model.B()[model.h()].GetOpening();
 				ExtraBinding2.A(value2);
 			}
 			else
@@ -380,7 +380,7 @@ namespace ParameterDialogs
 			if (model.B()[model.h()].E() || model.h() != 0)
 			{
 				ExtraBinding3.A(false);
-				Parameter value3 = model.B()[model.h()].A();
+				Parameter value3 = model.B()[model.h()].GetDiameter();
 				ExtraBinding3.A(value3);
 			}
 			else
@@ -392,7 +392,7 @@ namespace ParameterDialogs
 			if (model.B()[model.h()].g() || model.h() != 0)
 			{
 				TrailingBinding1.A(false);
-				double value4 = model.B()[model.h()].D().Value;
+				double value4 = model.B()[model.h()].GetOffsetX().Value;
 				TrailingBinding1.A((Parameter)value4);
 			}
 			else
@@ -404,7 +404,7 @@ namespace ParameterDialogs
 			if (model.B()[model.h()].H() || model.h() != 0)
 			{
 				TrailingBinding2.A(false);
-				Parameter value5 = model.B()[model.h()].d();
+				Parameter value5 = model.B()[model.h()].GetOffsetY();
 				TrailingBinding2.A(value5);
 			}
 			else
@@ -610,7 +610,7 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && !string.IsNullOrWhiteSpace(TrailingBinding2.h()))
 			{
-				UnitConverter.A(model.B()[model.h()].d(), TrailingBinding2.g());
+				UnitConverter.A(model.B()[model.h()].GetOffsetY(), TrailingBinding2.g());
 				if (model.h() == 0)
 				{
 					// Editing entry 0 copies both the value and the variable link to every row.
@@ -618,8 +618,8 @@ namespace ParameterDialogs
 					// The same pattern appears in the other per-row field handlers.
 					for (int i = 1; i < model.B().Count; i++)
 					{
-						model.B()[i].d().Value = model.B()[0].d().Value;
-						model.B()[i].d().Variable = model.B()[0].d().Variable;
+						model.B()[i].GetOffsetY().Value = model.B()[0].GetOffsetY().Value;
+						model.B()[i].GetOffsetY().Variable = model.B()[0].GetOffsetY().Variable;
 					}
 				}
 			}
@@ -629,13 +629,13 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && !string.IsNullOrWhiteSpace(TrailingBinding1.h()))
 			{
-				UnitConverter.A(model.B()[model.h()].D(), TrailingBinding1.g());
+				UnitConverter.A(model.B()[model.h()].GetOffsetX(), TrailingBinding1.g());
 				if (model.h() == 0)
 				{
 					for (int i = 1; i < model.B().Count; i++)
 					{
-						model.B()[i].D().Value = model.B()[0].D().Value;
-						model.B()[i].D().Variable = model.B()[0].D().Variable;
+						model.B()[i].GetOffsetX().Value = model.B()[0].GetOffsetX().Value;
+						model.B()[i].GetOffsetX().Variable = model.B()[0].GetOffsetX().Variable;
 					}
 				}
 			}
@@ -645,13 +645,13 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && !string.IsNullOrWhiteSpace(ExtraBinding3.h()))
 			{
-				UnitConverter.A(model.B()[model.h()].A(), ExtraBinding3.g());
+				UnitConverter.A(model.B()[model.h()].GetDiameter(), ExtraBinding3.g());
 				if (model.h() == 0)
 				{
 					for (int i = 1; i < model.B().Count; i++)
 					{
-						model.B()[i].A().Value = model.B()[0].A().Value;
-						model.B()[i].A().Variable = model.B()[0].A().Variable;
+						model.B()[i].GetDiameter().Value = model.B()[0].GetDiameter().Value;
+						model.B()[i].GetDiameter().Variable = model.B()[0].GetDiameter().Variable;
 					}
 				}
 			}
@@ -751,13 +751,13 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && !string.IsNullOrWhiteSpace(ExtraBinding2.h()))
 			{
-				UnitConverter.A(model.B()[model.h()].b(), ExtraBinding2.g());
+				UnitConverter.A(model.B()[model.h()].GetOpening(), ExtraBinding2.g());
 				if (model.h() == 0)
 				{
 					for (int i = 1; i < model.B().Count; i++)
 					{
-						model.B()[i].b().Value = model.B()[0].b().Value;
-						model.B()[i].b().Variable = model.B()[0].b().Variable;
+						model.B()[i].GetOpening().Value = model.B()[0].GetOpening().Value;
+						model.B()[i].GetOpening().Variable = model.B()[0].GetOpening().Variable;
 					}
 				}
 			}
@@ -767,13 +767,13 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && !string.IsNullOrWhiteSpace(ExtraBinding1.h()))
 			{
-				UnitConverter.A(model.B()[model.h()].B(), ExtraBinding1.g());
+				UnitConverter.A(model.B()[model.h()].GetAxisDistance(), ExtraBinding1.g());
 				if (model.h() == 0)
 				{
 					for (int i = 1; i < model.B().Count; i++)
 					{
-						model.B()[i].B().Value = model.B()[0].B().Value;
-						model.B()[i].B().Variable = model.B()[0].B().Variable;
+						model.B()[i].GetAxisDistance().Value = model.B()[0].GetAxisDistance().Value;
+						model.B()[i].GetAxisDistance().Variable = model.B()[0].GetAxisDistance().Variable;
 					}
 				}
 			}
@@ -982,7 +982,7 @@ namespace ParameterDialogs
 			// Recomputes row 0's "all rows agree" flags and shown values from rows 1..k, one block
 			// per property, in the same order as the setters below.
 			model.B()[0].A(true);
-			model.B()[0].A(model.B()[1].A());
+			model.B()[0].SetDiameter(model.B()[1].GetDiameter());
 			// The comparison runs only while row 0 (the "all rows" entry) is the one being edited
 			// and there are at least two real rows. Otherwise the flag stays true and row 0 simply
 			// mirrors row 1.
@@ -990,7 +990,7 @@ namespace ParameterDialogs
 			{
 				for (int i = 2; i < model.k() + 1; i++)
 				{
-					if (Math.Abs(model.B()[i].A().Value - model.B()[1].A().Value) > 1E-05)
+					if (Math.Abs(model.B()[i].GetDiameter().Value - model.B()[1].GetDiameter().Value) > 1E-05)
 					{
 						model.B()[0].A(false);
 						break;
@@ -998,12 +998,12 @@ namespace ParameterDialogs
 				}
 			}
 			model.B()[0].a(true);
-			model.B()[0].a(model.B()[1].B());
+			model.B()[0].SetAxisDistance(model.B()[1].GetAxisDistance());
 			if (model.h() == 0 && model.k() >= 2)
 			{
 				for (int j = 2; j < model.k() + 1; j++)
 				{
-					if (Math.Abs(model.B()[j].B().Value - model.B()[1].B().Value) > 1E-05)
+					if (Math.Abs(model.B()[j].GetAxisDistance().Value - model.B()[1].GetAxisDistance().Value) > 1E-05)
 					{
 						model.B()[0].a(false);
 						break;
@@ -1011,12 +1011,12 @@ namespace ParameterDialogs
 				}
 			}
 			model.B()[0].B(true);
-			model.B()[0].B(model.B()[1].b());
+			model.B()[0].SetOpening(model.B()[1].GetOpening());
 			if (model.h() == 0 && model.k() >= 2)
 			{
 				for (int k = 2; k < model.k() + 1; k++)
 				{
-					if (Math.Abs(model.B()[k].b().Value - model.B()[1].b().Value) > 1E-05)
+					if (Math.Abs(model.B()[k].GetOpening().Value - model.B()[1].GetOpening().Value) > 1E-05)
 					{
 						model.B()[0].B(false);
 						break;
@@ -1050,12 +1050,12 @@ namespace ParameterDialogs
 				}
 			}
 			model.B()[0].c(true);
-			model.B()[0].b(model.B()[1].D());
+			model.B()[0].SetOffsetX(model.B()[1].GetOffsetX());
 			if (model.h() == 0 && model.k() >= 2)
 			{
 				for (int n = 2; n < model.k() + 1; n++)
 				{
-					if (Math.Abs(model.B()[n].D().Value - model.B()[1].D().Value) > 1E-05)
+					if (Math.Abs(model.B()[n].GetOffsetX().Value - model.B()[1].GetOffsetX().Value) > 1E-05)
 					{
 						model.B()[0].c(false);
 						break;
@@ -1068,14 +1068,14 @@ namespace ParameterDialogs
 			// and row 0 keeps 22. Reads model.B()[1] without a guard, so at least two rows must
 			// exist.
 			model.B()[0].D(true);
-			model.B()[0].C(model.B()[1].d());
+			model.B()[0].SetOffsetY(model.B()[1].GetOffsetY());
 			if (model.h() != 0 || model.k() < 2)
 			{
 				return;
 			}
 			for (int num = 2; num < model.k() + 1; num++)
 			{
-				if (Math.Abs(model.B()[num].d().Value - model.B()[1].d().Value) > 1E-05)
+				if (Math.Abs(model.B()[num].GetOffsetY().Value - model.B()[1].GetOffsetY().Value) > 1E-05)
 				{
 					model.B()[0].D(false);
 					break;

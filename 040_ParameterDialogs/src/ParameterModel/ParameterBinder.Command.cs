@@ -30,7 +30,7 @@ namespace ParameterModel
             for (int row = 0; row < holes.Length && row + 1 < array.HoleRows.Count; row++)
             {
                 if (holes[row].Diameter > 0)
-                    array.HoleRows[row + 1].A().Value = holes[row].Diameter;
+                    array.HoleRows[row + 1].GetDiameter().Value = holes[row].Diameter;
             }
         }
 

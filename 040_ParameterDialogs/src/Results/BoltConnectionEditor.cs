@@ -248,7 +248,7 @@ namespace Results
                 BoreHoleVars boreHole = row < boreHoles.Length ? boreHoles[row] : null;
                 if (boreHole != null && !boreHole.IsEnabled || !part.NeedsClearance && this.BoltArray.HasThreadedPart)
                     continue;
-                double diameter = boreHole != null && boreHole.Diameter > 0 ? boreHole.Diameter : this.BoltArray.B()[Math.Min(row + 1, this.BoltArray.B().Count - 1)].A().Value;
+                double diameter = boreHole != null && boreHole.Diameter > 0 ? boreHole.Diameter : this.BoltArray.B()[Math.Min(row + 1, this.BoltArray.B().Count - 1)].GetDiameter().Value;
                 new Hole(document)
                 {
                     Center = head,

@@ -35,11 +35,11 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
                 return;
             }
 
-            ((Parameter)this.Diameter).Value = longholeVars.A().Value;
-            ((Parameter)this.AxisDistance).Value = longholeVars.B().Value;
-            ((Parameter)this.Opening).Value = longholeVars.b().Value;
-            ((Parameter)this.HoleOffsetX).Value = longholeVars.D().Value;
-            ((Parameter)this.HoleOffsetY).Value = longholeVars.d().Value;
+            ((Parameter)this.Diameter).Value = longholeVars.GetDiameter().Value;
+            ((Parameter)this.AxisDistance).Value = longholeVars.GetAxisDistance().Value;
+            ((Parameter)this.Opening).Value = longholeVars.GetOpening().Value;
+            ((Parameter)this.HoleOffsetX).Value = longholeVars.GetOffsetX().Value;
+            ((Parameter)this.HoleOffsetY).Value = longholeVars.GetOffsetY().Value;
             this.LinearHoleType = longholeVars.C();
             this.CircularHoleType = longholeVars.c();
         }
