@@ -5,8 +5,8 @@ namespace BoltVariables
     /// <summary>
     /// The variables of one slotted hole of a bolt array: diameter, axis distance, opening, offsets (x and y),
     /// the linear hole shape C() and the circular
-    /// hole kind c(). In the array's "all rows" entry the flags E() (diameter), e() (axis distance), F() (opening),
-    /// f() (shape), G() (circular kind), g() (x offset) and H() (y offset) tell whether all rows agree, and the setters
+    /// hole kind c(). In the array's "all rows" entry the flags IsSameDiameter() ... IsSameOffsetY()
+    /// tell whether all rows agree, and the setters
     /// of a parameter (SetDiameter ... SetOffsetY) copy a row's value into it.
     /// </summary>
     public class LongholeVars
@@ -41,33 +41,33 @@ namespace BoltVariables
 
         private bool sameDiameter = true, sameAxisDistance = true, sameOpening = true, sameShape = true, sameCircularKind = true, sameOffsetX = true, sameOffsetY = true;
 
-        public bool E() => this.sameDiameter;
+        public bool IsSameDiameter() => this.sameDiameter;
 
-        public bool e() => this.sameAxisDistance;
+        public bool IsSameAxisDistance() => this.sameAxisDistance;
 
-        public bool F() => this.sameOpening;
+        public bool IsSameOpening() => this.sameOpening;
 
-        public bool f() => this.sameShape;
+        public bool IsSameShape() => this.sameShape;
 
-        public bool G() => this.sameCircularKind;
+        public bool IsSameCircularKind() => this.sameCircularKind;
 
-        public bool g() => this.sameOffsetX;
+        public bool IsSameOffsetX() => this.sameOffsetX;
 
-        public bool H() => this.sameOffsetY;
+        public bool IsSameOffsetY() => this.sameOffsetY;
 
-        public void A(bool value) => this.sameDiameter = value;
+        public void SetSameDiameter(bool value) => this.sameDiameter = value;
 
-        public void a(bool value) => this.sameAxisDistance = value;
+        public void SetSameAxisDistance(bool value) => this.sameAxisDistance = value;
 
-        public void B(bool value) => this.sameOpening = value;
+        public void SetSameOpening(bool value) => this.sameOpening = value;
 
-        public void b(bool value) => this.sameShape = value;
+        public void SetSameShape(bool value) => this.sameShape = value;
 
-        public void C(bool value) => this.sameCircularKind = value;
+        public void SetSameCircularKind(bool value) => this.sameCircularKind = value;
 
-        public void c(bool value) => this.sameOffsetX = value;
+        public void SetSameOffsetX(bool value) => this.sameOffsetX = value;
 
-        public void D(bool value) => this.sameOffsetY = value;
+        public void SetSameOffsetY(bool value) => this.sameOffsetY = value;
 
         public void SetDiameter(Parameter value) => Copy(value, this.diameter);
 

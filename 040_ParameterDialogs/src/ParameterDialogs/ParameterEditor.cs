@@ -353,7 +353,7 @@ namespace ParameterDialogs
 			// When the "all rows" entry (index 0) is active and its rows disagree, the field is
 			// cleared, set to read-only and shows a placeholder text instead of a misleading
 			// number. Any specific row always shows its own value.
-			if (model.B()[model.h()].e() || model.h() != 0)
+			if (model.B()[model.h()].IsSameAxisDistance() || model.h() != 0)
 			{
 				ExtraBinding1.A(false);
 				Parameter value = model.B()[model.h()].GetAxisDistance();
@@ -365,7 +365,7 @@ namespace ParameterDialogs
 				ExtraBinding1.A(true);
 				ExtraBinding1.A(CommandActions.by());
 			}
-			if (model.B()[model.h()].F() || model.h() != 0)
+			if (model.B()[model.h()].IsSameOpening() || model.h() != 0)
 			{
 				ExtraBinding2.A(false);
 				Parameter value2 = model.B()[model.h()].GetOpening();
@@ -377,7 +377,7 @@ namespace ParameterDialogs
 				ExtraBinding2.A(true);
 				ExtraBinding2.A(CommandActions.by());
 			}
-			if (model.B()[model.h()].E() || model.h() != 0)
+			if (model.B()[model.h()].IsSameDiameter() || model.h() != 0)
 			{
 				ExtraBinding3.A(false);
 				Parameter value3 = model.B()[model.h()].GetDiameter();
@@ -389,7 +389,7 @@ namespace ParameterDialogs
 				ExtraBinding3.A(true);
 				ExtraBinding3.A(CommandActions.by());
 			}
-			if (model.B()[model.h()].g() || model.h() != 0)
+			if (model.B()[model.h()].IsSameOffsetX() || model.h() != 0)
 			{
 				TrailingBinding1.A(false);
 				double value4 = model.B()[model.h()].GetOffsetX().Value;
@@ -401,7 +401,7 @@ namespace ParameterDialogs
 				TrailingBinding1.A(true);
 				TrailingBinding1.A(CommandActions.by());
 			}
-			if (model.B()[model.h()].H() || model.h() != 0)
+			if (model.B()[model.h()].IsSameOffsetY() || model.h() != 0)
 			{
 				TrailingBinding2.A(false);
 				Parameter value5 = model.B()[model.h()].GetOffsetY();
@@ -457,7 +457,7 @@ namespace ParameterDialogs
 			{
 				base.ThirdToggle.CheckState = CheckState.Unchecked;
 			}
-			if (model.B()[model.h()].f() || model.h() != 0)
+			if (model.B()[model.h()].IsSameShape() || model.h() != 0)
 			{
 				SyncScaleSelection();
 			}
@@ -467,7 +467,7 @@ namespace ParameterDialogs
 				// change handler ignores index -1.
 				base.ScaleCombo.A().SelectedIndex = -1;
 			}
-			if (model.B()[model.h()].G() || model.h() != 0)
+			if (model.B()[model.h()].IsSameCircularKind() || model.h() != 0)
 			{
 				SyncAltScaleSelection();
 			}
@@ -981,7 +981,7 @@ namespace ParameterDialogs
 		{
 			// Recomputes row 0's "all rows agree" flags and shown values from rows 1..k, one block
 			// per property, in the same order as the setters below.
-			model.B()[0].A(true);
+			model.B()[0].SetSameDiameter(true);
 			model.B()[0].SetDiameter(model.B()[1].GetDiameter());
 			// The comparison runs only while row 0 (the "all rows" entry) is the one being edited
 			// and there are at least two real rows. Otherwise the flag stays true and row 0 simply
@@ -992,12 +992,12 @@ namespace ParameterDialogs
 				{
 					if (Math.Abs(model.B()[i].GetDiameter().Value - model.B()[1].GetDiameter().Value) > 1E-05)
 					{
-						model.B()[0].A(false);
+						model.B()[0].SetSameDiameter(false);
 						break;
 					}
 				}
 			}
-			model.B()[0].a(true);
+			model.B()[0].SetSameAxisDistance(true);
 			model.B()[0].SetAxisDistance(model.B()[1].GetAxisDistance());
 			if (model.h() == 0 && model.k() >= 2)
 			{
@@ -1005,12 +1005,12 @@ namespace ParameterDialogs
 				{
 					if (Math.Abs(model.B()[j].GetAxisDistance().Value - model.B()[1].GetAxisDistance().Value) > 1E-05)
 					{
-						model.B()[0].a(false);
+						model.B()[0].SetSameAxisDistance(false);
 						break;
 					}
 				}
 			}
-			model.B()[0].B(true);
+			model.B()[0].SetSameOpening(true);
 			model.B()[0].SetOpening(model.B()[1].GetOpening());
 			if (model.h() == 0 && model.k() >= 2)
 			{
@@ -1018,12 +1018,12 @@ namespace ParameterDialogs
 				{
 					if (Math.Abs(model.B()[k].GetOpening().Value - model.B()[1].GetOpening().Value) > 1E-05)
 					{
-						model.B()[0].B(false);
+						model.B()[0].SetSameOpening(false);
 						break;
 					}
 				}
 			}
-			model.B()[0].b(true);
+			model.B()[0].SetSameShape(true);
 			model.B()[0].A(model.B()[1].C());
 			if (model.h() == 0 && model.k() >= 2)
 			{
@@ -1031,12 +1031,12 @@ namespace ParameterDialogs
 				{
 					if (model.B()[l].C() != model.B()[1].C())
 					{
-						model.B()[0].b(false);
+						model.B()[0].SetSameShape(false);
 						break;
 					}
 				}
 			}
-			model.B()[0].C(true);
+			model.B()[0].SetSameCircularKind(true);
 			model.B()[0].A(model.B()[1].c());
 			if (model.h() == 0 && model.k() >= 2)
 			{
@@ -1044,12 +1044,12 @@ namespace ParameterDialogs
 				{
 					if (model.B()[m].c() != model.B()[1].c())
 					{
-						model.B()[0].C(false);
+						model.B()[0].SetSameCircularKind(false);
 						break;
 					}
 				}
 			}
-			model.B()[0].c(true);
+			model.B()[0].SetSameOffsetX(true);
 			model.B()[0].SetOffsetX(model.B()[1].GetOffsetX());
 			if (model.h() == 0 && model.k() >= 2)
 			{
@@ -1057,7 +1057,7 @@ namespace ParameterDialogs
 				{
 					if (Math.Abs(model.B()[n].GetOffsetX().Value - model.B()[1].GetOffsetX().Value) > 1E-05)
 					{
-						model.B()[0].c(false);
+						model.B()[0].SetSameOffsetX(false);
 						break;
 					}
 				}
@@ -1067,7 +1067,7 @@ namespace ParameterDialogs
 			// shapes, is not equal). Example: k = 3 with rows 1..3 at 22, 22, 24 clears the flag
 			// and row 0 keeps 22. Reads model.B()[1] without a guard, so at least two rows must
 			// exist.
-			model.B()[0].D(true);
+			model.B()[0].SetSameOffsetY(true);
 			model.B()[0].SetOffsetY(model.B()[1].GetOffsetY());
 			if (model.h() != 0 || model.k() < 2)
 			{
@@ -1077,7 +1077,7 @@ namespace ParameterDialogs
 			{
 				if (Math.Abs(model.B()[num].GetOffsetY().Value - model.B()[1].GetOffsetY().Value) > 1E-05)
 				{
-					model.B()[0].D(false);
+					model.B()[0].SetSameOffsetY(false);
 					break;
 				}
 			}
