@@ -150,7 +150,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
         {
             var document = Document3D();
             BoltConnectionEditor editor = Connection(document);
-            editor.BoltArray.H().A(BoltLayouts.ArrayKind.ArrayKindCode.Circular);
+            editor.BoltArray.GetKind().A(BoltLayouts.ArrayKind.ArrayKindCode.Circular);
             editor.BoltArray.c(4);
             editor.BoltArray.K().Value = 100;
             editor.BoltArray.BoltType = 1;
@@ -160,7 +160,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             Assert.DoesNotContain(document.GetObjects().OfType<Fragment3D>(), f => f.Name == "Nut");
 
             // a row of two centred on the node
-            editor.BoltArray.H().A(BoltLayouts.ArrayKind.ArrayKindCode.Linear);
+            editor.BoltArray.GetKind().A(BoltLayouts.ArrayKind.ArrayKindCode.Linear);
             editor.BoltArray.b(2);
             editor.BoltArray.C(1);
             editor.BoltArray.A(Enumerable.Range(0, 7).Select(_ => new Parameter(100)).ToList());
@@ -184,7 +184,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
         public void TheFavouritePresetIsSavedAndReadBack()
         {
             var array = new LinearBoltArray();
-            array.H().A(BoltLayouts.ArrayKind.ArrayKindCode.Staggered);
+            array.GetKind().A(BoltLayouts.ArrayKind.ArrayKindCode.Staggered);
             array.d().A(BoltLayouts.AlignmentValue.Right);
             array.b(4);
             array.C(3);
@@ -203,7 +203,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             var read = new LinearBoltArray();
             read.ApplyLinearBoltArrayFavorite(payload);
 
-            Assert.Equal(BoltLayouts.ArrayKind.ArrayKindCode.Staggered, read.H().A());
+            Assert.Equal(BoltLayouts.ArrayKind.ArrayKindCode.Staggered, read.GetKind().A());
             Assert.Equal(BoltLayouts.AlignmentValue.Right, read.d().A());
             Assert.Equal((4, 3), (read.e(), read.F()));
             Assert.Equal(array.G().Select(p => p.Value), read.G().Select(p => p.Value));

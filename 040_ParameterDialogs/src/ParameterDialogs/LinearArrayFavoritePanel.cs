@@ -217,7 +217,7 @@ namespace ParameterDialogs {
         public void PopulateValues()
         {
             this.GetHostControl().B(Localization.StringTable.GetString28());
-            this.GetHostControl().A(Localization.StringTable.GetString29(), this.boltArray.H().a());
+            this.GetHostControl().A(Localization.StringTable.GetString29(), this.boltArray.GetKind().a());
             this.GetHostControl().A(Localization.StringTable.GetString30(), this.boltArray.e());
             this.GetHostControl().A(Localization.StringTable.GetString31(), this.boltArray.F());
             this.GetHostControl().A(Localization.StringTable.GetString32(), this.boltArray.f());
@@ -262,7 +262,7 @@ namespace ParameterDialogs {
             // For the four linear kinds, the slot flag and angle come from the hole shape. For
             // example, a vertical slot gives 1, 90 and 1, a horizontal slot gives 1, 0 and 1, and
             // a round hole gives 0, 0 and 0.
-            if (this.boltArray.H().A() == BoltLayouts.ArrayKind.ArrayKindCode.Rectangular || this.boltArray.H().A() == BoltLayouts.ArrayKind.ArrayKindCode.Staggered || this.boltArray.H().A() == BoltLayouts.ArrayKind.ArrayKindCode.SingleRow || this.boltArray.H().A() == BoltLayouts.ArrayKind.ArrayKindCode.SingleColumn)
+            if (this.boltArray.GetKind().A() == BoltLayouts.ArrayKind.ArrayKindCode.Rectangular || this.boltArray.GetKind().A() == BoltLayouts.ArrayKind.ArrayKindCode.Staggered || this.boltArray.GetKind().A() == BoltLayouts.ArrayKind.ArrayKindCode.SingleRow || this.boltArray.GetKind().A() == BoltLayouts.ArrayKind.ArrayKindCode.SingleColumn)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString39(), 0);
                 // A shape not matched here leaves those form values as they were before.
@@ -288,7 +288,7 @@ namespace ParameterDialogs {
 
             // Circular arrays take the hole kind from c() instead of the shape, and show the slot
             // length only for slotted holes.
-            if (this.boltArray.H().A() == BoltLayouts.ArrayKind.ArrayKindCode.Circular)
+            if (this.boltArray.GetKind().A() == BoltLayouts.ArrayKind.ArrayKindCode.Circular)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString40(), 0);
                 if (this.boltArray.B()[qw].c() == BoltOptions.CircularHoleKind.Round)

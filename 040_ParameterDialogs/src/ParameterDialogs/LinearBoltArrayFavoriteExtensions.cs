@@ -18,7 +18,7 @@ namespace ParameterDialogs
             }
             // Layout and insert position are set before counts and distances, which are copied
             // afterward.
-            variableManager.H().A(payload.Layout.A());
+            variableManager.GetKind().A(payload.Layout.A());
             variableManager.d().A(payload.InsertPosition.A());
             variableManager.A(payload.GUID);
             variableManager.b(payload.NH);

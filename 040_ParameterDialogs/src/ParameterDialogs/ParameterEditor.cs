@@ -293,8 +293,8 @@ namespace ParameterDialogs
 			IsRefreshing = true;
 			CustomComboBoxItemContract[] items = ComboItemFactory.GetMainItems(false);
 			SetModeItems(items);
-			base.ReloadItems(Converters.A(model.H().A()));
-			base.RebuildItems(Converters.A(model.H().A()));
+			base.ReloadItems(Converters.A(model.GetKind().A()));
+			base.RebuildItems(Converters.A(model.GetKind().A()));
 			CustomComboBoxItemContract[] items2 = ComboItemFactory.GetDefaultItems();
 			SetAltValueItems(items2);
 			CustomComboBoxItemContract[] items3 = ComboItemFactory.GetTypeItems();
@@ -340,7 +340,7 @@ namespace ParameterDialogs
 		{
 			bool refreshing = IsRefreshing2;
 			IsRefreshing2 = true;
-			int num = (int)model.H().A();
+			int num = (int)model.GetKind().A();
 			base.ModeCombo.A(num);
 			IsRefreshing2 = refreshing;
 		}
@@ -508,9 +508,9 @@ namespace ParameterDialogs
 			SyncAltValueSelection();
 			// Item lists are rebuilt before each selection is set, so the indices refer to the
 			// current lists.
-			base.RebuildItems(Converters.A(model.H().A()));
+			base.RebuildItems(Converters.A(model.GetKind().A()));
 			SyncCountSelections();
-			base.ReloadItems(Converters.A(model.H().A()));
+			base.ReloadItems(Converters.A(model.GetKind().A()));
 			SyncValueSelection();
 			SyncModeSelection();
 			SyncScaleSelection();
@@ -1125,7 +1125,7 @@ namespace ParameterDialogs
 			// Each array type shows exactly one control group and hides the other two. Linear and
 			// staggered share a group. Circular and arc share another. Any other type leaves
 			// visibility unchanged.
-			if (model.H().A() == ArrayKind.ArrayKindCode.Linear || model.H().A() == ArrayKind.ArrayKindCode.Staggered)
+			if (model.GetKind().A() == ArrayKind.ArrayKindCode.Linear || model.GetKind().A() == ArrayKind.ArrayKindCode.Staggered)
 			{
 				foreach (BaseControl item in SecondaryControls)
 				{
@@ -1141,7 +1141,7 @@ namespace ParameterDialogs
 				}
 				return;
 			}
-			if (model.H().A() == ArrayKind.ArrayKindCode.Grid)
+			if (model.GetKind().A() == ArrayKind.ArrayKindCode.Grid)
 			{
 				foreach (BaseControl item4 in AllControls)
 				{
@@ -1157,7 +1157,7 @@ namespace ParameterDialogs
 				}
 				return;
 			}
-			if (ActiveIndex().H().A() != ArrayKind.ArrayKindCode.Circular && ActiveIndex().H().A() != ArrayKind.ArrayKindCode.Arc)
+			if (ActiveIndex().GetKind().A() != ArrayKind.ArrayKindCode.Circular && ActiveIndex().GetKind().A() != ArrayKind.ArrayKindCode.Arc)
 			{
 				return;
 			}
@@ -1188,7 +1188,7 @@ namespace ParameterDialogs
 			{
 				// Switching the array type rebuilds the item lists for the new type before
 				// selections are synced.
-				model.H().A(Converters.A((BoltArrayMode)base.ModeCombo.A().A().Value));
+				model.GetKind().A(Converters.A((BoltArrayMode)base.ModeCombo.A().A().Value));
 				PrefixLabel();
 				IsInitialized(false);
 			}
@@ -1199,8 +1199,8 @@ namespace ParameterDialogs
 			// Sets IsRefreshing to the given value and then always to false at the end, discarding
 			// any outer value. Calling this from inside a guarded section ends that guard early.
 			IsRefreshing = refreshing;
-			base.RebuildItems(Converters.A(model.H().A()));
-			base.ReloadItems(Converters.A(model.H().A()));
+			base.RebuildItems(Converters.A(model.GetKind().A()));
+			base.ReloadItems(Converters.A(model.GetKind().A()));
 			SyncSelections();
 			UpdateThirdToggle();
 			LeftCountCombo();

@@ -225,13 +225,13 @@ namespace Results
         private IEnumerable<PointF> Layout()
         {
             LinearBoltArray array = this.BoltArray;
-            List<PointF> positions = BoltLayouts.LayoutCalculator.Positions(array.H().a(), array.e(), array.F(), array.f(), array.G().Select(p => p.Value), array.g().Select(p => p.Value), array.K().Value);
+            List<PointF> positions = BoltLayouts.LayoutCalculator.Positions(array.GetKind().a(), array.e(), array.F(), array.f(), array.G().Select(p => p.Value), array.g().Select(p => p.Value), array.K().Value);
             if (positions.Count == 0)
                 return positions;
             float minX = positions.Min(p => p.X), maxX = positions.Max(p => p.X), minY = positions.Min(p => p.Y), maxY = positions.Max(p => p.Y);
             float dx = array.d().b() == 1 ? -(minX + maxX) / 2f : array.d().b() == 2 ? -maxX : -minX;
             float dy = array.d().C() == 1 ? -(minY + maxY) / 2f : -minY;
-            if (array.H().A() == BoltLayouts.ArrayKind.ArrayKindCode.Circular)
+            if (array.GetKind().A() == BoltLayouts.ArrayKind.ArrayKindCode.Circular)
                 dx = dy = 0f;
             double angle = array.b().Value * Math.PI / 180d;
             return positions.Select(p => new PointF(p.X + dx, p.Y + dy))

@@ -63,7 +63,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
 
             // Layout and InsertPosition keep their own objects and are updated in place, not
             // replaced.
-            this.Layout.A(parameters.H().A());
+            this.Layout.A(parameters.GetKind().A());
             this.InsertPosition.A(parameters.d().A());
             this.GUID = parameters.E();
             this.NH = parameters.e();
