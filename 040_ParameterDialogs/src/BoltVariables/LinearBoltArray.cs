@@ -7,7 +7,7 @@ namespace BoltVariables
 {
     /// <summary>
     /// The variables of a linear bolt array (used by the favourite payload and its
-    /// extensions, the layout panels and the parameter editor): its kind GetKind(), insert position d(), favourite id E(),
+    /// extensions, the layout panels and the parameter editor): its kind GetKind(), insert position d(), favourite id GetFavoriteId(),
     /// bolt counts e() (horizontal), F() (vertical) and f() (circular), the horizontal and vertical distances G() and g()
     /// with their "all identical" modes J() and j(), rotation b(), pitch-circle diameter K(), the bolts' connecting
     /// elements A(), and the slotted-hole settings B(): entry 0 stands for all rows, entries 1..k() for the rows (the
@@ -44,9 +44,9 @@ namespace BoltVariables
 
         public BoltLayouts.AlignmentSetting d() => this.insertPosition;
 
-        public Guid E() => this.favoriteId;
+        public Guid GetFavoriteId() => this.favoriteId;
 
-        public void A(Guid value) => this.favoriteId = value;
+        public void SetFavoriteId(Guid value) => this.favoriteId = value;
 
         public int e() => this.countH;
 

@@ -20,7 +20,7 @@ namespace ParameterDialogs
             // afterward.
             variableManager.GetKind().A(payload.Layout.A());
             variableManager.d().A(payload.InsertPosition.A());
-            variableManager.A(payload.GUID);
+            variableManager.SetFavoriteId(payload.GUID);
             variableManager.b(payload.NH);
             variableManager.C(payload.NV);
             variableManager.c(payload.NC);

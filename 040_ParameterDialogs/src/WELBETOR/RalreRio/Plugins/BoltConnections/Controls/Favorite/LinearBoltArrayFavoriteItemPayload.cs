@@ -65,7 +65,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             // replaced.
             this.Layout.A(parameters.GetKind().A());
             this.InsertPosition.A(parameters.d().A());
-            this.GUID = parameters.E();
+            this.GUID = parameters.GetFavoriteId();
             this.NH = parameters.e();
             this.NV = parameters.F();
             this.NC = parameters.f();
