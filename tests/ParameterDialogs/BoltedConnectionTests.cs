@@ -116,9 +116,9 @@ namespace SteelPlugin.Tests.ParameterDialogs
         {
             var document = Document3D();
             BoltConnectionEditor editor = Connection(document);
-            editor.BoltArray.b(3);
+            editor.BoltArray.SetHorizontalCount(3);
             editor.BoltArray.A(Enumerable.Range(0, 7).Select(_ => new Parameter(80)).ToList());
-            editor.BoltArray.C(2);
+            editor.BoltArray.SetVerticalCount(2);
             editor.BoltArray.a(Enumerable.Range(0, 7).Select(_ => new Parameter(60)).ToList());
 
             var bolts = editor.Preview(document);
@@ -151,7 +151,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             var document = Document3D();
             BoltConnectionEditor editor = Connection(document);
             editor.BoltArray.GetKind().A(BoltLayouts.ArrayKind.ArrayKindCode.Circular);
-            editor.BoltArray.c(4);
+            editor.BoltArray.SetCircleCount(4);
             editor.BoltArray.K().Value = 100;
             editor.BoltArray.BoltType = 1;
             var heads = editor.Preview(document).Select(b => ((Fragment3D)b.Root).TargetLCS.Geometry.Origin).ToList();
@@ -161,8 +161,8 @@ namespace SteelPlugin.Tests.ParameterDialogs
 
             // a row of two centred on the node
             editor.BoltArray.GetKind().A(BoltLayouts.ArrayKind.ArrayKindCode.Linear);
-            editor.BoltArray.b(2);
-            editor.BoltArray.C(1);
+            editor.BoltArray.SetHorizontalCount(2);
+            editor.BoltArray.SetVerticalCount(1);
             editor.BoltArray.A(Enumerable.Range(0, 7).Select(_ => new Parameter(100)).ToList());
             editor.BoltArray.d().A(BoltLayouts.AlignmentValue.Center);
             heads = editor.Preview(document).Select(b => ((Fragment3D)b.Root).TargetLCS.Geometry.Origin).ToList();
@@ -186,8 +186,8 @@ namespace SteelPlugin.Tests.ParameterDialogs
             var array = new LinearBoltArray();
             array.GetKind().A(BoltLayouts.ArrayKind.ArrayKindCode.Staggered);
             array.d().A(BoltLayouts.AlignmentValue.Right);
-            array.b(4);
-            array.C(3);
+            array.SetHorizontalCount(4);
+            array.SetVerticalCount(3);
             array.A(Enumerable.Range(0, 7).Select(i => new Parameter(50 + i)).ToList());
             array.A(BoltOptions.CheckMode.Off);
             array.b().Value = 30;
@@ -205,7 +205,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
 
             Assert.Equal(BoltLayouts.ArrayKind.ArrayKindCode.Staggered, read.GetKind().A());
             Assert.Equal(BoltLayouts.AlignmentValue.Right, read.d().A());
-            Assert.Equal((4, 3), (read.e(), read.F()));
+            Assert.Equal((4, 3), (read.GetHorizontalCount(), read.GetVerticalCount()));
             Assert.Equal(array.G().Select(p => p.Value), read.G().Select(p => p.Value));
             Assert.Equal(BoltOptions.CheckMode.Off, read.J());
             Assert.Equal(30, read.b().Value);
@@ -213,7 +213,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
 
             // a missing preset leaves the array as it is
             read.ApplyLinearBoltArrayFavorite(null);
-            Assert.Equal(4, read.e());
+            Assert.Equal(4, read.GetHorizontalCount());
         }
 
         [Fact]

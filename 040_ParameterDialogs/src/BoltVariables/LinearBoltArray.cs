@@ -8,7 +8,7 @@ namespace BoltVariables
     /// <summary>
     /// The variables of a linear bolt array (used by the favourite payload and its
     /// extensions, the layout panels and the parameter editor): its kind GetKind(), insert position d(), favourite id GetFavoriteId(),
-    /// bolt counts e() (horizontal), F() (vertical) and f() (circular), the horizontal and vertical distances G() and g()
+    /// bolt counts GetHorizontalCount(), GetVerticalCount() and GetCircleCount(), the horizontal and vertical distances G() and g()
     /// with their "all identical" modes J() and j(), rotation b(), pitch-circle diameter K(), the bolts' connecting
     /// elements A(), and the slotted-hole settings B(): entry 0 stands for all rows, entries 1..k() for the rows (the
     /// plates of the connection), h() the one being edited. A change of a count, kind or mode is reported to the
@@ -48,14 +48,14 @@ namespace BoltVariables
 
         public void SetFavoriteId(Guid value) => this.favoriteId = value;
 
-        public int e() => this.countH;
+        public int GetHorizontalCount() => this.countH;
 
-        public int F() => this.countV;
+        public int GetVerticalCount() => this.countV;
 
-        public int f() => this.countC;
+        public int GetCircleCount() => this.countC;
 
         /// <summary>Sets the horizontal count; the distances between the bolts grow to count - 1 where fewer.</summary>
-        public void b(int value)
+        public void SetHorizontalCount(int value)
         {
             this.countH = Math.Max(1, value);
             Grow(this.distancesH, this.countH - 1);
@@ -63,7 +63,7 @@ namespace BoltVariables
         }
 
         /// <summary>Sets the vertical count; the distances grow likewise.</summary>
-        public void C(int value)
+        public void SetVerticalCount(int value)
         {
             this.countV = Math.Max(1, value);
             Grow(this.distancesV, this.countV - 1);
@@ -71,7 +71,7 @@ namespace BoltVariables
         }
 
         /// <summary>Sets the count on the circle.</summary>
-        public void c(int value)
+        public void SetCircleCount(int value)
         {
             this.countC = Math.Max(1, value);
             this.OnChanged();

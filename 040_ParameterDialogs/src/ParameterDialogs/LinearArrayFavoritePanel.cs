@@ -218,9 +218,9 @@ namespace ParameterDialogs {
         {
             this.GetHostControl().B(Localization.StringTable.GetString28());
             this.GetHostControl().A(Localization.StringTable.GetString29(), this.boltArray.GetKind().a());
-            this.GetHostControl().A(Localization.StringTable.GetString30(), this.boltArray.e());
-            this.GetHostControl().A(Localization.StringTable.GetString31(), this.boltArray.F());
-            this.GetHostControl().A(Localization.StringTable.GetString32(), this.boltArray.f());
+            this.GetHostControl().A(Localization.StringTable.GetString30(), this.boltArray.GetHorizontalCount());
+            this.GetHostControl().A(Localization.StringTable.GetString31(), this.boltArray.GetVerticalCount());
+            this.GetHostControl().A(Localization.StringTable.GetString32(), this.boltArray.GetCircleCount());
             this.GetHostControl().A(Localization.StringTable.GetString33(), this.boltArray.d().b());
             this.GetHostControl().A(Localization.StringTable.GetString34(), this.boltArray.d().C());
             if (this.boltArray.J() == BoltOptions.CheckMode.On)

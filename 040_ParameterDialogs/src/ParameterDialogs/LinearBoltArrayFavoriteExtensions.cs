@@ -21,9 +21,9 @@ namespace ParameterDialogs
             variableManager.GetKind().A(payload.Layout.A());
             variableManager.d().A(payload.InsertPosition.A());
             variableManager.SetFavoriteId(payload.GUID);
-            variableManager.b(payload.NH);
-            variableManager.C(payload.NV);
-            variableManager.c(payload.NC);
+            variableManager.SetHorizontalCount(payload.NH);
+            variableManager.SetVerticalCount(payload.NV);
+            variableManager.SetCircleCount(payload.NC);
             variableManager.A(payload.AllDistancesHorizontalIdentical);
             variableManager.a(payload.AllDistancesVerticalIdentical);
             variableManager.b().Value = payload.Rotation.Value;

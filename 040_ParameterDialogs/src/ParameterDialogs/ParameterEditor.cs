@@ -847,9 +847,9 @@ namespace ParameterDialogs
 
 		private void SyncCountSelections()
 		{
-			int value = model.e();
-			int value2 = model.F();
-			int value3 = model.f();
+			int value = model.GetHorizontalCount();
+			int value2 = model.GetVerticalCount();
+			int value3 = model.GetCircleCount();
 			CheckMode value4 = model.J();
 			CheckMode value5 = model.j();
 			if (base.LeftCountCombo.A().Items?.Count() > 0)
@@ -883,19 +883,19 @@ namespace ParameterDialogs
 			int num3 = (int)base.LeftChoiceCombo.A().A().Value;
 			if (value != num)
 			{
-				model.b(num);
+				model.SetHorizontalCount(num);
 				// Changing a count resets the dependent toggle mode to the value saved before the
 				// change. The same holds for the right count on the next lines.
 				model.A(value4);
 			}
 			if (value2 != num2)
 			{
-				model.C(num2);
+				model.SetVerticalCount(num2);
 				model.a(value5);
 			}
 			if (value3 != num3)
 			{
-				model.c(num3);
+				model.SetCircleCount(num3);
 			}
 		}
 
@@ -1087,7 +1087,7 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && base.RightCountCombo.A().A() != null)
 			{
-				model.C((int)base.RightCountCombo.A().A().Value);
+				model.SetVerticalCount((int)base.RightCountCombo.A().A().Value);
 				model.a(model.j());
 				PrefixLabel();
 				OnEnabledChanged();
@@ -1098,7 +1098,7 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && base.LeftChoiceCombo.A().A() != null)
 			{
-				model.c((int)base.LeftChoiceCombo.A().A().Value);
+				model.SetCircleCount((int)base.LeftChoiceCombo.A().A().Value);
 				PrefixLabel();
 				OnEnabledChanged();
 			}
@@ -1108,7 +1108,7 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && base.LeftCountCombo.A().A() != null)
 			{
-				model.b((int)base.LeftCountCombo.A().A().Value);
+				model.SetHorizontalCount((int)base.LeftCountCombo.A().A().Value);
 				model.A(model.J());
 				PrefixLabel();
 				OnEnabledChanged();

@@ -66,9 +66,9 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             this.Layout.A(parameters.GetKind().A());
             this.InsertPosition.A(parameters.d().A());
             this.GUID = parameters.GetFavoriteId();
-            this.NH = parameters.e();
-            this.NV = parameters.F();
-            this.NC = parameters.f();
+            this.NH = parameters.GetHorizontalCount();
+            this.NV = parameters.GetVerticalCount();
+            this.NC = parameters.GetCircleCount();
             this.AllDistancesHorizontalIdentical = parameters.J();
             this.AllDistancesVerticalIdentical = parameters.j();
             ((Parameter)this.Rotation).Value = parameters.b().Value;
