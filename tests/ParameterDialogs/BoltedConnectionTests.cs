@@ -189,7 +189,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             array.SetHorizontalCount(4);
             array.SetVerticalCount(3);
             array.A(Enumerable.Range(0, 7).Select(i => new Parameter(50 + i)).ToList());
-            array.A(BoltOptions.CheckMode.Off);
+            array.SetHorizontalIdentical(BoltOptions.CheckMode.Off);
             array.b().Value = 30;
             array.B()[1].A(BoltLayouts.HoleShape.VerticalSlot);
 
@@ -207,7 +207,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             Assert.Equal(BoltLayouts.AlignmentValue.Right, read.d().A());
             Assert.Equal((4, 3), (read.GetHorizontalCount(), read.GetVerticalCount()));
             Assert.Equal(array.G().Select(p => p.Value), read.G().Select(p => p.Value));
-            Assert.Equal(BoltOptions.CheckMode.Off, read.J());
+            Assert.Equal(BoltOptions.CheckMode.Off, read.GetHorizontalIdentical());
             Assert.Equal(30, read.b().Value);
             Assert.Equal(BoltLayouts.HoleShape.VerticalSlot, read.B()[1].C());
 

@@ -9,7 +9,7 @@ namespace BoltVariables
     /// The variables of a linear bolt array (used by the favourite payload and its
     /// extensions, the layout panels and the parameter editor): its kind GetKind(), insert position d(), favourite id GetFavoriteId(),
     /// bolt counts GetHorizontalCount(), GetVerticalCount() and GetCircleCount(), the horizontal and vertical distances G() and g()
-    /// with their "all identical" modes J() and j(), rotation b(), pitch-circle diameter K(), the bolts' connecting
+    /// with their "all identical" modes GetHorizontalIdentical() and GetVerticalIdentical(), rotation b(), pitch-circle diameter K(), the bolts' connecting
     /// elements A(), and the slotted-hole settings B(): entry 0 stands for all rows, entries 1..k() for the rows (the
     /// plates of the connection), h() the one being edited. A change of a count, kind or mode is reported to the
     /// subscribers of A(EventHandler).
@@ -77,12 +77,12 @@ namespace BoltVariables
             this.OnChanged();
         }
 
-        public BoltOptions.CheckMode J() => this.identicalH;
+        public BoltOptions.CheckMode GetHorizontalIdentical() => this.identicalH;
 
-        public BoltOptions.CheckMode j() => this.identicalV;
+        public BoltOptions.CheckMode GetVerticalIdentical() => this.identicalV;
 
         /// <summary>Sets the horizontal mode; On gives every horizontal distance the first one's value.</summary>
-        public void A(BoltOptions.CheckMode value)
+        public void SetHorizontalIdentical(BoltOptions.CheckMode value)
         {
             this.identicalH = value;
             Equalize(this.distancesH, value);
@@ -90,7 +90,7 @@ namespace BoltVariables
         }
 
         /// <summary>Sets the vertical mode; On gives every vertical distance the first one's value.</summary>
-        public void a(BoltOptions.CheckMode value)
+        public void SetVerticalIdentical(BoltOptions.CheckMode value)
         {
             this.identicalV = value;
             Equalize(this.distancesV, value);

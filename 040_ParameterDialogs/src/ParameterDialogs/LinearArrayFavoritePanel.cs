@@ -223,19 +223,19 @@ namespace ParameterDialogs {
             this.GetHostControl().A(Localization.StringTable.GetString32(), this.boltArray.GetCircleCount());
             this.GetHostControl().A(Localization.StringTable.GetString33(), this.boltArray.d().b());
             this.GetHostControl().A(Localization.StringTable.GetString34(), this.boltArray.d().C());
-            if (this.boltArray.J() == BoltOptions.CheckMode.On)
+            if (this.boltArray.GetHorizontalIdentical() == BoltOptions.CheckMode.On)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString35(), 1);
             }
-            else if (this.boltArray.J() == BoltOptions.CheckMode.Off)
+            else if (this.boltArray.GetHorizontalIdentical() == BoltOptions.CheckMode.Off)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString35(), 0);
             }
-            if (this.boltArray.j() == BoltOptions.CheckMode.On)
+            if (this.boltArray.GetVerticalIdentical() == BoltOptions.CheckMode.On)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString36(), 1);
             }
-            else if (this.boltArray.j() == BoltOptions.CheckMode.Off)
+            else if (this.boltArray.GetVerticalIdentical() == BoltOptions.CheckMode.Off)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString36(), 0);
             }

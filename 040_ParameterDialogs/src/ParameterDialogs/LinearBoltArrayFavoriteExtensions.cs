@@ -24,8 +24,8 @@ namespace ParameterDialogs
             variableManager.SetHorizontalCount(payload.NH);
             variableManager.SetVerticalCount(payload.NV);
             variableManager.SetCircleCount(payload.NC);
-            variableManager.A(payload.AllDistancesHorizontalIdentical);
-            variableManager.a(payload.AllDistancesVerticalIdentical);
+            variableManager.SetHorizontalIdentical(payload.AllDistancesHorizontalIdentical);
+            variableManager.SetVerticalIdentical(payload.AllDistancesVerticalIdentical);
             variableManager.b().Value = payload.Rotation.Value;
             variableManager.K().Value = payload.PartialCircleDiameter.Value;
             ApplyDistances(payload.DistancesH, payload.DistancesV, ref variableManager);

@@ -425,11 +425,11 @@ namespace ParameterDialogs
 				Parameter value7 = model.g()[((ControlTag)item2.H()).a()];
 				item2.A(value7);
 			}
-			if (model.J() == CheckMode.On)
+			if (model.GetHorizontalIdentical() == CheckMode.On)
 			{
 				base.FirstToggle.CheckState = CheckState.Checked;
 			}
-			else if (model.J() == CheckMode.Off)
+			else if (model.GetHorizontalIdentical() == CheckMode.Off)
 			{
 				base.FirstToggle.CheckState = CheckState.Unchecked;
 			}
@@ -437,11 +437,11 @@ namespace ParameterDialogs
 			{
 				base.FirstToggle.CheckState = CheckState.Indeterminate;
 			}
-			if (model.j() == CheckMode.On)
+			if (model.GetVerticalIdentical() == CheckMode.On)
 			{
 				base.SecondToggle.CheckState = CheckState.Checked;
 			}
-			else if (model.j() == CheckMode.Off)
+			else if (model.GetVerticalIdentical() == CheckMode.Off)
 			{
 				base.SecondToggle.CheckState = CheckState.Unchecked;
 			}
@@ -708,7 +708,7 @@ namespace ParameterDialogs
 				if (Math.Abs(model.G()[((ControlTag)binding.H()).a()].Value - value) > 1E-05)
 				{
 					model.G()[((ControlTag)binding.H()).a()] = new Parameter(value);
-					model.A(model.J());
+					model.SetHorizontalIdentical(model.GetHorizontalIdentical());
 				}
 			}
 		}
@@ -726,7 +726,7 @@ namespace ParameterDialogs
 				if (Math.Abs(model.g()[((ControlTag)binding.H()).a()].Value - value) > 1E-05)
 				{
 					model.g()[((ControlTag)binding.H()).a()] = new Parameter(value);
-					model.a(model.j());
+					model.SetVerticalIdentical(model.GetVerticalIdentical());
 				}
 			}
 		}
@@ -785,11 +785,11 @@ namespace ParameterDialogs
 			{
 				if (base.SecondToggle.CheckState == CheckState.Checked)
 				{
-					model.a(CheckMode.On);
+					model.SetVerticalIdentical(CheckMode.On);
 				}
 				else if (base.SecondToggle.CheckState == CheckState.Unchecked)
 				{
-					model.a(CheckMode.Off);
+					model.SetVerticalIdentical(CheckMode.Off);
 				}
 				PrefixLabel();
 				OnEnabledChanged();
@@ -802,11 +802,11 @@ namespace ParameterDialogs
 			{
 				if (base.FirstToggle.CheckState == CheckState.Checked)
 				{
-					model.A(CheckMode.On);
+					model.SetHorizontalIdentical(CheckMode.On);
 				}
 				else if (base.FirstToggle.CheckState == CheckState.Unchecked)
 				{
-					model.A(CheckMode.Off);
+					model.SetHorizontalIdentical(CheckMode.Off);
 				}
 				PrefixLabel();
 				OnEnabledChanged();
@@ -850,8 +850,8 @@ namespace ParameterDialogs
 			int value = model.GetHorizontalCount();
 			int value2 = model.GetVerticalCount();
 			int value3 = model.GetCircleCount();
-			CheckMode value4 = model.J();
-			CheckMode value5 = model.j();
+			CheckMode value4 = model.GetHorizontalIdentical();
+			CheckMode value5 = model.GetVerticalIdentical();
 			if (base.LeftCountCombo.A().Items?.Count() > 0)
 			{
 				base.LeftCountCombo.A(value);
@@ -886,12 +886,12 @@ namespace ParameterDialogs
 				model.SetHorizontalCount(num);
 				// Changing a count resets the dependent toggle mode to the value saved before the
 				// change. The same holds for the right count on the next lines.
-				model.A(value4);
+				model.SetHorizontalIdentical(value4);
 			}
 			if (value2 != num2)
 			{
 				model.SetVerticalCount(num2);
-				model.a(value5);
+				model.SetVerticalIdentical(value5);
 			}
 			if (value3 != num3)
 			{
@@ -1088,7 +1088,7 @@ namespace ParameterDialogs
 			if (!IsRefreshing && base.RightCountCombo.A().A() != null)
 			{
 				model.SetVerticalCount((int)base.RightCountCombo.A().A().Value);
-				model.a(model.j());
+				model.SetVerticalIdentical(model.GetVerticalIdentical());
 				PrefixLabel();
 				OnEnabledChanged();
 			}
@@ -1109,7 +1109,7 @@ namespace ParameterDialogs
 			if (!IsRefreshing && base.LeftCountCombo.A().A() != null)
 			{
 				model.SetHorizontalCount((int)base.LeftCountCombo.A().A().Value);
-				model.A(model.J());
+				model.SetHorizontalIdentical(model.GetHorizontalIdentical());
 				PrefixLabel();
 				OnEnabledChanged();
 			}

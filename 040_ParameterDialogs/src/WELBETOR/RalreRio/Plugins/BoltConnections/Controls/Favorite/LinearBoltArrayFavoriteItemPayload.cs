@@ -69,8 +69,8 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             this.NH = parameters.GetHorizontalCount();
             this.NV = parameters.GetVerticalCount();
             this.NC = parameters.GetCircleCount();
-            this.AllDistancesHorizontalIdentical = parameters.J();
-            this.AllDistancesVerticalIdentical = parameters.j();
+            this.AllDistancesHorizontalIdentical = parameters.GetHorizontalIdentical();
+            this.AllDistancesVerticalIdentical = parameters.GetVerticalIdentical();
             ((Parameter)this.Rotation).Value = parameters.b().Value;
             ((Parameter)this.PartialCircleDiameter).Value = parameters.K().Value;
             // Creates new distance lists, one item per source parameter, so the count follows the
