@@ -152,7 +152,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             BoltConnectionEditor editor = Connection(document);
             editor.BoltArray.GetKind().A(BoltLayouts.ArrayKind.ArrayKindCode.Circular);
             editor.BoltArray.SetCircleCount(4);
-            editor.BoltArray.K().Value = 100;
+            editor.BoltArray.GetCircleDiameter().Value = 100;
             editor.BoltArray.BoltType = 1;
             var heads = editor.Preview(document).Select(b => ((Fragment3D)b.Root).TargetLCS.Geometry.Origin).ToList();
             Assert.Equal(4, heads.Count);
@@ -190,7 +190,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             array.SetVerticalCount(3);
             array.A(Enumerable.Range(0, 7).Select(i => new Parameter(50 + i)).ToList());
             array.SetHorizontalIdentical(BoltOptions.CheckMode.Off);
-            array.b().Value = 30;
+            array.GetRotation().Value = 30;
             array.B()[1].A(BoltLayouts.HoleShape.VerticalSlot);
 
             var payload = new LinearBoltArrayFavoriteItemPayload();
@@ -208,7 +208,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             Assert.Equal((4, 3), (read.GetHorizontalCount(), read.GetVerticalCount()));
             Assert.Equal(array.G().Select(p => p.Value), read.G().Select(p => p.Value));
             Assert.Equal(BoltOptions.CheckMode.Off, read.GetHorizontalIdentical());
-            Assert.Equal(30, read.b().Value);
+            Assert.Equal(30, read.GetRotation().Value);
             Assert.Equal(BoltLayouts.HoleShape.VerticalSlot, read.B()[1].C());
 
             // a missing preset leaves the array as it is

@@ -9,7 +9,7 @@ namespace BoltVariables
     /// The variables of a linear bolt array (used by the favourite payload and its
     /// extensions, the layout panels and the parameter editor): its kind GetKind(), insert position d(), favourite id GetFavoriteId(),
     /// bolt counts GetHorizontalCount(), GetVerticalCount() and GetCircleCount(), the horizontal and vertical distances G() and g()
-    /// with their "all identical" modes GetHorizontalIdentical() and GetVerticalIdentical(), rotation b(), pitch-circle diameter K(), the bolts' connecting
+    /// with their "all identical" modes GetHorizontalIdentical() and GetVerticalIdentical(), rotation GetRotation(), pitch-circle diameter GetCircleDiameter(), the bolts' connecting
     /// elements A(), and the slotted-hole settings B(): entry 0 stands for all rows, entries 1..k() for the rows (the
     /// plates of the connection), h() the one being edited. A change of a count, kind or mode is reported to the
     /// subscribers of A(EventHandler).
@@ -97,9 +97,9 @@ namespace BoltVariables
             this.OnChanged();
         }
 
-        public Parameter b() => this.rotation;
+        public Parameter GetRotation() => this.rotation;
 
-        public Parameter K() => this.circleDiameter;
+        public Parameter GetCircleDiameter() => this.circleDiameter;
 
         public List<Parameter> G() => this.distancesH;
 

@@ -318,8 +318,8 @@ namespace ParameterDialogs {
 
             this.GetHostControl().A(Localization.StringTable.GetString45(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetAxisDistance()));
             // The rotation is shown with its sign flipped.
-            this.GetHostControl().A(Localization.StringTable.GetString46(), -ParameterModel.UnitConverter.B(this.boltArray.b()));
-            this.GetHostControl().A(Localization.StringTable.GetString47(), ParameterModel.UnitConverter.B(this.boltArray.K()));
+            this.GetHostControl().A(Localization.StringTable.GetString46(), -ParameterModel.UnitConverter.B(this.boltArray.GetRotation()));
+            this.GetHostControl().A(Localization.StringTable.GetString47(), ParameterModel.UnitConverter.B(this.boltArray.GetCircleDiameter()));
             this.GetHostControl().A(Localization.StringTable.GetString48(), 2);
             this.GetHostControl().A(Localization.StringTable.GetString49(), 0);
             this.GetHostControl().A(Localization.StringTable.GetString50(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetOffsetX()));

@@ -26,8 +26,8 @@ namespace ParameterDialogs
             variableManager.SetCircleCount(payload.NC);
             variableManager.SetHorizontalIdentical(payload.AllDistancesHorizontalIdentical);
             variableManager.SetVerticalIdentical(payload.AllDistancesVerticalIdentical);
-            variableManager.b().Value = payload.Rotation.Value;
-            variableManager.K().Value = payload.PartialCircleDiameter.Value;
+            variableManager.GetRotation().Value = payload.Rotation.Value;
+            variableManager.GetCircleDiameter().Value = payload.PartialCircleDiameter.Value;
             ApplyDistances(payload.DistancesH, payload.DistancesV, ref variableManager);
             // Hole settings are indexed by the array's own hole list. The payload collection must
             // have at least as many entries as B(), or the indexer throws.

@@ -413,8 +413,8 @@ namespace ParameterDialogs
 				TrailingBinding2.A(true);
 				TrailingBinding2.A(CommandActions.by());
 			}
-			ExtraBinding4.A((Parameter)model.K().Value);
-			ExtraBinding5.A(model.b());
+			ExtraBinding4.A((Parameter)model.GetCircleDiameter().Value);
+			ExtraBinding5.A(model.GetRotation());
 			foreach (ParameterBinding item in LeftBindings)
 			{
 				Parameter value6 = model.G()[((ControlTag)item.H()).a()];
@@ -735,7 +735,7 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && !string.IsNullOrWhiteSpace(ExtraBinding5.h()))
 			{
-				UnitConverter.A(model.b(), ExtraBinding5.g());
+				UnitConverter.A(model.GetRotation(), ExtraBinding5.g());
 			}
 		}
 
@@ -743,7 +743,7 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && !string.IsNullOrWhiteSpace(ExtraBinding4.h()))
 			{
-				UnitConverter.A(model.K(), ExtraBinding4.g());
+				UnitConverter.A(model.GetCircleDiameter(), ExtraBinding4.g());
 			}
 		}
 

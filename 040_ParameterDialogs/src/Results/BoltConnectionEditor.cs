@@ -225,7 +225,7 @@ namespace Results
         private IEnumerable<PointF> Layout()
         {
             LinearBoltArray array = this.BoltArray;
-            List<PointF> positions = BoltLayouts.LayoutCalculator.Positions(array.GetKind().a(), array.GetHorizontalCount(), array.GetVerticalCount(), array.GetCircleCount(), array.G().Select(p => p.Value), array.g().Select(p => p.Value), array.K().Value);
+            List<PointF> positions = BoltLayouts.LayoutCalculator.Positions(array.GetKind().a(), array.GetHorizontalCount(), array.GetVerticalCount(), array.GetCircleCount(), array.G().Select(p => p.Value), array.g().Select(p => p.Value), array.GetCircleDiameter().Value);
             if (positions.Count == 0)
                 return positions;
             float minX = positions.Min(p => p.X), maxX = positions.Max(p => p.X), minY = positions.Min(p => p.Y), maxY = positions.Max(p => p.Y);
@@ -233,7 +233,7 @@ namespace Results
             float dy = array.d().C() == 1 ? -(minY + maxY) / 2f : -minY;
             if (array.GetKind().A() == BoltLayouts.ArrayKind.ArrayKindCode.Circular)
                 dx = dy = 0f;
-            double angle = array.b().Value * Math.PI / 180d;
+            double angle = array.GetRotation().Value * Math.PI / 180d;
             return positions.Select(p => new PointF(p.X + dx, p.Y + dy))
                 .Select(p => new PointF((float)(p.X * Math.Cos(angle) - p.Y * Math.Sin(angle)), (float)(p.X * Math.Sin(angle) + p.Y * Math.Cos(angle))));
         }

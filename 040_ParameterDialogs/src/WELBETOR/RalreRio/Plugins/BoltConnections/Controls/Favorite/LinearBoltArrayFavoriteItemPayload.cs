@@ -71,8 +71,8 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             this.NC = parameters.GetCircleCount();
             this.AllDistancesHorizontalIdentical = parameters.GetHorizontalIdentical();
             this.AllDistancesVerticalIdentical = parameters.GetVerticalIdentical();
-            ((Parameter)this.Rotation).Value = parameters.b().Value;
-            ((Parameter)this.PartialCircleDiameter).Value = parameters.K().Value;
+            ((Parameter)this.Rotation).Value = parameters.GetRotation().Value;
+            ((Parameter)this.PartialCircleDiameter).Value = parameters.GetCircleDiameter().Value;
             // Creates new distance lists, one item per source parameter, so the count follows the
             // source and not the seven initial slots.
             this.UpdateDistancePropertiesFromList(parameters.G(), parameters.g());
