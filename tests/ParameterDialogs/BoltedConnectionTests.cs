@@ -117,9 +117,9 @@ namespace SteelPlugin.Tests.ParameterDialogs
             var document = Document3D();
             BoltConnectionEditor editor = Connection(document);
             editor.BoltArray.SetHorizontalCount(3);
-            editor.BoltArray.A(Enumerable.Range(0, 7).Select(_ => new Parameter(80)).ToList());
+            editor.BoltArray.SetHorizontalDistances(Enumerable.Range(0, 7).Select(_ => new Parameter(80)).ToList());
             editor.BoltArray.SetVerticalCount(2);
-            editor.BoltArray.a(Enumerable.Range(0, 7).Select(_ => new Parameter(60)).ToList());
+            editor.BoltArray.SetVerticalDistances(Enumerable.Range(0, 7).Select(_ => new Parameter(60)).ToList());
 
             var bolts = editor.Preview(document);
 
@@ -163,7 +163,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             editor.BoltArray.GetKind().A(BoltLayouts.ArrayKind.ArrayKindCode.Linear);
             editor.BoltArray.SetHorizontalCount(2);
             editor.BoltArray.SetVerticalCount(1);
-            editor.BoltArray.A(Enumerable.Range(0, 7).Select(_ => new Parameter(100)).ToList());
+            editor.BoltArray.SetHorizontalDistances(Enumerable.Range(0, 7).Select(_ => new Parameter(100)).ToList());
             editor.BoltArray.d().A(BoltLayouts.AlignmentValue.Center);
             heads = editor.Preview(document).Select(b => ((Fragment3D)b.Root).TargetLCS.Geometry.Origin).ToList();
             Assert.Equal(new[] { -0.05, 0.05 }, heads.Select(p => Math.Round(p.X, 9)));
@@ -188,7 +188,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             array.d().A(BoltLayouts.AlignmentValue.Right);
             array.SetHorizontalCount(4);
             array.SetVerticalCount(3);
-            array.A(Enumerable.Range(0, 7).Select(i => new Parameter(50 + i)).ToList());
+            array.SetHorizontalDistances(Enumerable.Range(0, 7).Select(i => new Parameter(50 + i)).ToList());
             array.SetHorizontalIdentical(BoltOptions.CheckMode.Off);
             array.GetRotation().Value = 30;
             array.B()[1].A(BoltLayouts.HoleShape.VerticalSlot);
@@ -206,7 +206,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             Assert.Equal(BoltLayouts.ArrayKind.ArrayKindCode.Staggered, read.GetKind().A());
             Assert.Equal(BoltLayouts.AlignmentValue.Right, read.d().A());
             Assert.Equal((4, 3), (read.GetHorizontalCount(), read.GetVerticalCount()));
-            Assert.Equal(array.G().Select(p => p.Value), read.G().Select(p => p.Value));
+            Assert.Equal(array.GetHorizontalDistances().Select(p => p.Value), read.GetHorizontalDistances().Select(p => p.Value));
             Assert.Equal(BoltOptions.CheckMode.Off, read.GetHorizontalIdentical());
             Assert.Equal(30, read.GetRotation().Value);
             Assert.Equal(BoltLayouts.HoleShape.VerticalSlot, read.B()[1].C());

@@ -20,7 +20,7 @@ namespace BoltLayouts
         private readonly double maxY;
 
         public LayoutCalculator(BoltVariables.LinearBoltArray array, int width, int height)
-            : this(Positions(array.GetKind().a(), array.GetHorizontalCount(), array.GetVerticalCount(), array.GetCircleCount(), array.G().Select(p => p.Value), array.g().Select(p => p.Value), array.GetCircleDiameter().Value), width, height)
+            : this(Positions(array.GetKind().a(), array.GetHorizontalCount(), array.GetVerticalCount(), array.GetCircleCount(), array.GetHorizontalDistances().Select(p => p.Value), array.GetVerticalDistances().Select(p => p.Value), array.GetCircleDiameter().Value), width, height)
         {
         }
 

@@ -8,7 +8,7 @@ namespace BoltVariables
     /// <summary>
     /// The variables of a linear bolt array (used by the favourite payload and its
     /// extensions, the layout panels and the parameter editor): its kind GetKind(), insert position d(), favourite id GetFavoriteId(),
-    /// bolt counts GetHorizontalCount(), GetVerticalCount() and GetCircleCount(), the horizontal and vertical distances G() and g()
+    /// bolt counts GetHorizontalCount(), GetVerticalCount() and GetCircleCount(), the horizontal and vertical distances GetHorizontalDistances() and GetVerticalDistances()
     /// with their "all identical" modes GetHorizontalIdentical() and GetVerticalIdentical(), rotation GetRotation(), pitch-circle diameter GetCircleDiameter(), the bolts' connecting
     /// elements A(), and the slotted-hole settings B(): entry 0 stands for all rows, entries 1..k() for the rows (the
     /// plates of the connection), h() the one being edited. A change of a count, kind or mode is reported to the
@@ -101,13 +101,13 @@ namespace BoltVariables
 
         public Parameter GetCircleDiameter() => this.circleDiameter;
 
-        public List<Parameter> G() => this.distancesH;
+        public List<Parameter> GetHorizontalDistances() => this.distancesH;
 
-        public List<Parameter> g() => this.distancesV;
+        public List<Parameter> GetVerticalDistances() => this.distancesV;
 
-        public void A(List<Parameter> value) => this.distancesH = value ?? new List<Parameter>();
+        public void SetHorizontalDistances(List<Parameter> value) => this.distancesH = value ?? new List<Parameter>();
 
-        public void a(List<Parameter> value) => this.distancesV = value ?? new List<Parameter>();
+        public void SetVerticalDistances(List<Parameter> value) => this.distancesV = value ?? new List<Parameter>();
 
         public List<LongholeVars> B() => this.holes;
 

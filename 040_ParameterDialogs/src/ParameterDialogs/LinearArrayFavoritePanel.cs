@@ -240,14 +240,14 @@ namespace ParameterDialogs {
                 this.GetHostControl().A(Localization.StringTable.GetString36(), 0);
             }
 
-            for (int i = 0; i < this.boltArray.G().Count(); i++)
+            for (int i = 0; i < this.boltArray.GetHorizontalDistances().Count(); i++)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString37() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.boltArray.G()[i]));
+                this.GetHostControl().A(Localization.StringTable.GetString37() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.boltArray.GetHorizontalDistances()[i]));
             }
 
-            for (int i = 0; i < this.boltArray.g().Count(); i++)
+            for (int i = 0; i < this.boltArray.GetVerticalDistances().Count(); i++)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString38() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.boltArray.g()[i]));
+                this.GetHostControl().A(Localization.StringTable.GetString38() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.boltArray.GetVerticalDistances()[i]));
             }
             
             // qw selects which hole in B() supplies the hole values shown. If h() is 0 and k() is

@@ -47,10 +47,10 @@ namespace ParameterDialogs
         /// </summary>
         private static void ApplyDistances(List<Parameters2.ParameterItem> _dH, List<Parameters2.ParameterItem> _dV, ref BoltVariables.LinearBoltArray variableManager)
         {
-            variableManager.G().Clear();
-            variableManager.A(_dH.Select(_ => new Parameter(_.Value)).ToList());
-            variableManager.g().Clear();
-            variableManager.a(_dV.Select(_ => new Parameter(_.Value)).ToList());
+            variableManager.GetHorizontalDistances().Clear();
+            variableManager.SetHorizontalDistances(_dH.Select(_ => new Parameter(_.Value)).ToList());
+            variableManager.GetVerticalDistances().Clear();
+            variableManager.SetVerticalDistances(_dV.Select(_ => new Parameter(_.Value)).ToList());
         }
     }
 }

@@ -417,12 +417,12 @@ namespace ParameterDialogs
 			ExtraBinding5.A(model.GetRotation());
 			foreach (ParameterBinding item in LeftBindings)
 			{
-				Parameter value6 = model.G()[((ControlTag)item.H()).a()];
+				Parameter value6 = model.GetHorizontalDistances()[((ControlTag)item.H()).a()];
 				item.A(value6);
 			}
 			foreach (ParameterBinding item2 in RightBindings)
 			{
-				Parameter value7 = model.g()[((ControlTag)item2.H()).a()];
+				Parameter value7 = model.GetVerticalDistances()[((ControlTag)item2.H()).a()];
 				item2.A(value7);
 			}
 			if (model.GetHorizontalIdentical() == CheckMode.On)
@@ -705,9 +705,9 @@ namespace ParameterDialogs
 				double value = BindingEntries[binding].b().Value;
 				// The model is only rewritten on a real change beyond 1E-05. Re-applying the
 				// current toggle mode after that lets the model recompute from the new spacing.
-				if (Math.Abs(model.G()[((ControlTag)binding.H()).a()].Value - value) > 1E-05)
+				if (Math.Abs(model.GetHorizontalDistances()[((ControlTag)binding.H()).a()].Value - value) > 1E-05)
 				{
-					model.G()[((ControlTag)binding.H()).a()] = new Parameter(value);
+					model.GetHorizontalDistances()[((ControlTag)binding.H()).a()] = new Parameter(value);
 					model.SetHorizontalIdentical(model.GetHorizontalIdentical());
 				}
 			}
@@ -723,9 +723,9 @@ namespace ParameterDialogs
 			if (binding != null)
 			{
 				double value = BindingEntries[binding].b().Value;
-				if (Math.Abs(model.g()[((ControlTag)binding.H()).a()].Value - value) > 1E-05)
+				if (Math.Abs(model.GetVerticalDistances()[((ControlTag)binding.H()).a()].Value - value) > 1E-05)
 				{
-					model.g()[((ControlTag)binding.H()).a()] = new Parameter(value);
+					model.GetVerticalDistances()[((ControlTag)binding.H()).a()] = new Parameter(value);
 					model.SetVerticalIdentical(model.GetVerticalIdentical());
 				}
 			}

@@ -225,7 +225,7 @@ namespace Results
         private IEnumerable<PointF> Layout()
         {
             LinearBoltArray array = this.BoltArray;
-            List<PointF> positions = BoltLayouts.LayoutCalculator.Positions(array.GetKind().a(), array.GetHorizontalCount(), array.GetVerticalCount(), array.GetCircleCount(), array.G().Select(p => p.Value), array.g().Select(p => p.Value), array.GetCircleDiameter().Value);
+            List<PointF> positions = BoltLayouts.LayoutCalculator.Positions(array.GetKind().a(), array.GetHorizontalCount(), array.GetVerticalCount(), array.GetCircleCount(), array.GetHorizontalDistances().Select(p => p.Value), array.GetVerticalDistances().Select(p => p.Value), array.GetCircleDiameter().Value);
             if (positions.Count == 0)
                 return positions;
             float minX = positions.Min(p => p.X), maxX = positions.Max(p => p.X), minY = positions.Min(p => p.Y), maxY = positions.Max(p => p.Y);

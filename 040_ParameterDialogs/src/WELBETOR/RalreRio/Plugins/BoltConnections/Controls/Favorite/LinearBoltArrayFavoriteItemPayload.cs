@@ -75,7 +75,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             ((Parameter)this.PartialCircleDiameter).Value = parameters.GetCircleDiameter().Value;
             // Creates new distance lists, one item per source parameter, so the count follows the
             // source and not the seven initial slots.
-            this.UpdateDistancePropertiesFromList(parameters.G(), parameters.g());
+            this.UpdateDistancePropertiesFromList(parameters.GetHorizontalDistances(), parameters.GetVerticalDistances());
 
             // Clear empties the current list before it is replaced. Anyone still holding the old
             // list finds it empty.
