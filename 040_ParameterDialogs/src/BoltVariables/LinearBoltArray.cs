@@ -11,7 +11,7 @@ namespace BoltVariables
     /// bolt counts GetHorizontalCount(), GetVerticalCount() and GetCircleCount(), the horizontal and vertical distances GetHorizontalDistances() and GetVerticalDistances()
     /// with their "all identical" modes GetHorizontalIdentical() and GetVerticalIdentical(), rotation GetRotation(), pitch-circle diameter GetCircleDiameter(), the bolts' connecting
     /// elements A(), and the slotted-hole settings B(): entry 0 stands for all rows, entries 1..k() for the rows (the
-    /// plates of the connection), h() the one being edited. A change of a count, kind or mode is reported to the
+    /// plates of the connection), GetEditedRow() the one being edited. A change of a count, kind or mode is reported to the
     /// subscribers of A(EventHandler).
     /// </summary>
     public class LinearBoltArray
@@ -114,9 +114,9 @@ namespace BoltVariables
         public ConnectingElementsVars A() => this.elements;
 
         /// <summary>The slotted-hole entry being edited (0: all rows).</summary>
-        public int h() => this.rowIndex;
+        public int GetEditedRow() => this.rowIndex;
 
-        public void D(int value) => this.rowIndex = Math.Max(0, Math.Min(value, this.k()));
+        public void SetEditedRow(int value) => this.rowIndex = Math.Max(0, Math.Min(value, this.k()));
 
         /// <summary>The rows: the plates of the connection, at most HoleEntries - 1.</summary>
         public int k() => this.rowCount;

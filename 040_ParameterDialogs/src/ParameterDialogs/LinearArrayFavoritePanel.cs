@@ -252,7 +252,7 @@ namespace ParameterDialogs {
             
             // qw selects which hole in B() supplies the hole values shown. If h() is 0 and k() is
             // positive, index 1 is used instead of 0.
-            int qw = this.boltArray.h();
+            int qw = this.boltArray.GetEditedRow();
 
             if (qw == 0 && this.boltArray.k() > 0)
             {

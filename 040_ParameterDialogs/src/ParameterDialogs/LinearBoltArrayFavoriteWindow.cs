@@ -459,7 +459,7 @@ namespace ParameterDialogs
         /// </summary>
         internal void Reset()
         {
-            this.linearBoltArray.D(0);
+            this.linearBoltArray.SetEditedRow(0);
             this.RefreshPanels();
             this.UpdateDrawing();
         }

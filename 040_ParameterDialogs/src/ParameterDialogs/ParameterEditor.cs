@@ -313,7 +313,7 @@ namespace ParameterDialogs
 			IsRefreshing2 = true;
 			// The combo index is the enum value converted from the active row's setting, so the
 			// combo items must be ordered to match that enum.
-			int num = (int)Converters.a(model.B()[model.h()].c());
+			int num = (int)Converters.a(model.B()[model.GetEditedRow()].c());
 			base.AltScaleCombo.A(num);
 			IsRefreshing2 = refreshing;
 		}
@@ -322,7 +322,7 @@ namespace ParameterDialogs
 		{
 			bool refreshing = IsRefreshing2;
 			IsRefreshing2 = true;
-			int num = (int)Converters.a(model.B()[model.h()].C());
+			int num = (int)Converters.a(model.B()[model.GetEditedRow()].C());
 			base.ScaleCombo.A(num);
 			IsRefreshing2 = refreshing;
 		}
@@ -331,7 +331,7 @@ namespace ParameterDialogs
 		{
 			bool refreshing = IsRefreshing2;
 			IsRefreshing2 = true;
-			int index = model.h();
+			int index = model.GetEditedRow();
 			base.AltValueCombo.A(index);
 			IsRefreshing2 = refreshing;
 		}
@@ -353,10 +353,10 @@ namespace ParameterDialogs
 			// When the "all rows" entry (index 0) is active and its rows disagree, the field is
 			// cleared, set to read-only and shows a placeholder text instead of a misleading
 			// number. Any specific row always shows its own value.
-			if (model.B()[model.h()].IsSameAxisDistance() || model.h() != 0)
+			if (model.B()[model.GetEditedRow()].IsSameAxisDistance() || model.GetEditedRow() != 0)
 			{
 				ExtraBinding1.A(false);
-				Parameter value = model.B()[model.h()].GetAxisDistance();
+				Parameter value = model.B()[model.GetEditedRow()].GetAxisDistance();
 				ExtraBinding1.A(value);
 			}
 			else
@@ -365,10 +365,10 @@ namespace ParameterDialogs
 				ExtraBinding1.A(true);
 				ExtraBinding1.A(CommandActions.by());
 			}
-			if (model.B()[model.h()].IsSameOpening() || model.h() != 0)
+			if (model.B()[model.GetEditedRow()].IsSameOpening() || model.GetEditedRow() != 0)
 			{
 				ExtraBinding2.A(false);
-				Parameter value2 = model.B()[model.h()].GetOpening();
+				Parameter value2 = model.B()[model.GetEditedRow()].GetOpening();
 				ExtraBinding2.A(value2);
 			}
 			else
@@ -377,10 +377,10 @@ namespace ParameterDialogs
 				ExtraBinding2.A(true);
 				ExtraBinding2.A(CommandActions.by());
 			}
-			if (model.B()[model.h()].IsSameDiameter() || model.h() != 0)
+			if (model.B()[model.GetEditedRow()].IsSameDiameter() || model.GetEditedRow() != 0)
 			{
 				ExtraBinding3.A(false);
-				Parameter value3 = model.B()[model.h()].GetDiameter();
+				Parameter value3 = model.B()[model.GetEditedRow()].GetDiameter();
 				ExtraBinding3.A(value3);
 			}
 			else
@@ -389,10 +389,10 @@ namespace ParameterDialogs
 				ExtraBinding3.A(true);
 				ExtraBinding3.A(CommandActions.by());
 			}
-			if (model.B()[model.h()].IsSameOffsetX() || model.h() != 0)
+			if (model.B()[model.GetEditedRow()].IsSameOffsetX() || model.GetEditedRow() != 0)
 			{
 				TrailingBinding1.A(false);
-				double value4 = model.B()[model.h()].GetOffsetX().Value;
+				double value4 = model.B()[model.GetEditedRow()].GetOffsetX().Value;
 				TrailingBinding1.A((Parameter)value4);
 			}
 			else
@@ -401,10 +401,10 @@ namespace ParameterDialogs
 				TrailingBinding1.A(true);
 				TrailingBinding1.A(CommandActions.by());
 			}
-			if (model.B()[model.h()].IsSameOffsetY() || model.h() != 0)
+			if (model.B()[model.GetEditedRow()].IsSameOffsetY() || model.GetEditedRow() != 0)
 			{
 				TrailingBinding2.A(false);
-				Parameter value5 = model.B()[model.h()].GetOffsetY();
+				Parameter value5 = model.B()[model.GetEditedRow()].GetOffsetY();
 				TrailingBinding2.A(value5);
 			}
 			else
@@ -457,7 +457,7 @@ namespace ParameterDialogs
 			{
 				base.ThirdToggle.CheckState = CheckState.Unchecked;
 			}
-			if (model.B()[model.h()].IsSameShape() || model.h() != 0)
+			if (model.B()[model.GetEditedRow()].IsSameShape() || model.GetEditedRow() != 0)
 			{
 				SyncScaleSelection();
 			}
@@ -467,7 +467,7 @@ namespace ParameterDialogs
 				// change handler ignores index -1.
 				base.ScaleCombo.A().SelectedIndex = -1;
 			}
-			if (model.B()[model.h()].IsSameCircularKind() || model.h() != 0)
+			if (model.B()[model.GetEditedRow()].IsSameCircularKind() || model.GetEditedRow() != 0)
 			{
 				SyncAltScaleSelection();
 			}
@@ -610,8 +610,8 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && !string.IsNullOrWhiteSpace(TrailingBinding2.h()))
 			{
-				UnitConverter.A(model.B()[model.h()].GetOffsetY(), TrailingBinding2.g());
-				if (model.h() == 0)
+				UnitConverter.A(model.B()[model.GetEditedRow()].GetOffsetY(), TrailingBinding2.g());
+				if (model.GetEditedRow() == 0)
 				{
 					// Editing entry 0 copies both the value and the variable link to every row.
 					// Without that, rows would keep stale values while row 0 claims they agree.
@@ -629,8 +629,8 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && !string.IsNullOrWhiteSpace(TrailingBinding1.h()))
 			{
-				UnitConverter.A(model.B()[model.h()].GetOffsetX(), TrailingBinding1.g());
-				if (model.h() == 0)
+				UnitConverter.A(model.B()[model.GetEditedRow()].GetOffsetX(), TrailingBinding1.g());
+				if (model.GetEditedRow() == 0)
 				{
 					for (int i = 1; i < model.B().Count; i++)
 					{
@@ -645,8 +645,8 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && !string.IsNullOrWhiteSpace(ExtraBinding3.h()))
 			{
-				UnitConverter.A(model.B()[model.h()].GetDiameter(), ExtraBinding3.g());
-				if (model.h() == 0)
+				UnitConverter.A(model.B()[model.GetEditedRow()].GetDiameter(), ExtraBinding3.g());
+				if (model.GetEditedRow() == 0)
 				{
 					for (int i = 1; i < model.B().Count; i++)
 					{
@@ -751,8 +751,8 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && !string.IsNullOrWhiteSpace(ExtraBinding2.h()))
 			{
-				UnitConverter.A(model.B()[model.h()].GetOpening(), ExtraBinding2.g());
-				if (model.h() == 0)
+				UnitConverter.A(model.B()[model.GetEditedRow()].GetOpening(), ExtraBinding2.g());
+				if (model.GetEditedRow() == 0)
 				{
 					for (int i = 1; i < model.B().Count; i++)
 					{
@@ -767,8 +767,8 @@ namespace ParameterDialogs
 		{
 			if (!IsRefreshing && !string.IsNullOrWhiteSpace(ExtraBinding1.h()))
 			{
-				UnitConverter.A(model.B()[model.h()].GetAxisDistance(), ExtraBinding1.g());
-				if (model.h() == 0)
+				UnitConverter.A(model.B()[model.GetEditedRow()].GetAxisDistance(), ExtraBinding1.g());
+				if (model.GetEditedRow() == 0)
 				{
 					for (int i = 1; i < model.B().Count; i++)
 					{
@@ -914,15 +914,15 @@ namespace ParameterDialogs
 			{
 				return;
 			}
-			model.B()[model.h()].A(Converters.A((ComboKind)base.ScaleCombo.A().A().Value));
+			model.B()[model.GetEditedRow()].A(Converters.A((ComboKind)base.ScaleCombo.A().A().Value));
 			// The edge-option list has one element per real row (count = rows - 1), so row i maps
 			// to element i - 1. It is only touched when the counts line up, so that index stays in
 			// range. A slot or oval hole sets that element's flag.
-			if (model.h() != 0 && model.B().Count == Enumerable.Count(model.A().f()) + 1)
+			if (model.GetEditedRow() != 0 && model.B().Count == Enumerable.Count(model.A().f()) + 1)
 			{
-				model.A().f()[model.h() - 1].a(model.B()[model.h()].C() == HoleShape.Slot || model.B()[model.h()].C() == HoleShape.Oval);
+				model.A().f()[model.GetEditedRow() - 1].a(model.B()[model.GetEditedRow()].C() == HoleShape.Slot || model.B()[model.GetEditedRow()].C() == HoleShape.Oval);
 			}
-			if (model.h() == 0)
+			if (model.GetEditedRow() == 0)
 			{
 				for (int i = 1; i < model.B().Count; i++)
 				{
@@ -943,8 +943,8 @@ namespace ParameterDialogs
 			{
 				return;
 			}
-			model.B()[model.h()].A(Converters.a((ComboKind)base.AltScaleCombo.A().A().Value));
-			if (model.h() == 0)
+			model.B()[model.GetEditedRow()].A(Converters.a((ComboKind)base.AltScaleCombo.A().A().Value));
+			if (model.GetEditedRow() == 0)
 			{
 				for (int i = 1; i < model.B().Count; i++)
 				{
@@ -969,7 +969,7 @@ namespace ParameterDialogs
 				}
 				// The item value is the row index, so this makes that row the one edited by every
 				// per-row field.
-				model.D((int)base.AltValueCombo.A().A().Value);
+				model.SetEditedRow((int)base.AltValueCombo.A().A().Value);
 				LeftCountCombo();
 				PrefixLabel();
 				OnEnabledChanged();
@@ -986,7 +986,7 @@ namespace ParameterDialogs
 			// The comparison runs only while row 0 (the "all rows" entry) is the one being edited
 			// and there are at least two real rows. Otherwise the flag stays true and row 0 simply
 			// mirrors row 1.
-			if (model.h() == 0 && model.k() >= 2)
+			if (model.GetEditedRow() == 0 && model.k() >= 2)
 			{
 				for (int i = 2; i < model.k() + 1; i++)
 				{
@@ -999,7 +999,7 @@ namespace ParameterDialogs
 			}
 			model.B()[0].SetSameAxisDistance(true);
 			model.B()[0].SetAxisDistance(model.B()[1].GetAxisDistance());
-			if (model.h() == 0 && model.k() >= 2)
+			if (model.GetEditedRow() == 0 && model.k() >= 2)
 			{
 				for (int j = 2; j < model.k() + 1; j++)
 				{
@@ -1012,7 +1012,7 @@ namespace ParameterDialogs
 			}
 			model.B()[0].SetSameOpening(true);
 			model.B()[0].SetOpening(model.B()[1].GetOpening());
-			if (model.h() == 0 && model.k() >= 2)
+			if (model.GetEditedRow() == 0 && model.k() >= 2)
 			{
 				for (int k = 2; k < model.k() + 1; k++)
 				{
@@ -1025,7 +1025,7 @@ namespace ParameterDialogs
 			}
 			model.B()[0].SetSameShape(true);
 			model.B()[0].A(model.B()[1].C());
-			if (model.h() == 0 && model.k() >= 2)
+			if (model.GetEditedRow() == 0 && model.k() >= 2)
 			{
 				for (int l = 2; l < model.k() + 1; l++)
 				{
@@ -1038,7 +1038,7 @@ namespace ParameterDialogs
 			}
 			model.B()[0].SetSameCircularKind(true);
 			model.B()[0].A(model.B()[1].c());
-			if (model.h() == 0 && model.k() >= 2)
+			if (model.GetEditedRow() == 0 && model.k() >= 2)
 			{
 				for (int m = 2; m < model.k() + 1; m++)
 				{
@@ -1051,7 +1051,7 @@ namespace ParameterDialogs
 			}
 			model.B()[0].SetSameOffsetX(true);
 			model.B()[0].SetOffsetX(model.B()[1].GetOffsetX());
-			if (model.h() == 0 && model.k() >= 2)
+			if (model.GetEditedRow() == 0 && model.k() >= 2)
 			{
 				for (int n = 2; n < model.k() + 1; n++)
 				{
@@ -1069,7 +1069,7 @@ namespace ParameterDialogs
 			// exist.
 			model.B()[0].SetSameOffsetY(true);
 			model.B()[0].SetOffsetY(model.B()[1].GetOffsetY());
-			if (model.h() != 0 || model.k() < 2)
+			if (model.GetEditedRow() != 0 || model.k() < 2)
 			{
 				return;
 			}
