@@ -130,9 +130,9 @@ namespace BoltVariables
         }
 
         /// <summary>Whether a threaded part keeps its thread (the editor's third option).</summary>
-        public bool o() => this.keepThreaded;
+        public bool GetKeepThreaded() => this.keepThreaded;
 
-        public void A(bool value) => this.keepThreaded = value;
+        public void SetKeepThreaded(bool value) => this.keepThreaded = value;
 
         /// <summary>Whether the third option applies: a threaded part is among the connection's parts.</summary>
         public bool P() => this.threadedOption;

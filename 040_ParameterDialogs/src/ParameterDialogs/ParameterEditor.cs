@@ -449,7 +449,7 @@ namespace ParameterDialogs
 			{
 				base.SecondToggle.CheckState = CheckState.Indeterminate;
 			}
-			if (model.o())
+			if (model.GetKeepThreaded())
 			{
 				base.ThirdToggle.CheckState = CheckState.Checked;
 			}
@@ -819,8 +819,8 @@ namespace ParameterDialogs
 			{
 				return;
 			}
-			model.A(base.ThirdToggle.CheckState == CheckState.Checked);
-			if (!model.o())
+			model.SetKeepThreaded(base.ThirdToggle.CheckState == CheckState.Checked);
+			if (!model.GetKeepThreaded())
 			{
 				// Turning the third option off asks for confirmation. On anything but OK, the
 				// checkbox and the model are put back to checked under IsRefreshing, so this
@@ -831,7 +831,7 @@ namespace ParameterDialogs
 					bool caY = IsRefreshing;
 					IsRefreshing = true;
 					base.ThirdToggle.CheckState = CheckState.Checked;
-					model.A(true);
+					model.SetKeepThreaded(true);
 					IsRefreshing = caY;
 				}
 			}
