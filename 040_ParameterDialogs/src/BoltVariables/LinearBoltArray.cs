@@ -12,7 +12,7 @@ namespace BoltVariables
     /// with their "all identical" modes GetHorizontalIdentical() and GetVerticalIdentical(), rotation GetRotation(), pitch-circle diameter GetCircleDiameter(), the bolts' connecting
     /// elements A(), and the slotted-hole settings B(): entry 0 stands for all rows, entries 1..k() for the rows (the
     /// plates of the connection), GetEditedRow() the one being edited. A change of a count, kind or mode is reported to the
-    /// subscribers of A(EventHandler).
+    /// subscribers of AddChangedHandler.
     /// </summary>
     public class LinearBoltArray
     {
@@ -140,7 +140,7 @@ namespace BoltVariables
         public void B(bool value) => this.threadedOption = value;
 
         /// <summary>Subscribes to the changes of the array.</summary>
-        public void A(EventHandler handler) => this.changed += handler;
+        public void AddChangedHandler(EventHandler handler) => this.changed += handler;
 
         private void OnChanged() => this.changed?.Invoke(this, EventArgs.Empty);
 

@@ -262,7 +262,7 @@ namespace ParameterDialogs
         private void SubscribeEvents()
         {
             // After this subscription, every array change refreshes the panels and the view model.
-            this.linearBoltArray.A(new EventHandler(this.OnLinearBoltArrayChanged));
+            this.linearBoltArray.AddChangedHandler(new EventHandler(this.OnLinearBoltArrayChanged));
             this.GetController().AddEnabledChanged(new EventHandler(this.OnControllerEnabledChanged));
             this.GetController().AddRefreshed(new EventHandler(this.OnControllerRefreshed));
             this.GetController().AddModelUpdated(new EventHandler(this.OnModelUpdated));
