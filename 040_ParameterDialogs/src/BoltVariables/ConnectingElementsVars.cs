@@ -86,7 +86,7 @@ namespace BoltVariables
             this.boreHoleCount = boreHoleCount;
         }
 
-        public string A() => this.configName;
+        public string GetConfigName() => this.configName;
 
         public double B() => this.thread;
 
@@ -148,7 +148,7 @@ namespace BoltVariables
 
         public BoreHoleVars[] f() => this.boreHoles;
 
-        public void A(string value)
+        public void SetConfigName(string value)
         {
             this.configName = value;
         }

@@ -86,7 +86,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
                 return;
             }
 
-            this.ConfigName = ceVars.A();
+            this.ConfigName = ceVars.GetConfigName();
             this.Gewinde = ceVars.B();
             this.Type = ceVars.b();
             this.Variante = ceVars.p();
@@ -138,7 +138,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
                 return;
             }
             
-            vars.A(this.ConfigName);
+            vars.SetConfigName(this.ConfigName);
             vars.A(this.Gewinde);
             vars.A(this.Type);
             // Empty or whitespace links are written as null. Any other link is passed through
