@@ -88,7 +88,7 @@ namespace BoltVariables
 
         public string GetConfigName() => this.configName;
 
-        public double B() => this.thread;
+        public double GetThread() => this.thread;
 
         public BoltEnums.ConnectingElementType b() => this.type;
 
@@ -153,7 +153,7 @@ namespace BoltVariables
             this.configName = value;
         }
 
-        public void A(double value)
+        public void SetThread(double value)
         {
             this.thread = value;
         }

@@ -39,7 +39,7 @@ namespace BoltVariables
         {
             if (other == null || other.f().Length != this.f().Length || other.MajorAxisAngle != this.MajorAxisAngle || other.MinorAxisAngle != this.MinorAxisAngle)
                 return false;
-            if (other.L() != this.L() || other.n() != this.n() || other.O() != this.O() || other.l() != this.l() || other.M() != this.M() || other.m() != this.m() || other.N() != this.N() || other.B() != this.B())
+            if (other.L() != this.L() || other.n() != this.n() || other.O() != this.O() || other.l() != this.l() || other.M() != this.M() || other.m() != this.m() || other.N() != this.N() || other.GetThread() != this.GetThread())
                 return false;
             return this.f().Zip(other.f(), (a, b) => a.BoreType == b.BoreType && a.Machining == b.Machining && a.IsEnabled == b.IsEnabled && a.Diameter == b.Diameter).All(same => same);
         }

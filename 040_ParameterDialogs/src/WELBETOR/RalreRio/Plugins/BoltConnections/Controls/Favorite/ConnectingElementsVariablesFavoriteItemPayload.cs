@@ -87,7 +87,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             }
 
             this.ConfigName = ceVars.GetConfigName();
-            this.Gewinde = ceVars.B();
+            this.Gewinde = ceVars.GetThread();
             this.Type = ceVars.b();
             this.Variante = ceVars.p();
             this.LaengeSchraube = ceVars.o();
@@ -139,7 +139,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             }
             
             vars.SetConfigName(this.ConfigName);
-            vars.A(this.Gewinde);
+            vars.SetThread(this.Gewinde);
             vars.A(this.Type);
             // Empty or whitespace links are written as null. Any other link is passed through
             // ConfigLinkResolver.A before it is stored.
