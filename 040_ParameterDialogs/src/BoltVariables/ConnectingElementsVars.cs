@@ -90,7 +90,7 @@ namespace BoltVariables
 
         public double GetThread() => this.thread;
 
-        public BoltEnums.ConnectingElementType b() => this.type;
+        public BoltEnums.ConnectingElementType GetElementType() => this.type;
 
         public string p() => this.variant;
 
@@ -158,7 +158,7 @@ namespace BoltVariables
             this.thread = value;
         }
 
-        public void A(BoltEnums.ConnectingElementType value)
+        public void SetElementType(BoltEnums.ConnectingElementType value)
         {
             this.type = value;
         }

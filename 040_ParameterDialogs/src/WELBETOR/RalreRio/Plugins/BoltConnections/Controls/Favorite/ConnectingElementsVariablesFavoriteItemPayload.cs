@@ -88,7 +88,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
 
             this.ConfigName = ceVars.GetConfigName();
             this.Gewinde = ceVars.GetThread();
-            this.Type = ceVars.b();
+            this.Type = ceVars.GetElementType();
             this.Variante = ceVars.p();
             this.LaengeSchraube = ceVars.o();
             this.SchraubenKlemmLaenge = ceVars.P();
@@ -140,7 +140,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             
             vars.SetConfigName(this.ConfigName);
             vars.SetThread(this.Gewinde);
-            vars.A(this.Type);
+            vars.SetElementType(this.Type);
             // Empty or whitespace links are written as null. Any other link is passed through
             // ConfigLinkResolver.A before it is stored.
             vars.A(string.IsNullOrWhiteSpace(this.MutterTop1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.MutterTop1ConfigLink));
