@@ -92,7 +92,7 @@ namespace BoltVariables
 
         public BoltEnums.ConnectingElementType GetElementType() => this.type;
 
-        public string p() => this.variant;
+        public string GetVariant() => this.variant;
 
         public double o() => this.screwLength;
 
@@ -188,7 +188,7 @@ namespace BoltVariables
             this.screwLink = value;
         }
 
-        public void a(string value)
+        public void SetVariant(string value)
         {
             this.variant = value;
         }

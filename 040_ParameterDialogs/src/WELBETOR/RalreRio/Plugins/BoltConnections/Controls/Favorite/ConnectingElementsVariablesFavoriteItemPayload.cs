@@ -89,7 +89,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             this.ConfigName = ceVars.GetConfigName();
             this.Gewinde = ceVars.GetThread();
             this.Type = ceVars.GetElementType();
-            this.Variante = ceVars.p();
+            this.Variante = ceVars.GetVariant();
             this.LaengeSchraube = ceVars.o();
             this.SchraubenKlemmLaenge = ceVars.P();
             this.Garnitur = ceVars.I();
@@ -148,7 +148,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             vars.B(string.IsNullOrWhiteSpace(this.ScheibeTop1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeTop1ConfigLink));
             vars.b(string.IsNullOrWhiteSpace(this.ScheibeTop2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeTop2ConfigLink));
             vars.C(string.IsNullOrWhiteSpace(this.SchraubeConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.SchraubeConfigLink));
-            vars.a(this.Variante);
+            vars.SetVariant(this.Variante);
             vars.a(this.LaengeSchraube);
             vars.B(this.SchraubenKlemmLaenge);
             vars.c(string.IsNullOrWhiteSpace(this.ScheibeO1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeO1ConfigLink));
