@@ -94,9 +94,9 @@ namespace BoltVariables
 
         public string GetVariant() => this.variant;
 
-        public double o() => this.screwLength;
+        public double GetScrewLength() => this.screwLength;
 
-        public double P() => this.clampLength;
+        public double GetClampLength() => this.clampLength;
 
         public bool I() => this.set;
 
@@ -193,12 +193,12 @@ namespace BoltVariables
             this.variant = value;
         }
 
-        public void a(double value)
+        public void SetScrewLength(double value)
         {
             this.screwLength = value;
         }
 
-        public void B(double value)
+        public void SetClampLength(double value)
         {
             this.clampLength = value;
         }

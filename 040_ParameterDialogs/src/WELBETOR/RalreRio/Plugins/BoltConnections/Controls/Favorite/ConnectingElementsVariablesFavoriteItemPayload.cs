@@ -90,8 +90,8 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             this.Gewinde = ceVars.GetThread();
             this.Type = ceVars.GetElementType();
             this.Variante = ceVars.GetVariant();
-            this.LaengeSchraube = ceVars.o();
-            this.SchraubenKlemmLaenge = ceVars.P();
+            this.LaengeSchraube = ceVars.GetScrewLength();
+            this.SchraubenKlemmLaenge = ceVars.GetClampLength();
             this.Garnitur = ceVars.I();
             this.BoreHoleCount = ceVars.i();
             this.Mutter1Used = ceVars.n();
@@ -149,8 +149,8 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             vars.b(string.IsNullOrWhiteSpace(this.ScheibeTop2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeTop2ConfigLink));
             vars.C(string.IsNullOrWhiteSpace(this.SchraubeConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.SchraubeConfigLink));
             vars.SetVariant(this.Variante);
-            vars.a(this.LaengeSchraube);
-            vars.B(this.SchraubenKlemmLaenge);
+            vars.SetScrewLength(this.LaengeSchraube);
+            vars.SetClampLength(this.SchraubenKlemmLaenge);
             vars.c(string.IsNullOrWhiteSpace(this.ScheibeO1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeO1ConfigLink));
             vars.D(string.IsNullOrWhiteSpace(this.ScheibeO2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeO2ConfigLink));
 
