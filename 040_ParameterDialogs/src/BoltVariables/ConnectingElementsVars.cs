@@ -100,7 +100,7 @@ namespace BoltVariables
 
         public bool I() => this.set;
 
-        public int i() => this.boreHoleCount;
+        public int GetBoreHoleCount() => this.boreHoleCount;
 
         public bool n() => this.nut1Used;
 
@@ -238,7 +238,7 @@ namespace BoltVariables
             this.set = value;
         }
 
-        public void A(int value)
+        public void SetBoreHoleCount(int value)
         {
             this.boreHoleCount = value;
         }

@@ -93,7 +93,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             this.LaengeSchraube = ceVars.GetScrewLength();
             this.SchraubenKlemmLaenge = ceVars.GetClampLength();
             this.Garnitur = ceVars.I();
-            this.BoreHoleCount = ceVars.i();
+            this.BoreHoleCount = ceVars.GetBoreHoleCount();
             this.Mutter1Used = ceVars.n();
             this.Mutter2Used = ceVars.O();
             this.ScheibeTop1Used = ceVars.K();
@@ -170,7 +170,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             vars.e(string.IsNullOrWhiteSpace(this.Mutter1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.Mutter1ConfigLink));
             vars.F(string.IsNullOrWhiteSpace(this.Mutter2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.Mutter2ConfigLink));
             vars.A(this.Garnitur);
-            vars.A(this.BoreHoleCount);
+            vars.SetBoreHoleCount(this.BoreHoleCount);
             vars.a(this.MutterTop1Used);
             vars.B(this.MutterTop2Used);
             vars.b(this.ScheibeTop1Used);
