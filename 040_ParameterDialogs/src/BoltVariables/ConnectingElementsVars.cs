@@ -3,7 +3,7 @@ namespace BoltVariables
     /// <summary>
     /// The variables of a connecting element (screw with its nuts and washers): configuration name,
     /// thread, type, variant, lengths, the configuration link and use flag of each part, and its bore
-    /// holes f(). Getters and setters are overloads of their own letters; each pair reads and writes
+    /// holes GetBoreHoles(). Getters and setters are overloads of their own letters; each pair reads and writes
     /// one value.
     /// </summary>
     public class ConnectingElementsVars
@@ -146,7 +146,7 @@ namespace BoltVariables
 
         public BoltOptions.ConfigLink h() => this.nut2Link;
 
-        public BoreHoleVars[] f() => this.boreHoles;
+        public BoreHoleVars[] GetBoreHoles() => this.boreHoles;
 
         public void SetConfigName(string value)
         {

@@ -22,14 +22,14 @@ namespace BoltVariables
         public FragmentParams Copy()
         {
             var copy = (FragmentParams)this.MemberwiseClone();
-            copy.SetBoreHoles(this.f().Select(hole => hole.Copy()).ToArray());
+            copy.SetBoreHoles(this.GetBoreHoles().Select(hole => hole.Copy()).ToArray());
             return copy;
         }
 
-        public BoreHoleVars[] BoreHoles => this.f();
+        public BoreHoleVars[] BoreHoles => this.GetBoreHoles();
 
         /// <summary>The values the parameter dialog lists: the plates' bore holes.</summary>
-        public IReadOnlyList<BoreHoleVars> Parameters => this.f();
+        public IReadOnlyList<BoreHoleVars> Parameters => this.GetBoreHoles();
 
         public double MajorAxisAngle { get; set; }
 
@@ -37,11 +37,11 @@ namespace BoltVariables
 
         public bool Matches(FragmentParams other)
         {
-            if (other == null || other.f().Length != this.f().Length || other.MajorAxisAngle != this.MajorAxisAngle || other.MinorAxisAngle != this.MinorAxisAngle)
+            if (other == null || other.GetBoreHoles().Length != this.GetBoreHoles().Length || other.MajorAxisAngle != this.MajorAxisAngle || other.MinorAxisAngle != this.MinorAxisAngle)
                 return false;
             if (other.L() != this.L() || other.n() != this.n() || other.O() != this.O() || other.l() != this.l() || other.M() != this.M() || other.m() != this.m() || other.N() != this.N() || other.GetThread() != this.GetThread())
                 return false;
-            return this.f().Zip(other.f(), (a, b) => a.BoreType == b.BoreType && a.Machining == b.Machining && a.IsEnabled == b.IsEnabled && a.Diameter == b.Diameter).All(same => same);
+            return this.GetBoreHoles().Zip(other.GetBoreHoles(), (a, b) => a.BoreType == b.BoreType && a.Machining == b.Machining && a.IsEnabled == b.IsEnabled && a.Diameter == b.Diameter).All(same => same);
         }
     }
 }

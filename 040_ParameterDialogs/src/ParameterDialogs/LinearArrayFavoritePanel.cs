@@ -307,13 +307,13 @@ namespace ParameterDialogs {
 
             // If qw > 0 and f() has at least qw entries, the entry at qw-1 is shown. For
             // example, qw = 3 reads f()[2]. When qw is 0 and f() is not empty, the first entry is read.
-            if (this.boltArray.A().f() != null && qw > 0 && Enumerable.Count(this.boltArray.A().f()) >= qw)
+            if (this.boltArray.A().GetBoreHoles() != null && qw > 0 && Enumerable.Count(this.boltArray.A().GetBoreHoles()) >= qw)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString44(), this.boltArray.A().f()[qw - 1].c());
+                this.GetHostControl().A(Localization.StringTable.GetString44(), this.boltArray.A().GetBoreHoles()[qw - 1].c());
             }
-            else if (qw == 0 && this.boltArray.A().f() != null && Enumerable.Count(this.boltArray.A().f()) > 0)
+            else if (qw == 0 && this.boltArray.A().GetBoreHoles() != null && Enumerable.Count(this.boltArray.A().GetBoreHoles()) > 0)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString44(), this.boltArray.A().f()[0].c());
+                this.GetHostControl().A(Localization.StringTable.GetString44(), this.boltArray.A().GetBoreHoles()[0].c());
             }
 
             this.GetHostControl().A(Localization.StringTable.GetString45(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetAxisDistance()));

@@ -918,18 +918,18 @@ namespace ParameterDialogs
 			// The edge-option list has one element per real row (count = rows - 1), so row i maps
 			// to element i - 1. It is only touched when the counts line up, so that index stays in
 			// range. A slot or oval hole sets that element's flag.
-			if (model.GetEditedRow() != 0 && model.B().Count == Enumerable.Count(model.A().f()) + 1)
+			if (model.GetEditedRow() != 0 && model.B().Count == Enumerable.Count(model.A().GetBoreHoles()) + 1)
 			{
-				model.A().f()[model.GetEditedRow() - 1].a(model.B()[model.GetEditedRow()].C() == HoleShape.Slot || model.B()[model.GetEditedRow()].C() == HoleShape.Oval);
+				model.A().GetBoreHoles()[model.GetEditedRow() - 1].a(model.B()[model.GetEditedRow()].C() == HoleShape.Slot || model.B()[model.GetEditedRow()].C() == HoleShape.Oval);
 			}
 			if (model.GetEditedRow() == 0)
 			{
 				for (int i = 1; i < model.B().Count; i++)
 				{
 					model.B()[i].A(model.B()[0].C());
-					if (model.B().Count == Enumerable.Count(model.A().f()) + 1)
+					if (model.B().Count == Enumerable.Count(model.A().GetBoreHoles()) + 1)
 					{
-						model.A().f()[i - 1].a(model.B()[0].C() == HoleShape.Slot || model.B()[0].C() == HoleShape.Oval);
+						model.A().GetBoreHoles()[i - 1].a(model.B()[0].C() == HoleShape.Slot || model.B()[0].C() == HoleShape.Oval);
 					}
 				}
 			}

@@ -21,7 +21,7 @@ namespace ParameterModel
         {
             if (mark == null || model == null)
                 return;
-            BoreHoleVars[] holes = model.A().f();
+            BoreHoleVars[] holes = model.A().GetBoreHoles();
             if (section >= 0 && section < holes.Length)
             {
                 holes[section].A(mark.j().f().e().Value);

@@ -118,9 +118,9 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             this.ScheibeU2ConfigLink = ceVars.g()?.t() ?? string.Empty;
             this.Mutter1ConfigLink = ceVars.H()?.t() ?? string.Empty;
             this.Mutter2ConfigLink = ceVars.h()?.t() ?? string.Empty;
-            // Copies one payload per entry of ceVars.f(), in the same order, so positions match
+            // Copies one payload per entry of ceVars.GetBoreHoles(), in the same order, so positions match
             // when they are written back.
-            this.BoreHoleVariables = ceVars.f().Select(v =>
+            this.BoreHoleVariables = ceVars.GetBoreHoles().Select(v =>
             {
                 var d = new BoreHoleVariablesFavoriteItemPayload();
                 d.Update(v);
@@ -157,11 +157,11 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             // Bore-hole settings are written back only when the counts match, pairing entries by
             // position. If the counts differ, vars keeps its own bore holes, and the other
             // settings are still written.
-            if (vars.f().Length == this.BoreHoleVariables.Length)
+            if (vars.GetBoreHoles().Length == this.BoreHoleVariables.Length)
             {
-                for (int i = 0; i < vars.f().Length; i++)
+                for (int i = 0; i < vars.GetBoreHoles().Length; i++)
                 {
-                    this.BoreHoleVariables[i].ToBoreHoleVars(vars.f()[i]);
+                    this.BoreHoleVariables[i].ToBoreHoleVars(vars.GetBoreHoles()[i]);
                 }
             }
 
