@@ -220,15 +220,15 @@ namespace SteelPlugin.Tests.ParameterDialogs
         public void TheFavouritePresetKeepsTheTopWashersLinks()
         {
             var array = new LinearBoltArray();
-            array.A().B(new BoltOptions.ConfigLink("washer top 1"));
-            array.A().b(new BoltOptions.ConfigLink("washer top 2"));
+            array.A().SetWasherTop1Link(new BoltOptions.ConfigLink("washer top 1"));
+            array.A().SetWasherTop2Link(new BoltOptions.ConfigLink("washer top 2"));
 
             var payload = new LinearBoltArrayFavoriteItemPayload();
             payload.Update(array);
             var read = new LinearBoltArray();
             read.ApplyLinearBoltArrayFavorite(payload);
 
-            Assert.Equal(("washer top 1", "washer top 2"), (read.A().D()?.t(), read.A().d()?.t()));
+            Assert.Equal(("washer top 1", "washer top 2"), (read.A().GetWasherTop1Link()?.t(), read.A().GetWasherTop2Link()?.t()));
         }
 
         private static string Text(int index) => (string)System.Type.GetType("ParameterDialogs.Localization.StringTable, SteelPlugin")

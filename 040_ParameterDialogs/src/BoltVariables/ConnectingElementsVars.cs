@@ -124,27 +124,27 @@ namespace BoltVariables
 
         public bool j() => this.nutTop2Used;
 
-        public BoltOptions.ConfigLink C() => this.nutTop1Link;
+        public BoltOptions.ConfigLink GetNutTop1Link() => this.nutTop1Link;
 
-        public BoltOptions.ConfigLink c() => this.nutTop2Link;
+        public BoltOptions.ConfigLink GetNutTop2Link() => this.nutTop2Link;
 
-        public BoltOptions.ConfigLink D() => this.washerTop1Link;
+        public BoltOptions.ConfigLink GetWasherTop1Link() => this.washerTop1Link;
 
-        public BoltOptions.ConfigLink d() => this.washerTop2Link;
+        public BoltOptions.ConfigLink GetWasherTop2Link() => this.washerTop2Link;
 
-        public BoltOptions.ConfigLink E() => this.screwLink;
+        public BoltOptions.ConfigLink GetScrewLink() => this.screwLink;
 
-        public BoltOptions.ConfigLink e() => this.washerO1Link;
+        public BoltOptions.ConfigLink GetWasherO1Link() => this.washerO1Link;
 
-        public BoltOptions.ConfigLink F() => this.washerO2Link;
+        public BoltOptions.ConfigLink GetWasherO2Link() => this.washerO2Link;
 
-        public BoltOptions.ConfigLink G() => this.washerU1Link;
+        public BoltOptions.ConfigLink GetWasherU1Link() => this.washerU1Link;
 
-        public BoltOptions.ConfigLink g() => this.washerU2Link;
+        public BoltOptions.ConfigLink GetWasherU2Link() => this.washerU2Link;
 
-        public BoltOptions.ConfigLink H() => this.nut1Link;
+        public BoltOptions.ConfigLink GetNut1Link() => this.nut1Link;
 
-        public BoltOptions.ConfigLink h() => this.nut2Link;
+        public BoltOptions.ConfigLink GetNut2Link() => this.nut2Link;
 
         public BoreHoleVars[] GetBoreHoles() => this.boreHoles;
 
@@ -163,27 +163,27 @@ namespace BoltVariables
             this.type = value;
         }
 
-        public void A(BoltOptions.ConfigLink value)
+        public void SetNutTop1Link(BoltOptions.ConfigLink value)
         {
             this.nutTop1Link = value;
         }
 
-        public void a(BoltOptions.ConfigLink value)
+        public void SetNutTop2Link(BoltOptions.ConfigLink value)
         {
             this.nutTop2Link = value;
         }
 
-        public void B(BoltOptions.ConfigLink value)
+        public void SetWasherTop1Link(BoltOptions.ConfigLink value)
         {
             this.washerTop1Link = value;
         }
 
-        public void b(BoltOptions.ConfigLink value)
+        public void SetWasherTop2Link(BoltOptions.ConfigLink value)
         {
             this.washerTop2Link = value;
         }
 
-        public void C(BoltOptions.ConfigLink value)
+        public void SetScrewLink(BoltOptions.ConfigLink value)
         {
             this.screwLink = value;
         }
@@ -203,32 +203,32 @@ namespace BoltVariables
             this.clampLength = value;
         }
 
-        public void c(BoltOptions.ConfigLink value)
+        public void SetWasherO1Link(BoltOptions.ConfigLink value)
         {
             this.washerO1Link = value;
         }
 
-        public void D(BoltOptions.ConfigLink value)
+        public void SetWasherO2Link(BoltOptions.ConfigLink value)
         {
             this.washerO2Link = value;
         }
 
-        public void d(BoltOptions.ConfigLink value)
+        public void SetWasherU1Link(BoltOptions.ConfigLink value)
         {
             this.washerU1Link = value;
         }
 
-        public void E(BoltOptions.ConfigLink value)
+        public void SetWasherU2Link(BoltOptions.ConfigLink value)
         {
             this.washerU2Link = value;
         }
 
-        public void e(BoltOptions.ConfigLink value)
+        public void SetNut1Link(BoltOptions.ConfigLink value)
         {
             this.nut1Link = value;
         }
 
-        public void F(BoltOptions.ConfigLink value)
+        public void SetNut2Link(BoltOptions.ConfigLink value)
         {
             this.nut2Link = value;
         }

@@ -204,15 +204,15 @@ namespace Results
                     Point3D head = fromSecond ? at - n * clamp : at;
                     Point3D nutSide = fromSecond ? at : at - n * clamp;
                     Direction into = fromSecond ? n : n * -1.0;
-                    Fragment3D screw = Element(document, bolt.E(), ElementKind.Screw, head, into, x);
+                    Fragment3D screw = Element(document, bolt.GetScrewLink(), ElementKind.Screw, head, into, x);
                     if (bolt.l())
-                        Element(document, bolt.e(), ElementKind.WasherTop, head, into, x);
+                        Element(document, bolt.GetWasherO1Link(), ElementKind.WasherTop, head, into, x);
                     if (this.BoltArray.BoltType == 0)
                     {
                         if (bolt.m())
-                            Element(document, bolt.G(), ElementKind.WasherBottom, nutSide, into, x);
+                            Element(document, bolt.GetWasherU1Link(), ElementKind.WasherBottom, nutSide, into, x);
                         if (bolt.n())
-                            Element(document, bolt.H(), ElementKind.Nut, nutSide, into, x);
+                            Element(document, bolt.GetNut1Link(), ElementKind.Nut, nutSide, into, x);
                     }
                     this.Holes(document, head, into);
                     bolts.Add(new FragmentResult(screw, 0));

@@ -107,17 +107,17 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             this.MutterTop2Used = ceVars.j();
             // Each config link is stored as its t() text. A missing link becomes an empty string,
             // never null.
-            this.MutterTop1ConfigLink = ceVars.C()?.t() ?? string.Empty;
-            this.MutterTop2ConfigLink = ceVars.c()?.t() ?? string.Empty;
-            this.ScheibeTop1ConfigLink = ceVars.D()?.t() ?? string.Empty;
-            this.ScheibeTop2ConfigLink = ceVars.d()?.t() ?? string.Empty;
-            this.SchraubeConfigLink = ceVars.E()?.t() ?? string.Empty;
-            this.ScheibeO1ConfigLink = ceVars.e()?.t() ?? string.Empty;
-            this.ScheibeO2ConfigLink = ceVars.F()?.t() ?? string.Empty;
-            this.ScheibeU1ConfigLink = ceVars.G()?.t() ?? string.Empty;
-            this.ScheibeU2ConfigLink = ceVars.g()?.t() ?? string.Empty;
-            this.Mutter1ConfigLink = ceVars.H()?.t() ?? string.Empty;
-            this.Mutter2ConfigLink = ceVars.h()?.t() ?? string.Empty;
+            this.MutterTop1ConfigLink = ceVars.GetNutTop1Link()?.t() ?? string.Empty;
+            this.MutterTop2ConfigLink = ceVars.GetNutTop2Link()?.t() ?? string.Empty;
+            this.ScheibeTop1ConfigLink = ceVars.GetWasherTop1Link()?.t() ?? string.Empty;
+            this.ScheibeTop2ConfigLink = ceVars.GetWasherTop2Link()?.t() ?? string.Empty;
+            this.SchraubeConfigLink = ceVars.GetScrewLink()?.t() ?? string.Empty;
+            this.ScheibeO1ConfigLink = ceVars.GetWasherO1Link()?.t() ?? string.Empty;
+            this.ScheibeO2ConfigLink = ceVars.GetWasherO2Link()?.t() ?? string.Empty;
+            this.ScheibeU1ConfigLink = ceVars.GetWasherU1Link()?.t() ?? string.Empty;
+            this.ScheibeU2ConfigLink = ceVars.GetWasherU2Link()?.t() ?? string.Empty;
+            this.Mutter1ConfigLink = ceVars.GetNut1Link()?.t() ?? string.Empty;
+            this.Mutter2ConfigLink = ceVars.GetNut2Link()?.t() ?? string.Empty;
             // Copies one payload per entry of ceVars.GetBoreHoles(), in the same order, so positions match
             // when they are written back.
             this.BoreHoleVariables = ceVars.GetBoreHoles().Select(v =>
@@ -143,16 +143,16 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             vars.SetElementType(this.Type);
             // Empty or whitespace links are written as null. Any other link is passed through
             // ConfigLinkResolver.A before it is stored.
-            vars.A(string.IsNullOrWhiteSpace(this.MutterTop1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.MutterTop1ConfigLink));
-            vars.a(string.IsNullOrWhiteSpace(this.MutterTop2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.MutterTop2ConfigLink));
-            vars.B(string.IsNullOrWhiteSpace(this.ScheibeTop1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeTop1ConfigLink));
-            vars.b(string.IsNullOrWhiteSpace(this.ScheibeTop2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeTop2ConfigLink));
-            vars.C(string.IsNullOrWhiteSpace(this.SchraubeConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.SchraubeConfigLink));
+            vars.SetNutTop1Link(string.IsNullOrWhiteSpace(this.MutterTop1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.MutterTop1ConfigLink));
+            vars.SetNutTop2Link(string.IsNullOrWhiteSpace(this.MutterTop2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.MutterTop2ConfigLink));
+            vars.SetWasherTop1Link(string.IsNullOrWhiteSpace(this.ScheibeTop1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeTop1ConfigLink));
+            vars.SetWasherTop2Link(string.IsNullOrWhiteSpace(this.ScheibeTop2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeTop2ConfigLink));
+            vars.SetScrewLink(string.IsNullOrWhiteSpace(this.SchraubeConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.SchraubeConfigLink));
             vars.SetVariant(this.Variante);
             vars.SetScrewLength(this.LaengeSchraube);
             vars.SetClampLength(this.SchraubenKlemmLaenge);
-            vars.c(string.IsNullOrWhiteSpace(this.ScheibeO1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeO1ConfigLink));
-            vars.D(string.IsNullOrWhiteSpace(this.ScheibeO2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeO2ConfigLink));
+            vars.SetWasherO1Link(string.IsNullOrWhiteSpace(this.ScheibeO1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeO1ConfigLink));
+            vars.SetWasherO2Link(string.IsNullOrWhiteSpace(this.ScheibeO2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeO2ConfigLink));
 
             // Bore-hole settings are written back only when the counts match, pairing entries by
             // position. If the counts differ, vars keeps its own bore holes, and the other
@@ -165,10 +165,10 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
                 }
             }
 
-            vars.d(string.IsNullOrWhiteSpace(this.ScheibeU1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeU1ConfigLink));
-            vars.E(string.IsNullOrWhiteSpace(this.ScheibeU2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeU2ConfigLink));
-            vars.e(string.IsNullOrWhiteSpace(this.Mutter1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.Mutter1ConfigLink));
-            vars.F(string.IsNullOrWhiteSpace(this.Mutter2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.Mutter2ConfigLink));
+            vars.SetWasherU1Link(string.IsNullOrWhiteSpace(this.ScheibeU1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeU1ConfigLink));
+            vars.SetWasherU2Link(string.IsNullOrWhiteSpace(this.ScheibeU2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.ScheibeU2ConfigLink));
+            vars.SetNut1Link(string.IsNullOrWhiteSpace(this.Mutter1ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.Mutter1ConfigLink));
+            vars.SetNut2Link(string.IsNullOrWhiteSpace(this.Mutter2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.Mutter2ConfigLink));
             vars.A(this.Garnitur);
             vars.SetBoreHoleCount(this.BoreHoleCount);
             vars.a(this.MutterTop1Used);
