@@ -106,9 +106,9 @@ namespace BoltVariables
 
         public bool O() => this.nut2Used;
 
-        public bool K() => this.washerTop1Used;
+        public bool IsWasherTop1Used() => this.washerTop1Used;
 
-        public bool k() => this.washerTop2Used;
+        public bool IsWasherTop2Used() => this.washerTop2Used;
 
         public bool m() => this.washerU1Used;
 
@@ -120,9 +120,9 @@ namespace BoltVariables
 
         public bool M() => this.washerO2Used;
 
-        public bool J() => this.nutTop1Used;
+        public bool IsNutTop1Used() => this.nutTop1Used;
 
-        public bool j() => this.nutTop2Used;
+        public bool IsNutTop2Used() => this.nutTop2Used;
 
         public BoltOptions.ConfigLink GetNutTop1Link() => this.nutTop1Link;
 
@@ -243,22 +243,22 @@ namespace BoltVariables
             this.boreHoleCount = value;
         }
 
-        public void a(bool value)
+        public void SetNutTop1Used(bool value)
         {
             this.nutTop1Used = value;
         }
 
-        public void B(bool value)
+        public void SetNutTop2Used(bool value)
         {
             this.nutTop2Used = value;
         }
 
-        public void b(bool value)
+        public void SetWasherTop1Used(bool value)
         {
             this.washerTop1Used = value;
         }
 
-        public void C(bool value)
+        public void SetWasherTop2Used(bool value)
         {
             this.washerTop2Used = value;
         }

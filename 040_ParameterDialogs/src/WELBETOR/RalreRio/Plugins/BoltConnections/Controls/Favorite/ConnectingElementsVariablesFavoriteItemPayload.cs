@@ -96,15 +96,15 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             this.BoreHoleCount = ceVars.GetBoreHoleCount();
             this.Mutter1Used = ceVars.n();
             this.Mutter2Used = ceVars.O();
-            this.ScheibeTop1Used = ceVars.K();
-            this.ScheibeTop2Used = ceVars.k();
+            this.ScheibeTop1Used = ceVars.IsWasherTop1Used();
+            this.ScheibeTop2Used = ceVars.IsWasherTop2Used();
             this.ScheibeU1Used = ceVars.m();
             this.ScheibeU2Used = ceVars.N();
             this.SchraubeUsed = ceVars.L();
             this.ScheibeO1Used = ceVars.l();
             this.ScheibeO2Used = ceVars.M();
-            this.MutterTop1Used = ceVars.J();
-            this.MutterTop2Used = ceVars.j();
+            this.MutterTop1Used = ceVars.IsNutTop1Used();
+            this.MutterTop2Used = ceVars.IsNutTop2Used();
             // Each config link is stored as its t() text. A missing link becomes an empty string,
             // never null.
             this.MutterTop1ConfigLink = ceVars.GetNutTop1Link()?.t() ?? string.Empty;
@@ -171,10 +171,10 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             vars.SetNut2Link(string.IsNullOrWhiteSpace(this.Mutter2ConfigLink) ? null : BoltOptions.ConfigLinkResolver.A(this.Mutter2ConfigLink));
             vars.A(this.Garnitur);
             vars.SetBoreHoleCount(this.BoreHoleCount);
-            vars.a(this.MutterTop1Used);
-            vars.B(this.MutterTop2Used);
-            vars.b(this.ScheibeTop1Used);
-            vars.C(this.ScheibeTop2Used);
+            vars.SetNutTop1Used(this.MutterTop1Used);
+            vars.SetNutTop2Used(this.MutterTop2Used);
+            vars.SetWasherTop1Used(this.ScheibeTop1Used);
+            vars.SetWasherTop2Used(this.ScheibeTop2Used);
             vars.c(this.SchraubeUsed);
             vars.D(this.ScheibeO1Used);
             vars.d(this.ScheibeO2Used);
