@@ -3,8 +3,8 @@ namespace BoltVariables
     /// <summary>
     /// The variables of a connecting element (screw with its nuts and washers): configuration name,
     /// thread, type, variant, lengths, the configuration link and use flag of each part, and its bore
-    /// holes GetBoreHoles(). Getters and setters are overloads of their own letters; each pair reads and writes
-    /// one value.
+    /// holes GetBoreHoles(). Each getter and setter reads or writes one value; the use-flag getters that the bolt windows
+    /// show by name (L, n, O, l, M, m, N) and the set flag I() keep their letters.
     /// </summary>
     public class ConnectingElementsVars
     {
@@ -263,37 +263,37 @@ namespace BoltVariables
             this.washerTop2Used = value;
         }
 
-        public void c(bool value)
+        public void SetScrewUsed(bool value)
         {
             this.screwUsed = value;
         }
 
-        public void D(bool value)
+        public void SetWasherO1Used(bool value)
         {
             this.washerO1Used = value;
         }
 
-        public void d(bool value)
+        public void SetWasherO2Used(bool value)
         {
             this.washerO2Used = value;
         }
 
-        public void E(bool value)
+        public void SetWasherU1Used(bool value)
         {
             this.washerU1Used = value;
         }
 
-        public void e(bool value)
+        public void SetWasherU2Used(bool value)
         {
             this.washerU2Used = value;
         }
 
-        public void F(bool value)
+        public void SetNut1Used(bool value)
         {
             this.nut1Used = value;
         }
 
-        public void f(bool value)
+        public void SetNut2Used(bool value)
         {
             this.nut2Used = value;
         }

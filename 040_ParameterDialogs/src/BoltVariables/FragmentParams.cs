@@ -12,10 +12,10 @@ namespace BoltVariables
     {
         public FragmentParams() : base(LinearBoltArray.HoleEntries - 1)
         {
-            this.c(true);
-            this.F(true);
-            this.D(true);
-            this.E(true);
+            this.SetScrewUsed(true);
+            this.SetNut1Used(true);
+            this.SetWasherO1Used(true);
+            this.SetWasherU1Used(true);
         }
 
         /// <summary>A copy of the values, the bore holes copied too.</summary>

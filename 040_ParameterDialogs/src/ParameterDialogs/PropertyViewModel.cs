@@ -23,13 +23,13 @@ namespace ParameterDialogs
         public PropertyViewModel(bool readOnly)
         {
             this.readOnly = readOnly;
-            this.elements.Add(new Element(nameof(ConnectingElementsVars.L), v => v.L(), (v, on) => v.c(on)));
-            this.elements.Add(new Element(nameof(ConnectingElementsVars.n), v => v.n(), (v, on) => v.F(on)));
-            this.elements.Add(new Element(nameof(ConnectingElementsVars.O), v => v.O(), (v, on) => v.f(on)));
-            this.elements.Add(new Element(nameof(ConnectingElementsVars.l), v => v.l(), (v, on) => v.D(on)));
-            this.elements.Add(new Element(nameof(ConnectingElementsVars.M), v => v.M(), (v, on) => v.d(on)));
-            this.elements.Add(new Element(nameof(ConnectingElementsVars.m), v => v.m(), (v, on) => v.E(on)));
-            this.elements.Add(new Element(nameof(ConnectingElementsVars.N), v => v.N(), (v, on) => v.e(on)));
+            this.elements.Add(new Element(nameof(ConnectingElementsVars.L), v => v.L(), (v, on) => v.SetScrewUsed(on)));
+            this.elements.Add(new Element(nameof(ConnectingElementsVars.n), v => v.n(), (v, on) => v.SetNut1Used(on)));
+            this.elements.Add(new Element(nameof(ConnectingElementsVars.O), v => v.O(), (v, on) => v.SetNut2Used(on)));
+            this.elements.Add(new Element(nameof(ConnectingElementsVars.l), v => v.l(), (v, on) => v.SetWasherO1Used(on)));
+            this.elements.Add(new Element(nameof(ConnectingElementsVars.M), v => v.M(), (v, on) => v.SetWasherO2Used(on)));
+            this.elements.Add(new Element(nameof(ConnectingElementsVars.m), v => v.m(), (v, on) => v.SetWasherU1Used(on)));
+            this.elements.Add(new Element(nameof(ConnectingElementsVars.N), v => v.N(), (v, on) => v.SetWasherU2Used(on)));
             this.grid = new GridControl(nameof(PropertyViewModel), this.elements.Count, 1);
             for (int i = 0; i < this.elements.Count; i++)
             {

@@ -175,13 +175,13 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             vars.SetNutTop2Used(this.MutterTop2Used);
             vars.SetWasherTop1Used(this.ScheibeTop1Used);
             vars.SetWasherTop2Used(this.ScheibeTop2Used);
-            vars.c(this.SchraubeUsed);
-            vars.D(this.ScheibeO1Used);
-            vars.d(this.ScheibeO2Used);
-            vars.E(this.ScheibeU1Used);
-            vars.e(this.ScheibeU2Used);
-            vars.F(this.Mutter1Used);
-            vars.f(this.Mutter2Used);
+            vars.SetScrewUsed(this.SchraubeUsed);
+            vars.SetWasherO1Used(this.ScheibeO1Used);
+            vars.SetWasherO2Used(this.ScheibeO2Used);
+            vars.SetWasherU1Used(this.ScheibeU1Used);
+            vars.SetWasherU2Used(this.ScheibeU2Used);
+            vars.SetNut1Used(this.Mutter1Used);
+            vars.SetNut2Used(this.Mutter2Used);
         }
     }
 }
