@@ -49,11 +49,11 @@ namespace BoltVariables
 
         public double c() => this.diameter;
 
-        public double D() => this.chamferDiameter;
+        public double GetChamferDiameter() => this.chamferDiameter;
 
-        public double d() => this.chamferT;
+        public double GetChamferT() => this.chamferT;
 
-        public double E() => this.chamferW;
+        public double GetChamferW() => this.chamferW;
 
         public double e() => this.counterboreT;
 
@@ -94,17 +94,17 @@ namespace BoltVariables
             this.diameter = value;
         }
 
-        public void a(double value)
+        public void SetChamferDiameter(double value)
         {
             this.chamferDiameter = value;
         }
 
-        public void B(double value)
+        public void SetChamferT(double value)
         {
             this.chamferT = value;
         }
 
-        public void b(double value)
+        public void SetChamferW(double value)
         {
             this.chamferW = value;
         }

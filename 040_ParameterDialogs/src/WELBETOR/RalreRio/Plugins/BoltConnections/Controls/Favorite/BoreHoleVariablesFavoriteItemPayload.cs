@@ -56,9 +56,9 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             this.Type = bhVars.b();
             this.Machining = bhVars.C();
             this.BoreHoleDiameter = bhVars.c();
-            this.ChamferDiameter = bhVars.D();
-            this.ChamferT = bhVars.d();
-            this.ChamferW = bhVars.E();
+            this.ChamferDiameter = bhVars.GetChamferDiameter();
+            this.ChamferT = bhVars.GetChamferT();
+            this.ChamferW = bhVars.GetChamferW();
             this.CounterboreT = bhVars.e();
             this.CounterboreW = bhVars.F();
             this.DrillingDepth = bhVars.f();
@@ -86,9 +86,9 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             vars.A(this.Type);
             vars.A(this.Machining);
             vars.A(this.BoreHoleDiameter);
-            vars.a(this.ChamferDiameter);
-            vars.B(this.ChamferT);
-            vars.b(this.ChamferW);
+            vars.SetChamferDiameter(this.ChamferDiameter);
+            vars.SetChamferT(this.ChamferT);
+            vars.SetChamferW(this.ChamferW);
             vars.C(this.CounterboreT);
             vars.c(this.CounterboreW);
             vars.D(this.DrillingDepth);
