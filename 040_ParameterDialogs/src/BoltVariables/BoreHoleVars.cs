@@ -55,9 +55,9 @@ namespace BoltVariables
 
         public double GetChamferW() => this.chamferW;
 
-        public double e() => this.counterboreT;
+        public double GetCounterboreT() => this.counterboreT;
 
-        public double F() => this.counterboreW;
+        public double GetCounterboreW() => this.counterboreW;
 
         public double f() => this.drillingDepth;
 
@@ -109,12 +109,12 @@ namespace BoltVariables
             this.chamferW = value;
         }
 
-        public void C(double value)
+        public void SetCounterboreT(double value)
         {
             this.counterboreT = value;
         }
 
-        public void c(double value)
+        public void SetCounterboreW(double value)
         {
             this.counterboreW = value;
         }

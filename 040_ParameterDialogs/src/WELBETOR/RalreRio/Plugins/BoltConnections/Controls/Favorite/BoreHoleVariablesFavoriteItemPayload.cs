@@ -59,8 +59,8 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             this.ChamferDiameter = bhVars.GetChamferDiameter();
             this.ChamferT = bhVars.GetChamferT();
             this.ChamferW = bhVars.GetChamferW();
-            this.CounterboreT = bhVars.e();
-            this.CounterboreW = bhVars.F();
+            this.CounterboreT = bhVars.GetCounterboreT();
+            this.CounterboreW = bhVars.GetCounterboreW();
             this.DrillingDepth = bhVars.f();
             this.ThreadDepth = bhVars.G();
             this.ScrewInDepth = bhVars.h();
@@ -89,8 +89,8 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             vars.SetChamferDiameter(this.ChamferDiameter);
             vars.SetChamferT(this.ChamferT);
             vars.SetChamferW(this.ChamferW);
-            vars.C(this.CounterboreT);
-            vars.c(this.CounterboreW);
+            vars.SetCounterboreT(this.CounterboreT);
+            vars.SetCounterboreW(this.CounterboreW);
             vars.D(this.DrillingDepth);
             vars.d(this.ThreadDepth);
             vars.E(this.ScrewInDepth);
