@@ -59,13 +59,13 @@ namespace BoltVariables
 
         public double GetCounterboreW() => this.counterboreW;
 
-        public double f() => this.drillingDepth;
+        public double GetDrillingDepth() => this.drillingDepth;
 
-        public double G() => this.threadDepth;
+        public double GetThreadDepth() => this.threadDepth;
 
-        public double h() => this.screwInDepth;
+        public double GetScrewInDepth() => this.screwInDepth;
 
-        public double I() => this.insertionDepth;
+        public double GetInsertionDepth() => this.insertionDepth;
 
         public double i() => this.excessLength;
 
@@ -119,22 +119,22 @@ namespace BoltVariables
             this.counterboreW = value;
         }
 
-        public void D(double value)
+        public void SetDrillingDepth(double value)
         {
             this.drillingDepth = value;
         }
 
-        public void d(double value)
+        public void SetThreadDepth(double value)
         {
             this.threadDepth = value;
         }
 
-        public void E(double value)
+        public void SetScrewInDepth(double value)
         {
             this.screwInDepth = value;
         }
 
-        public void e(double value)
+        public void SetInsertionDepth(double value)
         {
             this.insertionDepth = value;
         }
