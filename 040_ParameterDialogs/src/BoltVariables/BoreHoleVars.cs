@@ -67,13 +67,13 @@ namespace BoltVariables
 
         public double GetInsertionDepth() => this.insertionDepth;
 
-        public double i() => this.excessLength;
+        public double GetExcessLength() => this.excessLength;
 
-        public double J() => this.embedmentDepth;
+        public double GetEmbedmentDepth() => this.embedmentDepth;
 
-        public double j() => this.usableLength;
+        public double GetUsableLength() => this.usableLength;
 
-        public double K() => this.mountingHeight;
+        public double GetMountingHeight() => this.mountingHeight;
 
         public bool g() => this.threaded;
 
@@ -139,22 +139,22 @@ namespace BoltVariables
             this.insertionDepth = value;
         }
 
-        public void F(double value)
+        public void SetExcessLength(double value)
         {
             this.excessLength = value;
         }
 
-        public void f(double value)
+        public void SetEmbedmentDepth(double value)
         {
             this.embedmentDepth = value;
         }
 
-        public void G(double value)
+        public void SetUsableLength(double value)
         {
             this.usableLength = value;
         }
 
-        public void g(double value)
+        public void SetMountingHeight(double value)
         {
             this.mountingHeight = value;
         }

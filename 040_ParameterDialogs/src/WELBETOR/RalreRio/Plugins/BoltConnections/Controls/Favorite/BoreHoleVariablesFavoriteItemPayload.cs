@@ -65,10 +65,10 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             this.ThreadDepth = bhVars.GetThreadDepth();
             this.ScrewInDepth = bhVars.GetScrewInDepth();
             this.InsertionDepth = bhVars.GetInsertionDepth();
-            this.ExcessLength = bhVars.i();
-            this.EmbedmentDepth = bhVars.J();
-            this.UsableLength = bhVars.j();
-            this.MountingHeight = bhVars.K();
+            this.ExcessLength = bhVars.GetExcessLength();
+            this.EmbedmentDepth = bhVars.GetEmbedmentDepth();
+            this.UsableLength = bhVars.GetUsableLength();
+            this.MountingHeight = bhVars.GetMountingHeight();
             this.Threaded = bhVars.g();
             this.IsLongHole = bhVars.H();
         }
@@ -95,10 +95,10 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             vars.SetThreadDepth(this.ThreadDepth);
             vars.SetScrewInDepth(this.ScrewInDepth);
             vars.SetInsertionDepth(this.InsertionDepth);
-            vars.F(this.ExcessLength);
-            vars.f(this.EmbedmentDepth);
-            vars.G(this.UsableLength);
-            vars.g(this.MountingHeight);
+            vars.SetExcessLength(this.ExcessLength);
+            vars.SetEmbedmentDepth(this.EmbedmentDepth);
+            vars.SetUsableLength(this.UsableLength);
+            vars.SetMountingHeight(this.MountingHeight);
             vars.A(this.Threaded);
             vars.a(this.IsLongHole);
         }
