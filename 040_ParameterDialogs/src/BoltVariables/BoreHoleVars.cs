@@ -2,8 +2,8 @@ namespace BoltVariables
 {
     /// <summary>
     /// The variables of one bore hole of a connecting element: type, machining, diameter, chamfer,
-    /// counterbore and depths. Getters and setters are overloads of their own letters; each pair
-    /// reads and writes one value.
+    /// counterbore and depths. Each getter and setter reads or writes one value; the type, machining
+    /// and diameter letters b(), C(), c() and A(...) stand beside the properties BoreType, Machining, Diameter.
     /// </summary>
     public class BoreHoleVars
     {
@@ -75,9 +75,9 @@ namespace BoltVariables
 
         public double GetMountingHeight() => this.mountingHeight;
 
-        public bool g() => this.threaded;
+        public bool IsThreaded() => this.threaded;
 
-        public bool H() => this.isLongHole;
+        public bool IsLongHole() => this.isLongHole;
 
         public void A(BoltEnums.BoreHoleType value)
         {
@@ -159,12 +159,12 @@ namespace BoltVariables
             this.mountingHeight = value;
         }
 
-        public void A(bool value)
+        public void SetThreaded(bool value)
         {
             this.threaded = value;
         }
 
-        public void a(bool value)
+        public void SetLongHole(bool value)
         {
             this.isLongHole = value;
         }

@@ -920,7 +920,7 @@ namespace ParameterDialogs
 			// range. A slot or oval hole sets that element's flag.
 			if (model.GetEditedRow() != 0 && model.B().Count == Enumerable.Count(model.A().GetBoreHoles()) + 1)
 			{
-				model.A().GetBoreHoles()[model.GetEditedRow() - 1].a(model.B()[model.GetEditedRow()].C() == HoleShape.Slot || model.B()[model.GetEditedRow()].C() == HoleShape.Oval);
+				model.A().GetBoreHoles()[model.GetEditedRow() - 1].SetLongHole(model.B()[model.GetEditedRow()].C() == HoleShape.Slot || model.B()[model.GetEditedRow()].C() == HoleShape.Oval);
 			}
 			if (model.GetEditedRow() == 0)
 			{
@@ -929,7 +929,7 @@ namespace ParameterDialogs
 					model.B()[i].A(model.B()[0].C());
 					if (model.B().Count == Enumerable.Count(model.A().GetBoreHoles()) + 1)
 					{
-						model.A().GetBoreHoles()[i - 1].a(model.B()[0].C() == HoleShape.Slot || model.B()[0].C() == HoleShape.Oval);
+						model.A().GetBoreHoles()[i - 1].SetLongHole(model.B()[0].C() == HoleShape.Slot || model.B()[0].C() == HoleShape.Oval);
 					}
 				}
 			}

@@ -69,8 +69,8 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             this.EmbedmentDepth = bhVars.GetEmbedmentDepth();
             this.UsableLength = bhVars.GetUsableLength();
             this.MountingHeight = bhVars.GetMountingHeight();
-            this.Threaded = bhVars.g();
-            this.IsLongHole = bhVars.H();
+            this.Threaded = bhVars.IsThreaded();
+            this.IsLongHole = bhVars.IsLongHole();
         }
 
         /// <summary>
@@ -99,8 +99,8 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.Controls.Favorite
             vars.SetEmbedmentDepth(this.EmbedmentDepth);
             vars.SetUsableLength(this.UsableLength);
             vars.SetMountingHeight(this.MountingHeight);
-            vars.A(this.Threaded);
-            vars.a(this.IsLongHole);
+            vars.SetThreaded(this.Threaded);
+            vars.SetLongHole(this.IsLongHole);
         }
     }
 }
