@@ -35,17 +35,17 @@ namespace BoltVariables
 
         public MarkOptions aC() => this.options;
 
-        public void B(BoltEnums.AlignmentKind alignment) => this.options.A(alignment);
+        public void SetAlignment(BoltEnums.AlignmentKind alignment) => this.options.A(alignment);
 
-        public void B(ModelFace value) => this.face = value;
+        public void SetFace(ModelFace value) => this.face = value;
 
-        public void a(LongholeArrayData value) => this.data = value ?? new LongholeArrayData();
+        public void SetArrayData(LongholeArrayData value) => this.data = value ?? new LongholeArrayData();
 
-        public void b(BasePoint3D value) => this.point = value;
+        public void SetPoint(BasePoint3D value) => this.point = value;
 
-        public void a(BaseDirection value) => this.directionX = value;
+        public void SetDirectionX(BaseDirection value) => this.directionX = value;
 
-        public void b(Operation value) => this.operation = value;
+        public void SetOperation(Operation value) => this.operation = value;
 
         /// <summary>Marks the holes of the picked bolt (shown while previewing, kept when applied); a bolt is marked once.</summary>
         public void F(bool preview)

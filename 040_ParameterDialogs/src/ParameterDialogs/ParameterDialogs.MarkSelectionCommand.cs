@@ -98,8 +98,8 @@ namespace ParameterDialogs {
 
 		void OnPropertiesChanged( object sender, EventArgs e ) {
 			// Any edit in the properties window is pushed into the controller straight away.
-			this.controller.B( this.propertiesWindow.GetModel().A().B() );
-			this.controller.a( this.propertiesWindow.GetModel().a() );
+			this.controller.SetAlignment( this.propertiesWindow.GetModel().A().B() );
+			this.controller.SetArrayData( this.propertiesWindow.GetModel().a() );
 		}
 
 		private void AttachPropertiesWindow() {
@@ -159,10 +159,10 @@ namespace ParameterDialogs {
 			Model3D.LCS lcs = ParameterModel.LcsFactory.A( fragment, Localization.StringTable.GetString124() );
 			// The point, face, X direction and operation are passed in this order, all taken from
 			// the same fragment.
-			this.controller.b( node.Geometry.Point );
-			this.controller.B( face );
-			this.controller.a( lcs.Geometry.DirectionX );
-			this.controller.b( geom_oper );
+			this.controller.SetPoint( node.Geometry.Point );
+			this.controller.SetFace( face );
+			this.controller.SetDirectionX( lcs.Geometry.DirectionX );
+			this.controller.SetOperation( geom_oper );
 		}
 
 		protected override void OnKeyEvent( App.Commands.KeyPressArgs a ) {
