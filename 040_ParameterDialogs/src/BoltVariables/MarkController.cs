@@ -33,7 +33,7 @@ namespace BoltVariables
             this.document = document;
         }
 
-        public MarkOptions aC() => this.options;
+        public MarkOptions GetOptions() => this.options;
 
         public void SetAlignment(BoltEnums.AlignmentKind alignment) => this.options.A(alignment);
 

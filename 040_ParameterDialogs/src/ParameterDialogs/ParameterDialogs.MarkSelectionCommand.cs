@@ -71,7 +71,7 @@ namespace ParameterDialogs {
 			this.propertiesWindow = new BoltPropertiesWindow( new BoltModel() );
 			this.SubscribeWindow();
 			this.AttachPropertiesWindow();
-			this.menuBuilder = new MenuBuilder( this.level, this.controller.aC().b() );
+			this.menuBuilder = new MenuBuilder( this.level, this.controller.GetOptions().b() );
 			this.SetFilters();
 			this.ApplyState();
 			// Without an active 3D view, view stays null and Finish skips restoring the draw
