@@ -10,8 +10,8 @@ namespace BoltVariables
 {
     /// <summary>
     /// The marks of a placed bolt fragment (in the marking command): the picked
-    /// bolt's point b(point), face B(face), X direction a(direction) and operation b(operation), the slotted-hole array
-    /// a(data) and the alignment B(kind) pushed in from the bolt properties window. F(preview) marks the array's holes
+    /// bolt's point, face, X direction and operation, the slotted-hole array
+    /// and the alignment pushed in from the bolt properties window. MarkHoles(preview) marks the array's holes
     /// on the face: a node at each hole centre, laid out by the array's kind, counts and distances from the bolt's
     /// point along its X direction (centred, or ending at the point, as the alignment says); the marks of one bolt are
     /// made once.
@@ -48,7 +48,7 @@ namespace BoltVariables
         public void SetOperation(Operation value) => this.operation = value;
 
         /// <summary>Marks the holes of the picked bolt (shown while previewing, kept when applied); a bolt is marked once.</summary>
-        public void F(bool preview)
+        public void MarkHoles(bool preview)
         {
             if (this.point == null || this.operation == null || ReferenceEquals(this.operation, this.marked))
                 return;

@@ -196,7 +196,7 @@ namespace ParameterDialogs {
 			// Commits marking and closes the change block, then resets to Step2 with an empty mark
 			// list so another fragment can be picked.
 			if (this.controller != null) {
-				this.controller.F( false );
+				this.controller.MarkHoles( false );
 			}
 			if (this.document.IsChanging()) {
 				this.document.EndChanges();
@@ -216,7 +216,7 @@ namespace ParameterDialogs {
 			if (this.controller == null) {
 				return;
 			}
-			this.controller.F( true );
+			this.controller.MarkHoles( true );
 		}
 
 		private void Restart() {
