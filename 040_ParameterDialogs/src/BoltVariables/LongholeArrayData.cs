@@ -27,7 +27,7 @@ namespace BoltVariables
         private readonly Parameter edgeH = new Parameter(40d);
         private readonly Parameter edgeV = new Parameter(40d);
 
-        public BoltEnums.BoltArrayMode B() => this.mode;
+        public BoltEnums.BoltArrayMode GetMode() => this.mode;
 
         public int D() => this.countH;
 

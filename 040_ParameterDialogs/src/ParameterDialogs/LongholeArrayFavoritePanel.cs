@@ -210,7 +210,7 @@ namespace ParameterDialogs
             this.GetHostControl().B(Localization.StringTable.GetString28());
             // The kind and insert values go through DistanceUnits, and the counts go through
             // UnitConverter.A; the lengths use UnitConverter.B.
-            this.GetHostControl().A(Localization.StringTable.GetString29(), H.DistanceUnits.A(this.arrayData.B()));
+            this.GetHostControl().A(Localization.StringTable.GetString29(), H.DistanceUnits.A(this.arrayData.GetMode()));
             this.GetHostControl().A(Localization.StringTable.GetString30(), ParameterModel.UnitConverter.A(this.arrayData.D()));
             this.GetHostControl().A(Localization.StringTable.GetString31(), ParameterModel.UnitConverter.A(this.arrayData.d()));
             this.GetHostControl().A(Localization.StringTable.GetString32(), ParameterModel.UnitConverter.A(this.arrayData.E()));
@@ -245,7 +245,7 @@ namespace ParameterDialogs
             
             // For linear kinds, the hole kind sets the slot flags. A slot angle written at line
             // 849 is then applied for every hole kind.
-            if (this.arrayData.B() == BoltEnums.BoltArrayMode.Rectangular || this.arrayData.B() == BoltEnums.BoltArrayMode.Staggered || this.arrayData.B() == BoltEnums.BoltArrayMode.SingleRow || this.arrayData.B() == BoltEnums.BoltArrayMode.SingleColumn)
+            if (this.arrayData.GetMode() == BoltEnums.BoltArrayMode.Rectangular || this.arrayData.GetMode() == BoltEnums.BoltArrayMode.Staggered || this.arrayData.GetMode() == BoltEnums.BoltArrayMode.SingleRow || this.arrayData.GetMode() == BoltEnums.BoltArrayMode.SingleColumn)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString39(), 0);
                 // Any hole kind other than Round or LinearSlot leaves the flags unchanged.
@@ -264,7 +264,7 @@ namespace ParameterDialogs
 
             // Circular arrays write the slot flag 0, then set the flags from Round or ArcSlot. The
             // arc length is always written.
-            if (this.arrayData.B() == BoltEnums.BoltArrayMode.Circular)
+            if (this.arrayData.GetMode() == BoltEnums.BoltArrayMode.Circular)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString40(), 0);
                 if (this.arrayData.f().H() == BoltEnums.HoleKind.Round)
