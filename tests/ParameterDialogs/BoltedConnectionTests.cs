@@ -270,7 +270,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             Press(state, (KeyCode)82);
             Assert.Single(document.GetObjects().OfType<Node3D>().Where(n => !(n is ReferenceNode3D)));
             var window = (global::ParameterDialogs.BoltPropertiesWindow)state.PropertiesWindow;
-            window.GetModel().a().A(3, 1, 3);
+            window.GetModel().a().SetCounts(3, 1, 3);
             ((ToggleControl)window.GetDisplayState().C().GetControl(1, 0)).CheckState = CheckState.Unchecked;
             Press(state, KeyCode.None, bolt);
             Press(state, (KeyCode)82);

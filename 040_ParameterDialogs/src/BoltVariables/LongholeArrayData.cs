@@ -29,14 +29,14 @@ namespace BoltVariables
 
         public BoltEnums.BoltArrayMode GetMode() => this.mode;
 
-        public int D() => this.countH;
+        public int GetHorizontalCount() => this.countH;
 
-        public int d() => this.countV;
+        public int GetVerticalCount() => this.countV;
 
-        public int E() => this.countC;
+        public int GetCircleCount() => this.countC;
 
         /// <summary>Sets the counts: horizontal, vertical, on the circle.</summary>
-        public void A(int horizontal, int vertical, int circular)
+        public void SetCounts(int horizontal, int vertical, int circular)
         {
             this.countH = horizontal;
             this.countV = vertical;

@@ -211,9 +211,9 @@ namespace ParameterDialogs
             // The kind and insert values go through DistanceUnits, and the counts go through
             // UnitConverter.A; the lengths use UnitConverter.B.
             this.GetHostControl().A(Localization.StringTable.GetString29(), H.DistanceUnits.A(this.arrayData.GetMode()));
-            this.GetHostControl().A(Localization.StringTable.GetString30(), ParameterModel.UnitConverter.A(this.arrayData.D()));
-            this.GetHostControl().A(Localization.StringTable.GetString31(), ParameterModel.UnitConverter.A(this.arrayData.d()));
-            this.GetHostControl().A(Localization.StringTable.GetString32(), ParameterModel.UnitConverter.A(this.arrayData.E()));
+            this.GetHostControl().A(Localization.StringTable.GetString30(), ParameterModel.UnitConverter.A(this.arrayData.GetHorizontalCount()));
+            this.GetHostControl().A(Localization.StringTable.GetString31(), ParameterModel.UnitConverter.A(this.arrayData.GetVerticalCount()));
+            this.GetHostControl().A(Localization.StringTable.GetString32(), ParameterModel.UnitConverter.A(this.arrayData.GetCircleCount()));
             this.GetHostControl().A(Localization.StringTable.GetString33(), H.DistanceUnits.A(this.arrayData.b()));
             this.GetHostControl().A(Localization.StringTable.GetString34(), H.DistanceUnits.a(this.arrayData.b()));
             if (this.arrayData.e() == BoltEnums.FlagState.On)
