@@ -43,7 +43,7 @@ namespace BoltVariables
             this.countC = circular;
         }
 
-        public BoltLayouts.AlignmentSetting b() => this.insertPosition;
+        public BoltLayouts.AlignmentSetting GetInsertPosition() => this.insertPosition;
 
         public BoltEnums.FlagState e() => this.identicalH;
 

@@ -214,8 +214,8 @@ namespace ParameterDialogs
             this.GetHostControl().A(Localization.StringTable.GetString30(), ParameterModel.UnitConverter.A(this.arrayData.GetHorizontalCount()));
             this.GetHostControl().A(Localization.StringTable.GetString31(), ParameterModel.UnitConverter.A(this.arrayData.GetVerticalCount()));
             this.GetHostControl().A(Localization.StringTable.GetString32(), ParameterModel.UnitConverter.A(this.arrayData.GetCircleCount()));
-            this.GetHostControl().A(Localization.StringTable.GetString33(), H.DistanceUnits.A(this.arrayData.b()));
-            this.GetHostControl().A(Localization.StringTable.GetString34(), H.DistanceUnits.a(this.arrayData.b()));
+            this.GetHostControl().A(Localization.StringTable.GetString33(), H.DistanceUnits.A(this.arrayData.GetInsertPosition()));
+            this.GetHostControl().A(Localization.StringTable.GetString34(), H.DistanceUnits.a(this.arrayData.GetInsertPosition()));
             if (this.arrayData.e() == BoltEnums.FlagState.On)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString35(), 1);
