@@ -45,9 +45,9 @@ namespace BoltVariables
 
         public BoltLayouts.AlignmentSetting GetInsertPosition() => this.insertPosition;
 
-        public BoltEnums.FlagState e() => this.identicalH;
+        public BoltEnums.FlagState GetHorizontalIdentical() => this.identicalH;
 
-        public BoltEnums.FlagState F() => this.identicalV;
+        public BoltEnums.FlagState GetVerticalIdentical() => this.identicalV;
 
         public List<Parameter> C() => this.distancesH;
 

@@ -216,19 +216,19 @@ namespace ParameterDialogs
             this.GetHostControl().A(Localization.StringTable.GetString32(), ParameterModel.UnitConverter.A(this.arrayData.GetCircleCount()));
             this.GetHostControl().A(Localization.StringTable.GetString33(), H.DistanceUnits.A(this.arrayData.GetInsertPosition()));
             this.GetHostControl().A(Localization.StringTable.GetString34(), H.DistanceUnits.a(this.arrayData.GetInsertPosition()));
-            if (this.arrayData.e() == BoltEnums.FlagState.On)
+            if (this.arrayData.GetHorizontalIdentical() == BoltEnums.FlagState.On)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString35(), 1);
             }
-            else if (this.arrayData.e() == BoltEnums.FlagState.Off)
+            else if (this.arrayData.GetHorizontalIdentical() == BoltEnums.FlagState.Off)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString35(), 0);
             }
-            if (this.arrayData.F() == BoltEnums.FlagState.On)
+            if (this.arrayData.GetVerticalIdentical() == BoltEnums.FlagState.On)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString36(), 1);
             }
-            else if (this.arrayData.F() == BoltEnums.FlagState.Off)
+            else if (this.arrayData.GetVerticalIdentical() == BoltEnums.FlagState.Off)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString36(), 0);
             }
