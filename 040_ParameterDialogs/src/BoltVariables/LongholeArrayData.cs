@@ -49,9 +49,9 @@ namespace BoltVariables
 
         public BoltEnums.FlagState GetVerticalIdentical() => this.identicalV;
 
-        public List<Parameter> C() => this.distancesH;
+        public List<Parameter> GetHorizontalDistances() => this.distancesH;
 
-        public List<Parameter> c() => this.distancesV;
+        public List<Parameter> GetVerticalDistances() => this.distancesV;
 
         public LongholeSettings f() => this.hole;
 

@@ -233,14 +233,14 @@ namespace ParameterDialogs
                 this.GetHostControl().A(Localization.StringTable.GetString36(), 0);
             }
 
-            for (int i = 0; i < this.arrayData.C().Count(); i++)
+            for (int i = 0; i < this.arrayData.GetHorizontalDistances().Count(); i++)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString37() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.arrayData.C()[i]));
+                this.GetHostControl().A(Localization.StringTable.GetString37() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.arrayData.GetHorizontalDistances()[i]));
             }
 
-            for (int i = 0; i < this.arrayData.c().Count(); i++)
+            for (int i = 0; i < this.arrayData.GetVerticalDistances().Count(); i++)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString38() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.arrayData.c()[i]));
+                this.GetHostControl().A(Localization.StringTable.GetString38() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.arrayData.GetVerticalDistances()[i]));
             }
             
             // For linear kinds, the hole kind sets the slot flags. A slot angle written at line
