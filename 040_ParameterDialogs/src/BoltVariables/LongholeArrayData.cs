@@ -53,7 +53,7 @@ namespace BoltVariables
 
         public List<Parameter> GetVerticalDistances() => this.distancesV;
 
-        public LongholeSettings f() => this.hole;
+        public LongholeSettings GetHole() => this.hole;
 
         public Parameter G() => this.rotation;
 

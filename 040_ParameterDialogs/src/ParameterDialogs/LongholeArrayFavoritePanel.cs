@@ -249,17 +249,17 @@ namespace ParameterDialogs
             {
                 this.GetHostControl().A(Localization.StringTable.GetString39(), 0);
                 // Any hole kind other than Round or LinearSlot leaves the flags unchanged.
-                if (this.arrayData.f().H() == BoltEnums.HoleKind.Round)
+                if (this.arrayData.GetHole().H() == BoltEnums.HoleKind.Round)
                 {
                     this.GetHostControl().A(Localization.StringTable.GetString40(), 0);
                     this.GetHostControl().A(Localization.StringTable.GetString42(), 0);
                 }
-                else if (this.arrayData.f().H() == BoltEnums.HoleKind.LinearSlot)
+                else if (this.arrayData.GetHole().H() == BoltEnums.HoleKind.LinearSlot)
                 {
                     this.GetHostControl().A(Localization.StringTable.GetString40(), 1);
                     this.GetHostControl().A(Localization.StringTable.GetString42(), 1);
                 }
-                this.GetHostControl().A(Localization.StringTable.GetString41(), ParameterModel.UnitConverter.B(this.arrayData.f().F()));
+                this.GetHostControl().A(Localization.StringTable.GetString41(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().F()));
             }
 
             // Circular arrays write the slot flag 0, then set the flags from Round or ArcSlot. The
@@ -267,21 +267,21 @@ namespace ParameterDialogs
             if (this.arrayData.GetMode() == BoltEnums.BoltArrayMode.Circular)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString40(), 0);
-                if (this.arrayData.f().H() == BoltEnums.HoleKind.Round)
+                if (this.arrayData.GetHole().H() == BoltEnums.HoleKind.Round)
                 {
                     this.GetHostControl().A(Localization.StringTable.GetString39(), 0);
                     this.GetHostControl().A(Localization.StringTable.GetString42(), 0);
                 }
-                else if (this.arrayData.f().H() == BoltEnums.HoleKind.ArcSlot)
+                else if (this.arrayData.GetHole().H() == BoltEnums.HoleKind.ArcSlot)
                 {
                     this.GetHostControl().A(Localization.StringTable.GetString39(), 1);
                     this.GetHostControl().A(Localization.StringTable.GetString42(), 2);
                 }
-                this.GetHostControl().A(Localization.StringTable.GetString43(), ParameterModel.UnitConverter.B(this.arrayData.f().f()));
+                this.GetHostControl().A(Localization.StringTable.GetString43(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().f()));
             }
 
-            this.GetHostControl().A(Localization.StringTable.GetString44(), ParameterModel.UnitConverter.B(this.arrayData.f().e()));
-            this.GetHostControl().A(Localization.StringTable.GetString45(), ParameterModel.UnitConverter.B(this.arrayData.f().E()));
+            this.GetHostControl().A(Localization.StringTable.GetString44(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().e()));
+            this.GetHostControl().A(Localization.StringTable.GetString45(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().E()));
             // The rotation is shown negated, the same as in the linear panel.
             this.GetHostControl().A(Localization.StringTable.GetString46(), 0 - ParameterModel.UnitConverter.B(this.arrayData.G()));
             this.GetHostControl().A(Localization.StringTable.GetString47(), ParameterModel.UnitConverter.B(this.arrayData.g()));
