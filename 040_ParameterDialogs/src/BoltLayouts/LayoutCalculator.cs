@@ -25,7 +25,7 @@ namespace BoltLayouts
         }
 
         public LayoutCalculator(BoltVariables.LongholeArrayData data, int width, int height)
-            : this(Positions((int)data.GetMode(), data.GetHorizontalCount(), data.GetVerticalCount(), data.GetCircleCount(), data.GetHorizontalDistances().Select(p => p.Value), data.GetVerticalDistances().Select(p => p.Value), data.g().Value), width, height)
+            : this(Positions((int)data.GetMode(), data.GetHorizontalCount(), data.GetVerticalCount(), data.GetCircleCount(), data.GetHorizontalDistances().Select(p => p.Value), data.GetVerticalDistances().Select(p => p.Value), data.GetCircleDiameter().Value), width, height)
         {
         }
 

@@ -55,9 +55,9 @@ namespace BoltVariables
 
         public LongholeSettings GetHole() => this.hole;
 
-        public Parameter G() => this.rotation;
+        public Parameter GetRotation() => this.rotation;
 
-        public Parameter g() => this.circleDiameter;
+        public Parameter GetCircleDiameter() => this.circleDiameter;
 
         public Parameter H() => this.edgeH;
 

@@ -57,7 +57,7 @@ namespace BoltVariables
             BaseDirection along = this.directionX ?? new Direction(1, 0, 0);
             Direction x = (along - n * (along * n)).NormalizedVector();
             Direction y = n.CrossProduct(x).NormalizedVector();
-            List<PointF> holes = BoltLayouts.LayoutCalculator.Positions((int)this.data.GetMode(), this.data.GetHorizontalCount(), this.data.GetVerticalCount(), this.data.GetCircleCount(), this.data.GetHorizontalDistances().Select(p => p.Value), this.data.GetVerticalDistances().Select(p => p.Value), this.data.g().Value);
+            List<PointF> holes = BoltLayouts.LayoutCalculator.Positions((int)this.data.GetMode(), this.data.GetHorizontalCount(), this.data.GetVerticalCount(), this.data.GetCircleCount(), this.data.GetHorizontalDistances().Select(p => p.Value), this.data.GetVerticalDistances().Select(p => p.Value), this.data.GetCircleDiameter().Value);
             if (holes.Count == 0)
                 return;
             float dx = 0f;
@@ -70,7 +70,7 @@ namespace BoltVariables
                     dx = -holes.Max(p => p.X);
                     break;
             }
-            double angle = this.data.G().Value * Math.PI / 180d;
+            double angle = this.data.GetRotation().Value * Math.PI / 180d;
             // the layout is in document units, the model in metres
             double scale = new UnitConverter(this.document).Scale;
             foreach (PointF hole in holes)

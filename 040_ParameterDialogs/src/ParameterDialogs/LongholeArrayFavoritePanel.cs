@@ -283,8 +283,8 @@ namespace ParameterDialogs
             this.GetHostControl().A(Localization.StringTable.GetString44(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().e()));
             this.GetHostControl().A(Localization.StringTable.GetString45(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().E()));
             // The rotation is shown negated, the same as in the linear panel.
-            this.GetHostControl().A(Localization.StringTable.GetString46(), 0 - ParameterModel.UnitConverter.B(this.arrayData.G()));
-            this.GetHostControl().A(Localization.StringTable.GetString47(), ParameterModel.UnitConverter.B(this.arrayData.g()));
+            this.GetHostControl().A(Localization.StringTable.GetString46(), 0 - ParameterModel.UnitConverter.B(this.arrayData.GetRotation()));
+            this.GetHostControl().A(Localization.StringTable.GetString47(), ParameterModel.UnitConverter.B(this.arrayData.GetCircleDiameter()));
             this.GetHostControl().A(Localization.StringTable.GetString48(), 2);
             this.GetHostControl().A(Localization.StringTable.GetString49(), 0);
             this.GetHostControl().A(Localization.StringTable.GetString50(), ParameterModel.UnitConverter.B(this.arrayData.H()));
