@@ -6,9 +6,9 @@ namespace BoltVariables
 {
     /// <summary>
     /// The slotted-hole array of a placed bolt fragment (in the slotted-hole panel
-    /// of the bolt properties window): its mode B(), counts D() (horizontal), d() (vertical) and E() (on the circle),
-    /// insert position b(), "all distances identical" flags e() and F(), the distances C() and c(), its hole f(),
-    /// rotation G(), pitch-circle diameter g(), and the edge distances H() (horizontal) and h() (vertical).
+    /// of the bolt properties window): its mode, counts (horizontal, vertical, on the circle),
+    /// insert position, "all distances identical" flags, the horizontal and vertical distances, its hole,
+    /// rotation, pitch-circle diameter, and the edge distances (horizontal and vertical).
     /// </summary>
     public class LongholeArrayData
     {
@@ -59,8 +59,8 @@ namespace BoltVariables
 
         public Parameter GetCircleDiameter() => this.circleDiameter;
 
-        public Parameter H() => this.edgeH;
+        public Parameter GetHorizontalEdgeDistance() => this.edgeH;
 
-        public Parameter h() => this.edgeV;
+        public Parameter GetVerticalEdgeDistance() => this.edgeV;
     }
 }

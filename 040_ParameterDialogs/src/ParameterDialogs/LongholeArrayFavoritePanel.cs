@@ -287,8 +287,8 @@ namespace ParameterDialogs
             this.GetHostControl().A(Localization.StringTable.GetString47(), ParameterModel.UnitConverter.B(this.arrayData.GetCircleDiameter()));
             this.GetHostControl().A(Localization.StringTable.GetString48(), 2);
             this.GetHostControl().A(Localization.StringTable.GetString49(), 0);
-            this.GetHostControl().A(Localization.StringTable.GetString50(), ParameterModel.UnitConverter.B(this.arrayData.H()));
-            this.GetHostControl().A(Localization.StringTable.GetString51(), ParameterModel.UnitConverter.B(this.arrayData.h()));
+            this.GetHostControl().A(Localization.StringTable.GetString50(), ParameterModel.UnitConverter.B(this.arrayData.GetHorizontalEdgeDistance()));
+            this.GetHostControl().A(Localization.StringTable.GetString51(), ParameterModel.UnitConverter.B(this.arrayData.GetVerticalEdgeDistance()));
             // Overrides the value written at line 808 with 0.
             this.GetHostControl().A(Localization.StringTable.GetString34(), 0);
             this.GetHostControl().J();
