@@ -4,12 +4,12 @@ using TFlex.Model.Data.ProductStructure;
 namespace h
 {
     /// <summary>
-    /// Finds a column of a product structure's scheme by its name or synonym (trimmed, without case): A gives its id
+    /// Finds a column of a product structure's scheme by its name or synonym (trimmed, without case): GetColumnId gives its id
     /// (empty when there is none), a its value type (None when there is none).
     /// </summary>
     public static class BomColumnLookup
     {
-        public static Guid A(TFlex.Model.ProductStructure structure, string name) => Find(structure, name)?.UID ?? Guid.Empty;
+        public static Guid GetColumnId(TFlex.Model.ProductStructure structure, string name) => Find(structure, name)?.UID ?? Guid.Empty;
 
         public static BomValueType a(TFlex.Model.ProductStructure structure, string name) => Find(structure, name)?.ValueType ?? BomValueType.None;
 

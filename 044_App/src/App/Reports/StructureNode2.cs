@@ -386,7 +386,7 @@ public class StructureNode2
 		{
 			return string.Empty;
 		}
-		Guid guid = h.BomColumnLookup.A(Row.ProductStructure, i);
+		Guid guid = h.BomColumnLookup.GetColumnId(Row.ProductStructure, i);
 		if (guid != Guid.Empty && Row != null)
 		{
 			// A column id absent from the row yields an empty string.
