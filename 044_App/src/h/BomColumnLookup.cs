@@ -5,13 +5,13 @@ namespace h
 {
     /// <summary>
     /// Finds a column of a product structure's scheme by its name or synonym (trimmed, without case): GetColumnId gives its id
-    /// (empty when there is none), a its value type (None when there is none).
+    /// (empty when there is none), GetValueType its value type (None when there is none).
     /// </summary>
     public static class BomColumnLookup
     {
         public static Guid GetColumnId(TFlex.Model.ProductStructure structure, string name) => Find(structure, name)?.UID ?? Guid.Empty;
 
-        public static BomValueType a(TFlex.Model.ProductStructure structure, string name) => Find(structure, name)?.ValueType ?? BomValueType.None;
+        public static BomValueType GetValueType(TFlex.Model.ProductStructure structure, string name) => Find(structure, name)?.ValueType ?? BomValueType.None;
 
         private static SchemeParameter Find(TFlex.Model.ProductStructure structure, string name)
         {

@@ -373,7 +373,7 @@ public class StructureNode2
 			return BomValueType.None;
 		}
 		// Rows without a BOM row have no column types besides the position field.
-		return h.BomColumnLookup.a(Row.ProductStructure, i);
+		return h.BomColumnLookup.GetValueType(Row.ProductStructure, i);
 	}
 
 	public string GetCellValueByName(string i)
