@@ -76,7 +76,7 @@ public class ModelStructure
 		foreach (StructureNode2 item3 in ObjectIndex.Items)
 		{
 			// Fragments that fail the fragment filter keep their node but lose all children.
-			if (item3.Model != null && item3.Model is TFlex.Model.Model3D.Fragment3D && !e.FragmentFilter.A((TFlex.Model.Model3D.Fragment3D)item3.Model))
+			if (item3.Model != null && item3.Model is TFlex.Model.Model3D.Fragment3D && !e.FragmentFilter.IsOwnFragment((TFlex.Model.Model3D.Fragment3D)item3.Model))
 			{
 				((ElementCollection)item3.Attributes).Clear();
 			}

@@ -169,7 +169,7 @@ public class StructureCollector
 			return false;
 		}
 		// Other fragments qualify through the filter or by having all five variables set.
-		return e.FragmentFilter.A(fragment3D) || HasRequiredVariables(fragment3D);
+		return e.FragmentFilter.IsOwnFragment(fragment3D) || HasRequiredVariables(fragment3D);
 	}
 
 	private static bool HasRequiredVariables(Fragment3D b)
