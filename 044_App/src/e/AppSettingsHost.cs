@@ -1,7 +1,7 @@
 namespace e
 {
     /// <summary>
-    /// The plug-in's settings file as 044 reaches it: A() is the host, a() its store, a(section, key) reads a value
+    /// The plug-in's settings file as 044 reaches it: GetHost() is the host, a() its store, a(section, key) reads a value
     /// and a(section, key, value) writes one. It is 042's SettingsStore, which the start installs (SettingsSaveTask)
     /// and saves on exit; before it is installed, reads give an empty text and writes are dropped.
     /// </summary>
@@ -9,7 +9,7 @@ namespace e
     {
         private static readonly AppSettingsHost Host = new AppSettingsHost();
 
-        public static AppSettingsHost A() => Host;
+        public static AppSettingsHost GetHost() => Host;
 
         public AppSettingsHost a() => this;
 
