@@ -1,8 +1,8 @@
 namespace e
 {
     /// <summary>
-    /// The plug-in's settings file as 044 reaches it: GetHost() is the host, a() its store, a(section, key) reads a value
-    /// and a(section, key, value) writes one. It is 042's SettingsStore, which the start installs (SettingsSaveTask)
+    /// The plug-in's settings file as 044 reaches it: GetHost() is the host, a() its store, GetValue(section, key) reads a value
+    /// and SetValue(section, key, value) writes one. It is 042's SettingsStore, which the start installs (SettingsSaveTask)
     /// and saves on exit; before it is installed, reads give an empty text and writes are dropped.
     /// </summary>
     public sealed class AppSettingsHost
@@ -13,9 +13,9 @@ namespace e
 
         public AppSettingsHost a() => this;
 
-        public string a(string section, string key) => Store?.GetValue(section, key) ?? string.Empty;
+        public string GetValue(string section, string key) => Store?.GetValue(section, key) ?? string.Empty;
 
-        public void a(string section, string key, string value) => Store?.SetValue(section, key, value);
+        public void SetValue(string section, string key, string value) => Store?.SetValue(section, key, value);
 
         private static App.Commands.SettingsStore Store => App.Commands.ServiceRegistry.GetPickService() as App.Commands.SettingsStore;
     }

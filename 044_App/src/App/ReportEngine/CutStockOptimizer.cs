@@ -412,7 +412,7 @@ public class CutStockOptimizer
         ReadDoubleSetting(StringTable.GetText16(), StringTable.GetText22(), value => loaded.b(value));
         ReadIntSetting(StringTable.GetText16(), StringTable.GetText23(), value => loaded.B(value));
 
-        string flagText = e.AppSettingsHost.GetHost().a().a(StringTable.GetText16(), StringTable.GetText24());
+        string flagText = e.AppSettingsHost.GetHost().a().GetValue(StringTable.GetText16(), StringTable.GetText24());
         if (!string.IsNullOrEmpty(flagText) && bool.TryParse(flagText, out bool flag))
             loaded.A(flag);
 
@@ -430,26 +430,26 @@ public class CutStockOptimizer
     {
         var instance = e.AppSettingsHost.GetHost().a();
 
-        instance.a(StringTable.GetText16(), StringTable.GetText17(), settings.A().ToString(CultureInfo.InvariantCulture));
-        instance.a(StringTable.GetText16(), StringTable.GetText18(), settings.a().ToString(CultureInfo.InvariantCulture));
-        instance.a(StringTable.GetText16(), StringTable.GetText19(), settings.B().ToString(CultureInfo.InvariantCulture));
-        instance.a(StringTable.GetText16(), StringTable.GetText20(), settings.b().ToString(CultureInfo.InvariantCulture));
-        instance.a(StringTable.GetText16(), StringTable.GetText21(), settings.C().ToString(CultureInfo.InvariantCulture));
-        instance.a(StringTable.GetText16(), StringTable.GetText22(), settings.D().ToString(CultureInfo.InvariantCulture));
-        instance.a(StringTable.GetText16(), StringTable.GetText23(), settings.d().ToString(CultureInfo.InvariantCulture));
-        instance.a(StringTable.GetText16(), StringTable.GetText24(), settings.c().ToString());
+        instance.SetValue(StringTable.GetText16(), StringTable.GetText17(), settings.A().ToString(CultureInfo.InvariantCulture));
+        instance.SetValue(StringTable.GetText16(), StringTable.GetText18(), settings.a().ToString(CultureInfo.InvariantCulture));
+        instance.SetValue(StringTable.GetText16(), StringTable.GetText19(), settings.B().ToString(CultureInfo.InvariantCulture));
+        instance.SetValue(StringTable.GetText16(), StringTable.GetText20(), settings.b().ToString(CultureInfo.InvariantCulture));
+        instance.SetValue(StringTable.GetText16(), StringTable.GetText21(), settings.C().ToString(CultureInfo.InvariantCulture));
+        instance.SetValue(StringTable.GetText16(), StringTable.GetText22(), settings.D().ToString(CultureInfo.InvariantCulture));
+        instance.SetValue(StringTable.GetText16(), StringTable.GetText23(), settings.d().ToString(CultureInfo.InvariantCulture));
+        instance.SetValue(StringTable.GetText16(), StringTable.GetText24(), settings.c().ToString());
     }
 
     private static void ReadIntSetting(string section, string key, Action<int> action)
     {
-        string value = e.AppSettingsHost.GetHost().a().a(section, key);
+        string value = e.AppSettingsHost.GetHost().a().GetValue(section, key);
         if (!string.IsNullOrEmpty(value) && int.TryParse(value, out var param))
             action(param);
     }
 
     private static void ReadDoubleSetting(string section, string key, Action<double> action)
     {
-        string value = e.AppSettingsHost.GetHost().a().a(section, key);
+        string value = e.AppSettingsHost.GetHost().a().GetValue(section, key);
         // NumberStyles.Float accepts exponents and a decimal point but no thousands separators.
         if (!string.IsNullOrEmpty(value) &&
             double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var d))

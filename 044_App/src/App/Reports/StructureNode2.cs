@@ -248,7 +248,7 @@ public class StructureNode2
 					}
 				}
 			}
-			else if (e.AppSettingsHost.GetHost().a().a(Strings.StringTable.GetText246(), Strings.StringTable.GetText247()).ToLower() == Strings.StringTable.GetText248())
+			else if (e.AppSettingsHost.GetHost().a().GetValue(Strings.StringTable.GetText246(), Strings.StringTable.GetText247()).ToLower() == Strings.StringTable.GetText248())
 			{
 				TFlex.Application.ActiveDocument.Diagnostics.Add(new DiagnosticsMessage(DiagnosticsMessageType.Warning, E.ErrorMessages.aq() + Strings.StringTable.GetText5() + parentObject.Object.DisplayName, parentObject.Object));
 			}
