@@ -4,7 +4,7 @@ namespace a
 {
     /// <summary>
     /// Identifies a document (its id and file), so that a command can tell whether the active document is still the
-    /// one it began on; A gives the document's model units per millimetre (from its unit converter, which gives metres
+    /// one it began on; GetUnitsPerMillimetre gives the document's model units per millimetre (from its unit converter, which gives metres
     /// per unit).
     /// </summary>
     public sealed class DocumentIdentifier
@@ -20,7 +20,7 @@ namespace a
 
         public static DocumentIdentifier FromDocument(Document document) => new DocumentIdentifier(document);
 
-        public static double A(Document document) => 0.001 / new UnitConverter(document).Scale;
+        public static double GetUnitsPerMillimetre(Document document) => 0.001 / new UnitConverter(document).Scale;
 
         public override string ToString() => id == System.Guid.Empty ? string.Empty : id.ToString("N") + "|" + path;
     }

@@ -261,7 +261,7 @@ public class CutStockOptimizer
     /// </summary>
     private IEnumerable<b.CutPiece> GetPieces(Document document, List<IProductItem> items)
     {
-        double scale = a.DocumentIdentifier.A(document);
+        double scale = a.DocumentIdentifier.GetUnitsPerMillimetre(document);
         foreach (IProductItem item in items)
         {
             if (item?.Operations == null || item.Operations.Length == 0) continue;
@@ -302,7 +302,7 @@ public class CutStockOptimizer
     /// </summary>
     private static double GetSectionSize(Document document, List<IProductItem> items, D.ExportContext profileProvider)
     {
-        double scale = a.DocumentIdentifier.A(document);
+        double scale = a.DocumentIdentifier.GetUnitsPerMillimetre(document);
         foreach (IProductItem item in items)
         {
             if (item?.Operations == null || item.Operations.Length == 0) continue;
