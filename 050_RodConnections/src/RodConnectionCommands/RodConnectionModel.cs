@@ -551,7 +551,7 @@ namespace RodConnectionCommands
 
 		public double SelectedThickness
 		{
-			get { return PrimaryOrDefaultProfile()?.r()?.E() ?? 0d; }
+			get { return PrimaryOrDefaultProfile()?.r()?.GetBarWidth() ?? 0d; }
 		}
 
 		public double SelectedBoltSpacing
@@ -596,7 +596,7 @@ namespace RodConnectionCommands
 
 		public double SecondaryThickness
 		{
-			get { return SecondaryOrDefaultProfile()?.r()?.E() ?? 0d; }
+			get { return SecondaryOrDefaultProfile()?.r()?.GetBarWidth() ?? 0d; }
 		}
 
 		public double SecondaryBoltSpacing

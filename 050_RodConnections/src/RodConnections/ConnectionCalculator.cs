@@ -108,7 +108,7 @@ namespace RodConnections
                     if (design != null)
                     {
                         basicParams.B(design.e());
-                        basicParams.b(design.E());
+                        basicParams.b(design.GetBarWidth());
                         basicParams.C(GetPrimaryValue(design));
                         basicParams.c(GetFallbackValue(design));
                         designation = design.b();
@@ -257,7 +257,7 @@ namespace RodConnections
                     if (design != null)
                     {
                         model.Inset = design.e();
-                        model.Depth = design.E();
+                        model.Depth = design.GetBarWidth();
                         model.Tolerance = GetPrimaryValue(design);
                         model.Span = GetFallbackValue(design);
                         designation = design.b();

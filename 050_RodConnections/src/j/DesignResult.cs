@@ -5,7 +5,7 @@ namespace j
     /// <summary>
     /// The section of a picked rod: its catalogue item and the sizes the connection reads from the
     /// item's dimensions. The letters are the getters the models call: e the height, f the
-    /// flange thickness, F the width, E the web (bar) width (the catalogue's channel 180 x 90 x 12
+    /// flange thickness, F the width, GetBarWidth the web (bar) width (the catalogue's channel 180 x 90 x 12
     /// gives the models' defaults 180 and 12 for e and f); P, i, J, j the further dimensions in the
     /// catalogue's order; m the designation.
     /// </summary>
@@ -26,7 +26,7 @@ namespace j
 
         public double F() => Item?.Dimensions?.Width ?? 0;
 
-        public double E() => Item?.Dimensions?.BarWidth ?? 0;
+        public double GetBarWidth() => Item?.Dimensions?.BarWidth ?? 0;
 
         public double P() => Item?.Dimensions?.FlangeTransitionRadius ?? 0;
 
