@@ -556,12 +556,12 @@ namespace RodConnectionCommands
 
 		public double SelectedBoltSpacing
 		{
-			get { return PrimaryOrDefaultProfile()?.r()?.P() ?? 0d; }
+			get { return PrimaryOrDefaultProfile()?.r()?.GetFlangeTransitionRadius() ?? 0d; }
 		}
 
 		public double SelectedEndHeight
 		{
-			get { return PrimaryOrDefaultProfile()?.r()?.i() ?? 0d; }
+			get { return PrimaryOrDefaultProfile()?.r()?.GetFlangeRadius() ?? 0d; }
 		}
 
 		public double SelectedOffsetX
@@ -571,7 +571,7 @@ namespace RodConnectionCommands
 
 		public double SelectedOffsetY
 		{
-			get { return PrimaryOrDefaultProfile()?.r()?.j() ?? 0d; }
+			get { return PrimaryOrDefaultProfile()?.r()?.GetRadius() ?? 0d; }
 		}
 
 		public string SelectedLabel
@@ -601,12 +601,12 @@ namespace RodConnectionCommands
 
 		public double SecondaryBoltSpacing
 		{
-			get { return SecondaryOrDefaultProfile()?.r()?.P() ?? 0d; }
+			get { return SecondaryOrDefaultProfile()?.r()?.GetFlangeTransitionRadius() ?? 0d; }
 		}
 
 		public double SecondaryEndHeight
 		{
-			get { return SecondaryOrDefaultProfile()?.r()?.i() ?? 0d; }
+			get { return SecondaryOrDefaultProfile()?.r()?.GetFlangeRadius() ?? 0d; }
 		}
 
 		public double SecondaryOffsetX
@@ -616,7 +616,7 @@ namespace RodConnectionCommands
 
 		public double SecondaryOffsetY
 		{
-			get { return SecondaryOrDefaultProfile()?.r()?.j() ?? 0d; }
+			get { return SecondaryOrDefaultProfile()?.r()?.GetRadius() ?? 0d; }
 		}
 
 		public string SecondaryLabel

@@ -146,13 +146,13 @@ namespace RodConnections
         /// </summary>
         public static double GetFallbackValue(DesignResult result)
         {
-            if (result.i() > 1E-06)
+            if (result.GetFlangeRadius() > 1E-06)
             {
-                return result.i();
+                return result.GetFlangeRadius();
             }
-            if (result.P() > 1E-06)
+            if (result.GetFlangeTransitionRadius() > 1E-06)
             {
-                return result.P();
+                return result.GetFlangeTransitionRadius();
             }
             if (result.J() > 1E-06)
             {

@@ -6,7 +6,7 @@ namespace j
     /// The section of a picked rod: its catalogue item and the sizes the connection reads from the
     /// item's dimensions. The letters are the getters the models call: e the height, f the
     /// flange thickness, F the width, GetBarWidth the web (bar) width (the catalogue's channel 180 x 90 x 12
-    /// gives the models' defaults 180 and 12 for e and f); P, i, J, j the further dimensions in the
+    /// gives the models' defaults 180 and 12 for e and f); GetFlangeTransitionRadius, GetFlangeRadius, J, GetRadius the further dimensions in the
     /// catalogue's order; m the designation.
     /// </summary>
     public class DesignResult
@@ -28,13 +28,13 @@ namespace j
 
         public double GetBarWidth() => Item?.Dimensions?.BarWidth ?? 0;
 
-        public double P() => Item?.Dimensions?.FlangeTransitionRadius ?? 0;
+        public double GetFlangeTransitionRadius() => Item?.Dimensions?.FlangeTransitionRadius ?? 0;
 
-        public double i() => Item?.Dimensions?.FlangeRadius ?? 0;
+        public double GetFlangeRadius() => Item?.Dimensions?.FlangeRadius ?? 0;
 
         public double J() => Item?.Dimensions?.FlangeGradient ?? 0;
 
-        public double j() => Item?.Dimensions?.Radius ?? 0;
+        public double GetRadius() => Item?.Dimensions?.Radius ?? 0;
 
         public string m() => Item?.Description?.Abbreviation ?? string.Empty;
 
