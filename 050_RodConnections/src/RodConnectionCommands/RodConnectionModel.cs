@@ -576,7 +576,7 @@ namespace RodConnectionCommands
 
 		public string SelectedLabel
 		{
-			get { return PrimaryOrDefaultProfile()?.r()?.m() ?? StringTable.GetString86(); }
+			get { return PrimaryOrDefaultProfile()?.r()?.GetAbbreviation() ?? StringTable.GetString86(); }
 		}
 
 		public double SecondaryOffset
@@ -621,7 +621,7 @@ namespace RodConnectionCommands
 
 		public string SecondaryLabel
 		{
-			get { return SecondaryOrDefaultProfile()?.r()?.m() ?? StringTable.GetString86(); }
+			get { return SecondaryOrDefaultProfile()?.r()?.GetAbbreviation() ?? StringTable.GetString86(); }
 		}
 
 		/// <summary>

@@ -7,7 +7,7 @@ namespace j
     /// item's dimensions. The letters are the getters the models call: e the height, f the
     /// flange thickness, F the width, GetBarWidth the web (bar) width (the catalogue's channel 180 x 90 x 12
     /// gives the models' defaults 180 and 12 for e and f); GetFlangeTransitionRadius, GetFlangeRadius, J, GetRadius the further dimensions in the
-    /// catalogue's order; m the designation.
+    /// catalogue's order; GetAbbreviation the designation.
     /// </summary>
     public class DesignResult
     {
@@ -36,7 +36,7 @@ namespace j
 
         public double GetRadius() => Item?.Dimensions?.Radius ?? 0;
 
-        public string m() => Item?.Description?.Abbreviation ?? string.Empty;
+        public string GetAbbreviation() => Item?.Description?.Abbreviation ?? string.Empty;
 
         public double GetWidth() => F();
 
@@ -50,7 +50,7 @@ namespace j
         /// <summary>The item as a catalogue value (the fastener the bolted page hands its report for a second-list pick).</summary>
         public D.ConnectionValue T() => new D.ConnectionValue(Item);
 
-        public string c() => m();
+        public string c() => GetAbbreviation();
 
         // The sizes the builder copies into a connection fragment, as it copies a linked rod's
         // fragment variables of the same names: the rod's length, the section's sizes, and where the
