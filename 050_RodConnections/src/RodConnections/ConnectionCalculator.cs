@@ -111,9 +111,9 @@ namespace RodConnections
                         basicParams.b(design.GetBarWidth());
                         basicParams.C(GetPrimaryValue(design));
                         basicParams.c(GetFallbackValue(design));
-                        designation = design.b();
-                        standard = design.D();
-                        basicParams.B(design.A().ToString());
+                        designation = design.GetName();
+                        standard = design.GetStandard();
+                        basicParams.B(design.GetGuid().ToString());
                         basicParams.a(design.c());
                     }
                     else
@@ -260,8 +260,8 @@ namespace RodConnections
                         model.Depth = design.GetBarWidth();
                         model.Tolerance = GetPrimaryValue(design);
                         model.Span = GetFallbackValue(design);
-                        designation = design.b();
-                        standard = design.D();
+                        designation = design.GetName();
+                        standard = design.GetStandard();
                     }
                     else
                     {

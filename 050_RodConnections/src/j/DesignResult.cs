@@ -41,11 +41,11 @@ namespace j
         public double GetWidth() => F();
 
         /// <summary>The item's designation (name), standard, catalogue GUID and abbreviation.</summary>
-        public string b() => Item?.Description?.Name ?? string.Empty;
+        public string GetName() => Item?.Description?.Name ?? string.Empty;
 
-        public string D() => Item?.Description?.Standard ?? string.Empty;
+        public string GetStandard() => Item?.Description?.Standard ?? string.Empty;
 
-        public System.Guid A() => Item?.Guid ?? System.Guid.Empty;
+        public System.Guid GetGuid() => Item?.Guid ?? System.Guid.Empty;
 
         /// <summary>The item as a catalogue value (the fastener the bolted page hands its report for a second-list pick).</summary>
         public D.ConnectionValue T() => new D.ConnectionValue(Item);
