@@ -699,7 +699,7 @@ namespace RodConnections
 				}
 			}
 
-			Report.SetPendingItem(element.r().T());
+			Report.SetPendingItem(element.r().ToConnectionValue());
 		}
 
 		/// <summary>

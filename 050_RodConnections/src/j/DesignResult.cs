@@ -48,7 +48,7 @@ namespace j
         public System.Guid GetGuid() => Item?.Guid ?? System.Guid.Empty;
 
         /// <summary>The item as a catalogue value (the fastener the bolted page hands its report for a second-list pick).</summary>
-        public D.ConnectionValue T() => new D.ConnectionValue(Item);
+        public D.ConnectionValue ToConnectionValue() => new D.ConnectionValue(Item);
 
         public string c() => GetAbbreviation();
 
