@@ -743,7 +743,7 @@ namespace RodConnections
 
             SyncFragmentLcs(source, copy, false);
 
-            DesignResult.a(copy);
+            DesignResult.Regenerate(copy);
 
             return copy;
 

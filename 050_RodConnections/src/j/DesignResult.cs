@@ -78,7 +78,7 @@ namespace j
         public double Rotation { get; set; }
 
         /// <summary>Brings a fragment made for a connection up to date (fully).</summary>
-        public static void a(TFlex.Model.Model3D.Fragment3D fragment) => fragment?.Regenerate(true);
+        public static void Regenerate(TFlex.Model.Model3D.Fragment3D fragment) => fragment?.Regenerate(true);
 
         /// <summary>The section of a catalogue item; null without one.</summary>
         public static DesignResult A(CatalogItem item) => item == null ? null : new DesignResult(item);
