@@ -81,6 +81,6 @@ namespace j
         public static void Regenerate(TFlex.Model.Model3D.Fragment3D fragment) => fragment?.Regenerate(true);
 
         /// <summary>The section of a catalogue item; null without one.</summary>
-        public static DesignResult A(CatalogItem item) => item == null ? null : new DesignResult(item);
+        public static DesignResult FromItem(CatalogItem item) => item == null ? null : new DesignResult(item);
     }
 }
