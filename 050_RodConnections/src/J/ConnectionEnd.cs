@@ -67,7 +67,7 @@ namespace J
         public BasePoint3D v() => End;
 
         /// <summary>The middle of the rod: where it is taken from when no point was picked.</summary>
-        public BasePoint3D s() => new BasePoint3D((Start.X + End.X) / 2, (Start.Y + End.Y) / 2, (Start.Z + End.Z) / 2);
+        public BasePoint3D GetMidpoint() => new BasePoint3D((Start.X + End.X) / 2, (Start.Y + End.Y) / 2, (Start.Z + End.Z) / 2);
 
         /// <summary>The rod's object.</summary>
         public ModelObject l() => modelObject;

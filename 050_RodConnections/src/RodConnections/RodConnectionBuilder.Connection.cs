@@ -107,12 +107,12 @@ namespace RodConnections
                                     BasePoint3D firstPoint = first.B();
                                     if (firstPoint == null)
                                     {
-                                        firstPoint = first.s();
+                                        firstPoint = first.GetMidpoint();
                                     }
                                     BasePoint3D secondPoint = second.B();
                                     if (secondPoint == null)
                                     {
-                                        secondPoint = second.s();
+                                        secondPoint = second.GetMidpoint();
                                     }
                                     // A missing B() point falls back to s(), so both members
                                     // always project from some point.
