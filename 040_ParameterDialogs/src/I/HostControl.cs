@@ -11,8 +11,8 @@ namespace I
     /// The bolt-layout drawing of the layout panels: a WinForms control that
     /// keeps the named values its panel writes (A(name, value)) on the page it chose (B(page)), and draws the layout
     /// from them: the bolts of the array's kind with its counts, distances, pitch-circle diameter and rotation, each
-    /// bolt a hole of the written diameter, in the part of the plane set by A(x0, y0, x1, y1). A(drawing, page, ...)
-    /// opens the drawing, a(kind) switches it to a kind's form, l() closes it.
+    /// bolt a hole of the written diameter, in the part of the plane set by A(x0, y0, x1, y1). OpenDrawing(drawing, page, ...)
+    /// opens the drawing, a(kind) switches it to a kind's form, CloseDrawing() closes it.
     /// </summary>
     public class HostControl : UserControl
     {
@@ -39,7 +39,7 @@ namespace I
         /// <summary>How often the written values were applied to the drawing.</summary>
         public int Regenerations { get; private set; }
 
-        public void A(string drawing, string page, bool visible, bool fit)
+        public void OpenDrawing(string drawing, string page, bool visible, bool fit)
         {
             this.Drawing = drawing;
             this.Page = page;
@@ -71,7 +71,7 @@ namespace I
 
         public void A(double x0, double y0, double x1, double y1) => this.window = RectangleF.FromLTRB((float)x0, (float)y0, (float)x1, (float)y1);
 
-        public void l()
+        public void CloseDrawing()
         {
             this.Drawing = null;
             this.values.Clear();

@@ -190,7 +190,7 @@ namespace ParameterDialogs {
         {
             // Runs when the host control loads. It sets up the drawing, then fills values, because
             // PopulateValues writes into the form loaded here.
-            this.GetHostControl().A(Labels.LayoutSettings.By(), BoltOptions.DrawingStyles.Zr, true, true);
+            this.GetHostControl().OpenDrawing(Labels.LayoutSettings.By(), BoltOptions.DrawingStyles.Zr, true, true);
             this.GetHostControl().A(false);
             this.GetHostControl().B(Localization.StringTable.GetString27());
             this.GetHostControl().i();
@@ -369,7 +369,7 @@ namespace ParameterDialogs {
         /// </summary>
         public void CloseHost()
         {
-            this.GetHostControl().l();
+            this.GetHostControl().CloseDrawing();
         }
     }
 }

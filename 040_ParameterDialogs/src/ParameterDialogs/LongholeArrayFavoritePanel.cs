@@ -182,7 +182,7 @@ namespace ParameterDialogs
         {
             // Runs on load, with the same setup order as the linear panel, and fills the values
             // last.
-            this.GetHostControl().A(Labels.LayoutSettings.By(), BoltOptions.DrawingStyles.Zr, true, true);
+            this.GetHostControl().OpenDrawing(Labels.LayoutSettings.By(), BoltOptions.DrawingStyles.Zr, true, true);
             this.GetHostControl().A(false);
             this.GetHostControl().B(Localization.StringTable.GetString27());
             this.GetHostControl().i();
@@ -334,7 +334,7 @@ namespace ParameterDialogs
         /// </summary>
         public void CloseHost()
         {
-            this.GetHostControl().l();
+            this.GetHostControl().CloseDrawing();
         }
     }
 }
