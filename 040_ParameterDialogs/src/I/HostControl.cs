@@ -48,7 +48,7 @@ namespace I
                 this.i();
         }
 
-        public void A(bool editable) => this.Editable = editable;
+        public void SetEditable(bool editable) => this.Editable = editable;
 
         public void B(string page) => this.Page = page;
 

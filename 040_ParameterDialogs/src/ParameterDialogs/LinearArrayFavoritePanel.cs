@@ -191,7 +191,7 @@ namespace ParameterDialogs {
             // Runs when the host control loads. It sets up the drawing, then fills values, because
             // PopulateValues writes into the form loaded here.
             this.GetHostControl().OpenDrawing(Labels.LayoutSettings.By(), BoltOptions.DrawingStyles.Zr, true, true);
-            this.GetHostControl().A(false);
+            this.GetHostControl().SetEditable(false);
             this.GetHostControl().B(Localization.StringTable.GetString27());
             this.GetHostControl().i();
             this.GetHostControl().j();

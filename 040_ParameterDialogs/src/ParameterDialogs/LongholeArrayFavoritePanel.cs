@@ -183,7 +183,7 @@ namespace ParameterDialogs
             // Runs on load, with the same setup order as the linear panel, and fills the values
             // last.
             this.GetHostControl().OpenDrawing(Labels.LayoutSettings.By(), BoltOptions.DrawingStyles.Zr, true, true);
-            this.GetHostControl().A(false);
+            this.GetHostControl().SetEditable(false);
             this.GetHostControl().B(Localization.StringTable.GetString27());
             this.GetHostControl().i();
             this.GetHostControl().j();
