@@ -192,7 +192,7 @@ namespace ParameterDialogs {
             // PopulateValues writes into the form loaded here.
             this.GetHostControl().OpenDrawing(Labels.LayoutSettings.By(), BoltOptions.DrawingStyles.Zr, true, true);
             this.GetHostControl().SetEditable(false);
-            this.GetHostControl().B(Localization.StringTable.GetString27());
+            this.GetHostControl().SetPage(Localization.StringTable.GetString27());
             this.GetHostControl().i();
             this.GetHostControl().j();
             // Sizes are recomputed from the array and the host's current size.
@@ -216,7 +216,7 @@ namespace ParameterDialogs {
         /// </summary>
         public void PopulateValues()
         {
-            this.GetHostControl().B(Localization.StringTable.GetString28());
+            this.GetHostControl().SetPage(Localization.StringTable.GetString28());
             this.GetHostControl().A(Localization.StringTable.GetString29(), this.boltArray.GetKind().a());
             this.GetHostControl().A(Localization.StringTable.GetString30(), this.boltArray.GetHorizontalCount());
             this.GetHostControl().A(Localization.StringTable.GetString31(), this.boltArray.GetVerticalCount());
@@ -342,7 +342,7 @@ namespace ParameterDialogs {
         {
             // Every kind highlight is reset to 0 first, so only the current type remains marked,
             // with the value 12.
-            this.GetHostControl().B(Localization.StringTable.GetString52());
+            this.GetHostControl().SetPage(Localization.StringTable.GetString52());
             foreach (string kindName in kindNames)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString53() + kindName, 0);

@@ -184,7 +184,7 @@ namespace ParameterDialogs
             // last.
             this.GetHostControl().OpenDrawing(Labels.LayoutSettings.By(), BoltOptions.DrawingStyles.Zr, true, true);
             this.GetHostControl().SetEditable(false);
-            this.GetHostControl().B(Localization.StringTable.GetString27());
+            this.GetHostControl().SetPage(Localization.StringTable.GetString27());
             this.GetHostControl().i();
             this.GetHostControl().j();
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().h(), this.GetHostControl().I());
@@ -207,7 +207,7 @@ namespace ParameterDialogs
         /// </summary>
         public void PopulateValues()
         {
-            this.GetHostControl().B(Localization.StringTable.GetString28());
+            this.GetHostControl().SetPage(Localization.StringTable.GetString28());
             // The kind and insert values go through DistanceUnits, and the counts go through
             // UnitConverter.A; the lengths use UnitConverter.B.
             this.GetHostControl().A(Localization.StringTable.GetString29(), H.DistanceUnits.A(this.arrayData.GetMode()));
@@ -306,7 +306,7 @@ namespace ParameterDialogs
         {
             // Clears every kind highlight and then marks only str with 12. If str is not in the
             // list, nothing stays marked.
-            this.GetHostControl().B(Localization.StringTable.GetString52());
+            this.GetHostControl().SetPage(Localization.StringTable.GetString52());
             foreach (string kindName in kindNames)
             {
                 this.GetHostControl().A(Localization.StringTable.GetString53() + kindName, 0);
