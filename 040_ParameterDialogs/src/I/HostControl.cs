@@ -9,7 +9,7 @@ namespace I
 {
     /// <summary>
     /// The bolt-layout drawing of the layout panels: a WinForms control that
-    /// keeps the named values its panel writes (A(name, value)) on the page it chose (SetPage(page)), and draws the layout
+    /// keeps the named values its panel writes (SetValue(name, value)) on the page it chose (SetPage(page)), and draws the layout
     /// from them: the bolts of the array's kind with its counts, distances, pitch-circle diameter and rotation, each
     /// bolt a hole of the written diameter, in the part of the plane set by A(x0, y0, x1, y1). OpenDrawing(drawing, page, ...)
     /// opens the drawing, a(kind) switches it to a kind's form, CloseDrawing() closes it.
@@ -52,7 +52,7 @@ namespace I
 
         public void SetPage(string page) => this.Page = page;
 
-        public void A(string name, double value) => this.values[name] = value;
+        public void SetValue(string name, double value) => this.values[name] = value;
 
         public void a(string kind) => this.Kind = kind;
 

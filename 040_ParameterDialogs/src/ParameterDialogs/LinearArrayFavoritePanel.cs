@@ -217,37 +217,37 @@ namespace ParameterDialogs {
         public void PopulateValues()
         {
             this.GetHostControl().SetPage(Localization.StringTable.GetString28());
-            this.GetHostControl().A(Localization.StringTable.GetString29(), this.boltArray.GetKind().a());
-            this.GetHostControl().A(Localization.StringTable.GetString30(), this.boltArray.GetHorizontalCount());
-            this.GetHostControl().A(Localization.StringTable.GetString31(), this.boltArray.GetVerticalCount());
-            this.GetHostControl().A(Localization.StringTable.GetString32(), this.boltArray.GetCircleCount());
-            this.GetHostControl().A(Localization.StringTable.GetString33(), this.boltArray.d().b());
-            this.GetHostControl().A(Localization.StringTable.GetString34(), this.boltArray.d().C());
+            this.GetHostControl().SetValue(Localization.StringTable.GetString29(), this.boltArray.GetKind().a());
+            this.GetHostControl().SetValue(Localization.StringTable.GetString30(), this.boltArray.GetHorizontalCount());
+            this.GetHostControl().SetValue(Localization.StringTable.GetString31(), this.boltArray.GetVerticalCount());
+            this.GetHostControl().SetValue(Localization.StringTable.GetString32(), this.boltArray.GetCircleCount());
+            this.GetHostControl().SetValue(Localization.StringTable.GetString33(), this.boltArray.d().b());
+            this.GetHostControl().SetValue(Localization.StringTable.GetString34(), this.boltArray.d().C());
             if (this.boltArray.GetHorizontalIdentical() == BoltOptions.CheckMode.On)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString35(), 1);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString35(), 1);
             }
             else if (this.boltArray.GetHorizontalIdentical() == BoltOptions.CheckMode.Off)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString35(), 0);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString35(), 0);
             }
             if (this.boltArray.GetVerticalIdentical() == BoltOptions.CheckMode.On)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString36(), 1);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString36(), 1);
             }
             else if (this.boltArray.GetVerticalIdentical() == BoltOptions.CheckMode.Off)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString36(), 0);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString36(), 0);
             }
 
             for (int i = 0; i < this.boltArray.GetHorizontalDistances().Count(); i++)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString37() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.boltArray.GetHorizontalDistances()[i]));
+                this.GetHostControl().SetValue(Localization.StringTable.GetString37() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.boltArray.GetHorizontalDistances()[i]));
             }
 
             for (int i = 0; i < this.boltArray.GetVerticalDistances().Count(); i++)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString38() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.boltArray.GetVerticalDistances()[i]));
+                this.GetHostControl().SetValue(Localization.StringTable.GetString38() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.boltArray.GetVerticalDistances()[i]));
             }
             
             // qw selects which hole in B() supplies the hole values shown. If h() is 0 and k() is
@@ -264,25 +264,25 @@ namespace ParameterDialogs {
             // a round hole gives 0, 0 and 0.
             if (this.boltArray.GetKind().A() == BoltLayouts.ArrayKind.ArrayKindCode.Rectangular || this.boltArray.GetKind().A() == BoltLayouts.ArrayKind.ArrayKindCode.Staggered || this.boltArray.GetKind().A() == BoltLayouts.ArrayKind.ArrayKindCode.SingleRow || this.boltArray.GetKind().A() == BoltLayouts.ArrayKind.ArrayKindCode.SingleColumn)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString39(), 0);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString39(), 0);
                 // A shape not matched here leaves those form values as they were before.
                 if (this.boltArray.B()[qw].C() == BoltLayouts.HoleShape.Round)
                 {
-                    this.GetHostControl().A(Localization.StringTable.GetString40(), 0);
-                    this.GetHostControl().A(Localization.StringTable.GetString41(), 0);
-                    this.GetHostControl().A(Localization.StringTable.GetString42(), 0);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString40(), 0);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString41(), 0);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString42(), 0);
                 }
                 else if (this.boltArray.B()[qw].C() == BoltLayouts.HoleShape.VerticalSlot)
                 {
-                    this.GetHostControl().A(Localization.StringTable.GetString40(), 1);
-                    this.GetHostControl().A(Localization.StringTable.GetString41(), 90);
-                    this.GetHostControl().A(Localization.StringTable.GetString42(), 1);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString40(), 1);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString41(), 90);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString42(), 1);
                 }
                 else if (this.boltArray.B()[qw].C() == BoltLayouts.HoleShape.HorizontalSlot)
                 {
-                    this.GetHostControl().A(Localization.StringTable.GetString40(), 1);
-                    this.GetHostControl().A(Localization.StringTable.GetString41(), 0);
-                    this.GetHostControl().A(Localization.StringTable.GetString42(), 1);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString40(), 1);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString41(), 0);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString42(), 1);
                 }
             }
 
@@ -290,18 +290,18 @@ namespace ParameterDialogs {
             // length only for slotted holes.
             if (this.boltArray.GetKind().A() == BoltLayouts.ArrayKind.ArrayKindCode.Circular)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString40(), 0);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString40(), 0);
                 if (this.boltArray.B()[qw].c() == BoltOptions.CircularHoleKind.Round)
                 {
-                    this.GetHostControl().A(Localization.StringTable.GetString39(), 0);
-                    this.GetHostControl().A(Localization.StringTable.GetString43(), 0);
-                    this.GetHostControl().A(Localization.StringTable.GetString42(), 0);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString39(), 0);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString43(), 0);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString42(), 0);
                 }
                 else if (this.boltArray.B()[qw].c() == BoltOptions.CircularHoleKind.Slotted)
                 {
-                    this.GetHostControl().A(Localization.StringTable.GetString39(), 1);
-                    this.GetHostControl().A(Localization.StringTable.GetString43(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetOpening()));
-                    this.GetHostControl().A(Localization.StringTable.GetString42(), 2);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString39(), 1);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString43(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetOpening()));
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString42(), 2);
                 }
             }
 
@@ -309,24 +309,24 @@ namespace ParameterDialogs {
             // example, qw = 3 reads f()[2]. When qw is 0 and f() is not empty, the first entry is read.
             if (this.boltArray.A().GetBoreHoles() != null && qw > 0 && Enumerable.Count(this.boltArray.A().GetBoreHoles()) >= qw)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString44(), this.boltArray.A().GetBoreHoles()[qw - 1].c());
+                this.GetHostControl().SetValue(Localization.StringTable.GetString44(), this.boltArray.A().GetBoreHoles()[qw - 1].c());
             }
             else if (qw == 0 && this.boltArray.A().GetBoreHoles() != null && Enumerable.Count(this.boltArray.A().GetBoreHoles()) > 0)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString44(), this.boltArray.A().GetBoreHoles()[0].c());
+                this.GetHostControl().SetValue(Localization.StringTable.GetString44(), this.boltArray.A().GetBoreHoles()[0].c());
             }
 
-            this.GetHostControl().A(Localization.StringTable.GetString45(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetAxisDistance()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString45(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetAxisDistance()));
             // The rotation is shown with its sign flipped.
-            this.GetHostControl().A(Localization.StringTable.GetString46(), -ParameterModel.UnitConverter.B(this.boltArray.GetRotation()));
-            this.GetHostControl().A(Localization.StringTable.GetString47(), ParameterModel.UnitConverter.B(this.boltArray.GetCircleDiameter()));
-            this.GetHostControl().A(Localization.StringTable.GetString48(), 2);
-            this.GetHostControl().A(Localization.StringTable.GetString49(), 0);
-            this.GetHostControl().A(Localization.StringTable.GetString50(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetOffsetX()));
-            this.GetHostControl().A(Localization.StringTable.GetString51(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetOffsetY()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString46(), -ParameterModel.UnitConverter.B(this.boltArray.GetRotation()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString47(), ParameterModel.UnitConverter.B(this.boltArray.GetCircleDiameter()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString48(), 2);
+            this.GetHostControl().SetValue(Localization.StringTable.GetString49(), 0);
+            this.GetHostControl().SetValue(Localization.StringTable.GetString50(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetOffsetX()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString51(), ParameterModel.UnitConverter.B(this.boltArray.B()[qw].GetOffsetY()));
             // This is the second write to this key in the method, after line 463, and it overrides
             // the earlier value with 0.
-            this.GetHostControl().A(Localization.StringTable.GetString34(), 0);
+            this.GetHostControl().SetValue(Localization.StringTable.GetString34(), 0);
             // After the values are written, the layout is recomputed so the drawing matches them.
             this.GetHostControl().J();
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().h(), this.GetHostControl().I());
@@ -345,9 +345,9 @@ namespace ParameterDialogs {
             this.GetHostControl().SetPage(Localization.StringTable.GetString52());
             foreach (string kindName in kindNames)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString53() + kindName, 0);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString53() + kindName, 0);
             }
-            this.GetHostControl().A(Localization.StringTable.GetString53() + typeInfo.a(), 12);
+            this.GetHostControl().SetValue(Localization.StringTable.GetString53() + typeInfo.a(), 12);
             this.GetHostControl().J();
             this.GetHostControl().j();
             this.GetHostControl().Refresh();

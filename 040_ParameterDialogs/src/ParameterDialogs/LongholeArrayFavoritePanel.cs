@@ -210,87 +210,87 @@ namespace ParameterDialogs
             this.GetHostControl().SetPage(Localization.StringTable.GetString28());
             // The kind and insert values go through DistanceUnits, and the counts go through
             // UnitConverter.A; the lengths use UnitConverter.B.
-            this.GetHostControl().A(Localization.StringTable.GetString29(), H.DistanceUnits.A(this.arrayData.GetMode()));
-            this.GetHostControl().A(Localization.StringTable.GetString30(), ParameterModel.UnitConverter.A(this.arrayData.GetHorizontalCount()));
-            this.GetHostControl().A(Localization.StringTable.GetString31(), ParameterModel.UnitConverter.A(this.arrayData.GetVerticalCount()));
-            this.GetHostControl().A(Localization.StringTable.GetString32(), ParameterModel.UnitConverter.A(this.arrayData.GetCircleCount()));
-            this.GetHostControl().A(Localization.StringTable.GetString33(), H.DistanceUnits.A(this.arrayData.GetInsertPosition()));
-            this.GetHostControl().A(Localization.StringTable.GetString34(), H.DistanceUnits.a(this.arrayData.GetInsertPosition()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString29(), H.DistanceUnits.A(this.arrayData.GetMode()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString30(), ParameterModel.UnitConverter.A(this.arrayData.GetHorizontalCount()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString31(), ParameterModel.UnitConverter.A(this.arrayData.GetVerticalCount()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString32(), ParameterModel.UnitConverter.A(this.arrayData.GetCircleCount()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString33(), H.DistanceUnits.A(this.arrayData.GetInsertPosition()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString34(), H.DistanceUnits.a(this.arrayData.GetInsertPosition()));
             if (this.arrayData.GetHorizontalIdentical() == BoltEnums.FlagState.On)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString35(), 1);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString35(), 1);
             }
             else if (this.arrayData.GetHorizontalIdentical() == BoltEnums.FlagState.Off)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString35(), 0);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString35(), 0);
             }
             if (this.arrayData.GetVerticalIdentical() == BoltEnums.FlagState.On)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString36(), 1);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString36(), 1);
             }
             else if (this.arrayData.GetVerticalIdentical() == BoltEnums.FlagState.Off)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString36(), 0);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString36(), 0);
             }
 
             for (int i = 0; i < this.arrayData.GetHorizontalDistances().Count(); i++)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString37() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.arrayData.GetHorizontalDistances()[i]));
+                this.GetHostControl().SetValue(Localization.StringTable.GetString37() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.arrayData.GetHorizontalDistances()[i]));
             }
 
             for (int i = 0; i < this.arrayData.GetVerticalDistances().Count(); i++)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString38() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.arrayData.GetVerticalDistances()[i]));
+                this.GetHostControl().SetValue(Localization.StringTable.GetString38() + (i + 1).ToString(), ParameterModel.UnitConverter.B(this.arrayData.GetVerticalDistances()[i]));
             }
             
             // For linear kinds, the hole kind sets the slot flags. A slot angle written at line
             // 849 is then applied for every hole kind.
             if (this.arrayData.GetMode() == BoltEnums.BoltArrayMode.Rectangular || this.arrayData.GetMode() == BoltEnums.BoltArrayMode.Staggered || this.arrayData.GetMode() == BoltEnums.BoltArrayMode.SingleRow || this.arrayData.GetMode() == BoltEnums.BoltArrayMode.SingleColumn)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString39(), 0);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString39(), 0);
                 // Any hole kind other than Round or LinearSlot leaves the flags unchanged.
                 if (this.arrayData.GetHole().H() == BoltEnums.HoleKind.Round)
                 {
-                    this.GetHostControl().A(Localization.StringTable.GetString40(), 0);
-                    this.GetHostControl().A(Localization.StringTable.GetString42(), 0);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString40(), 0);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString42(), 0);
                 }
                 else if (this.arrayData.GetHole().H() == BoltEnums.HoleKind.LinearSlot)
                 {
-                    this.GetHostControl().A(Localization.StringTable.GetString40(), 1);
-                    this.GetHostControl().A(Localization.StringTable.GetString42(), 1);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString40(), 1);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString42(), 1);
                 }
-                this.GetHostControl().A(Localization.StringTable.GetString41(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().F()));
+                this.GetHostControl().SetValue(Localization.StringTable.GetString41(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().F()));
             }
 
             // Circular arrays write the slot flag 0, then set the flags from Round or ArcSlot. The
             // arc length is always written.
             if (this.arrayData.GetMode() == BoltEnums.BoltArrayMode.Circular)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString40(), 0);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString40(), 0);
                 if (this.arrayData.GetHole().H() == BoltEnums.HoleKind.Round)
                 {
-                    this.GetHostControl().A(Localization.StringTable.GetString39(), 0);
-                    this.GetHostControl().A(Localization.StringTable.GetString42(), 0);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString39(), 0);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString42(), 0);
                 }
                 else if (this.arrayData.GetHole().H() == BoltEnums.HoleKind.ArcSlot)
                 {
-                    this.GetHostControl().A(Localization.StringTable.GetString39(), 1);
-                    this.GetHostControl().A(Localization.StringTable.GetString42(), 2);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString39(), 1);
+                    this.GetHostControl().SetValue(Localization.StringTable.GetString42(), 2);
                 }
-                this.GetHostControl().A(Localization.StringTable.GetString43(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().f()));
+                this.GetHostControl().SetValue(Localization.StringTable.GetString43(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().f()));
             }
 
-            this.GetHostControl().A(Localization.StringTable.GetString44(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().e()));
-            this.GetHostControl().A(Localization.StringTable.GetString45(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().E()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString44(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().e()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString45(), ParameterModel.UnitConverter.B(this.arrayData.GetHole().E()));
             // The rotation is shown negated, the same as in the linear panel.
-            this.GetHostControl().A(Localization.StringTable.GetString46(), 0 - ParameterModel.UnitConverter.B(this.arrayData.GetRotation()));
-            this.GetHostControl().A(Localization.StringTable.GetString47(), ParameterModel.UnitConverter.B(this.arrayData.GetCircleDiameter()));
-            this.GetHostControl().A(Localization.StringTable.GetString48(), 2);
-            this.GetHostControl().A(Localization.StringTable.GetString49(), 0);
-            this.GetHostControl().A(Localization.StringTable.GetString50(), ParameterModel.UnitConverter.B(this.arrayData.GetHorizontalEdgeDistance()));
-            this.GetHostControl().A(Localization.StringTable.GetString51(), ParameterModel.UnitConverter.B(this.arrayData.GetVerticalEdgeDistance()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString46(), 0 - ParameterModel.UnitConverter.B(this.arrayData.GetRotation()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString47(), ParameterModel.UnitConverter.B(this.arrayData.GetCircleDiameter()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString48(), 2);
+            this.GetHostControl().SetValue(Localization.StringTable.GetString49(), 0);
+            this.GetHostControl().SetValue(Localization.StringTable.GetString50(), ParameterModel.UnitConverter.B(this.arrayData.GetHorizontalEdgeDistance()));
+            this.GetHostControl().SetValue(Localization.StringTable.GetString51(), ParameterModel.UnitConverter.B(this.arrayData.GetVerticalEdgeDistance()));
             // Overrides the value written at line 808 with 0.
-            this.GetHostControl().A(Localization.StringTable.GetString34(), 0);
+            this.GetHostControl().SetValue(Localization.StringTable.GetString34(), 0);
             this.GetHostControl().J();
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().h(), this.GetHostControl().I());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
@@ -309,9 +309,9 @@ namespace ParameterDialogs
             this.GetHostControl().SetPage(Localization.StringTable.GetString52());
             foreach (string kindName in kindNames)
             {
-                this.GetHostControl().A(Localization.StringTable.GetString53() + kindName, 0);
+                this.GetHostControl().SetValue(Localization.StringTable.GetString53() + kindName, 0);
             }
-            this.GetHostControl().A(Localization.StringTable.GetString53() + str, 12);
+            this.GetHostControl().SetValue(Localization.StringTable.GetString53() + str, 12);
             this.GetHostControl().J();
             this.GetHostControl().j();
             this.GetHostControl().Refresh();
