@@ -12,7 +12,7 @@ namespace I
     /// keeps the named values its panel writes (SetValue(name, value)) on the page it chose (SetPage(page)), and draws the layout
     /// from them: the bolts of the array's kind with its counts, distances, pitch-circle diameter and rotation, each
     /// bolt a hole of the written diameter, in the part of the plane set by A(x0, y0, x1, y1). OpenDrawing(drawing, page, ...)
-    /// opens the drawing, a(kind) switches it to a kind's form, CloseDrawing() closes it.
+    /// opens the drawing, SetKind(kind) switches it to a kind's form, CloseDrawing() closes it.
     /// </summary>
     public class HostControl : UserControl
     {
@@ -54,7 +54,7 @@ namespace I
 
         public void SetValue(string name, double value) => this.values[name] = value;
 
-        public void a(string kind) => this.Kind = kind;
+        public void SetKind(string kind) => this.Kind = kind;
 
         /// <summary>Fits the view to the whole drawing.</summary>
         public void i() => this.window = new RectangleF(-100f, -100f, 200f, 200f);

@@ -359,7 +359,7 @@ namespace ParameterDialogs {
         public void RefreshLayout()
         {
             // Switches the form to the current type, then recomputes the sizes for that type.
-            this.GetHostControl().a(typeInfo.A());
+            this.GetHostControl().SetKind(typeInfo.A());
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().h(), this.GetHostControl().I());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
         }

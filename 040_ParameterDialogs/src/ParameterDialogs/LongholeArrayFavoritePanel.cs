@@ -324,7 +324,7 @@ namespace ParameterDialogs
         public void ApplyKind(string request)
         {
             // Switches the form to the named type, then recomputes its sizes.
-            this.GetHostControl().a(request);
+            this.GetHostControl().SetKind(request);
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().h(), this.GetHostControl().I());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
         }
