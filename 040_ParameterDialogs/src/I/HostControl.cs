@@ -45,7 +45,7 @@ namespace I
             this.Page = page;
             this.Visible = visible;
             if (fit)
-                this.i();
+                this.FitToDrawing();
         }
 
         public void SetEditable(bool editable) => this.Editable = editable;
@@ -57,7 +57,7 @@ namespace I
         public void SetKind(string kind) => this.Kind = kind;
 
         /// <summary>Fits the view to the whole drawing.</summary>
-        public void i() => this.window = new RectangleF(-100f, -100f, 200f, 200f);
+        public void FitToDrawing() => this.window = new RectangleF(-100f, -100f, 200f, 200f);
 
         /// <summary>Redraws.</summary>
         public void j() => this.Invalidate();

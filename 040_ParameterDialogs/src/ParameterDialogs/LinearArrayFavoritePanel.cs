@@ -193,7 +193,7 @@ namespace ParameterDialogs {
             this.GetHostControl().OpenDrawing(Labels.LayoutSettings.By(), BoltOptions.DrawingStyles.Zr, true, true);
             this.GetHostControl().SetEditable(false);
             this.GetHostControl().SetPage(Localization.StringTable.GetString27());
-            this.GetHostControl().i();
+            this.GetHostControl().FitToDrawing();
             this.GetHostControl().j();
             // Sizes are recomputed from the array and the host's current size.
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().h(), this.GetHostControl().I());

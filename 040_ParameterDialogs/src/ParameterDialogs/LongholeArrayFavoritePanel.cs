@@ -185,7 +185,7 @@ namespace ParameterDialogs
             this.GetHostControl().OpenDrawing(Labels.LayoutSettings.By(), BoltOptions.DrawingStyles.Zr, true, true);
             this.GetHostControl().SetEditable(false);
             this.GetHostControl().SetPage(Localization.StringTable.GetString27());
-            this.GetHostControl().i();
+            this.GetHostControl().FitToDrawing();
             this.GetHostControl().j();
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().h(), this.GetHostControl().I());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
