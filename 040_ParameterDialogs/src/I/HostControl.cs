@@ -60,7 +60,7 @@ namespace I
         public void FitToDrawing() => this.window = new RectangleF(-100f, -100f, 200f, 200f);
 
         /// <summary>Redraws.</summary>
-        public void j() => this.Invalidate();
+        public void Redraw() => this.Invalidate();
 
         /// <summary>Applies the written values to the drawing.</summary>
         public void J() => this.Regenerations++;

@@ -194,7 +194,7 @@ namespace ParameterDialogs {
             this.GetHostControl().SetEditable(false);
             this.GetHostControl().SetPage(Localization.StringTable.GetString27());
             this.GetHostControl().FitToDrawing();
-            this.GetHostControl().j();
+            this.GetHostControl().Redraw();
             // Sizes are recomputed from the array and the host's current size.
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().h(), this.GetHostControl().I());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
@@ -331,7 +331,7 @@ namespace ParameterDialogs {
             this.GetHostControl().J();
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().h(), this.GetHostControl().I());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
-            this.GetHostControl().j();
+            this.GetHostControl().Redraw();
             this.GetHostControl().Refresh();
         }
 
@@ -349,7 +349,7 @@ namespace ParameterDialogs {
             }
             this.GetHostControl().SetValue(Localization.StringTable.GetString53() + typeInfo.a(), 12);
             this.GetHostControl().J();
-            this.GetHostControl().j();
+            this.GetHostControl().Redraw();
             this.GetHostControl().Refresh();
         }
 

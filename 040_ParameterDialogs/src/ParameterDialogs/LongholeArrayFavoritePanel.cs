@@ -186,7 +186,7 @@ namespace ParameterDialogs
             this.GetHostControl().SetEditable(false);
             this.GetHostControl().SetPage(Localization.StringTable.GetString27());
             this.GetHostControl().FitToDrawing();
-            this.GetHostControl().j();
+            this.GetHostControl().Redraw();
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().h(), this.GetHostControl().I());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
             this.GetHostControl().Refresh();
@@ -294,7 +294,7 @@ namespace ParameterDialogs
             this.GetHostControl().J();
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().h(), this.GetHostControl().I());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
-            this.GetHostControl().j();
+            this.GetHostControl().Redraw();
             this.GetHostControl().Refresh();
         }
 
@@ -313,7 +313,7 @@ namespace ParameterDialogs
             }
             this.GetHostControl().SetValue(Localization.StringTable.GetString53() + str, 12);
             this.GetHostControl().J();
-            this.GetHostControl().j();
+            this.GetHostControl().Redraw();
             this.GetHostControl().Refresh();
         }
 
