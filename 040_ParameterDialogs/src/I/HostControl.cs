@@ -63,7 +63,7 @@ namespace I
         public void Redraw() => this.Invalidate();
 
         /// <summary>Applies the written values to the drawing.</summary>
-        public void J() => this.Regenerations++;
+        public void ApplyValues() => this.Regenerations++;
 
         public int h() => this.ClientSize.Width;
 

@@ -328,7 +328,7 @@ namespace ParameterDialogs {
             // the earlier value with 0.
             this.GetHostControl().SetValue(Localization.StringTable.GetString34(), 0);
             // After the values are written, the layout is recomputed so the drawing matches them.
-            this.GetHostControl().J();
+            this.GetHostControl().ApplyValues();
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().h(), this.GetHostControl().I());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
             this.GetHostControl().Redraw();
@@ -348,7 +348,7 @@ namespace ParameterDialogs {
                 this.GetHostControl().SetValue(Localization.StringTable.GetString53() + kindName, 0);
             }
             this.GetHostControl().SetValue(Localization.StringTable.GetString53() + typeInfo.a(), 12);
-            this.GetHostControl().J();
+            this.GetHostControl().ApplyValues();
             this.GetHostControl().Redraw();
             this.GetHostControl().Refresh();
         }

@@ -291,7 +291,7 @@ namespace ParameterDialogs
             this.GetHostControl().SetValue(Localization.StringTable.GetString51(), ParameterModel.UnitConverter.B(this.arrayData.GetVerticalEdgeDistance()));
             // Overrides the value written at line 808 with 0.
             this.GetHostControl().SetValue(Localization.StringTable.GetString34(), 0);
-            this.GetHostControl().J();
+            this.GetHostControl().ApplyValues();
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().h(), this.GetHostControl().I());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
             this.GetHostControl().Redraw();
@@ -312,7 +312,7 @@ namespace ParameterDialogs
                 this.GetHostControl().SetValue(Localization.StringTable.GetString53() + kindName, 0);
             }
             this.GetHostControl().SetValue(Localization.StringTable.GetString53() + str, 12);
-            this.GetHostControl().J();
+            this.GetHostControl().ApplyValues();
             this.GetHostControl().Redraw();
             this.GetHostControl().Refresh();
         }
