@@ -65,9 +65,9 @@ namespace I
         /// <summary>Applies the written values to the drawing.</summary>
         public void ApplyValues() => this.Regenerations++;
 
-        public int h() => this.ClientSize.Width;
+        public int GetClientWidth() => this.ClientSize.Width;
 
-        public int I() => this.ClientSize.Height;
+        public int GetClientHeight() => this.ClientSize.Height;
 
         public void A(double x0, double y0, double x1, double y1) => this.window = RectangleF.FromLTRB((float)x0, (float)y0, (float)x1, (float)y1);
 

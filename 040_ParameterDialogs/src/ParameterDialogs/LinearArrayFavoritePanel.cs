@@ -196,7 +196,7 @@ namespace ParameterDialogs {
             this.GetHostControl().FitToDrawing();
             this.GetHostControl().Redraw();
             // Sizes are recomputed from the array and the host's current size.
-            BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().h(), this.GetHostControl().I());
+            BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().GetClientWidth(), this.GetHostControl().GetClientHeight());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
             this.GetHostControl().Refresh();
             this.GetHostControl().Update();
@@ -329,7 +329,7 @@ namespace ParameterDialogs {
             this.GetHostControl().SetValue(Localization.StringTable.GetString34(), 0);
             // After the values are written, the layout is recomputed so the drawing matches them.
             this.GetHostControl().ApplyValues();
-            BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().h(), this.GetHostControl().I());
+            BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().GetClientWidth(), this.GetHostControl().GetClientHeight());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
             this.GetHostControl().Redraw();
             this.GetHostControl().Refresh();
@@ -360,7 +360,7 @@ namespace ParameterDialogs {
         {
             // Switches the form to the current type, then recomputes the sizes for that type.
             this.GetHostControl().SetKind(typeInfo.A());
-            BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().h(), this.GetHostControl().I());
+            BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().GetClientWidth(), this.GetHostControl().GetClientHeight());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
         }
 

@@ -187,7 +187,7 @@ namespace ParameterDialogs
             this.GetHostControl().SetPage(Localization.StringTable.GetString27());
             this.GetHostControl().FitToDrawing();
             this.GetHostControl().Redraw();
-            BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().h(), this.GetHostControl().I());
+            BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().GetClientWidth(), this.GetHostControl().GetClientHeight());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
             this.GetHostControl().Refresh();
             this.GetHostControl().Update();
@@ -292,7 +292,7 @@ namespace ParameterDialogs
             // Overrides the value written at line 808 with 0.
             this.GetHostControl().SetValue(Localization.StringTable.GetString34(), 0);
             this.GetHostControl().ApplyValues();
-            BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().h(), this.GetHostControl().I());
+            BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().GetClientWidth(), this.GetHostControl().GetClientHeight());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
             this.GetHostControl().Redraw();
             this.GetHostControl().Refresh();
@@ -325,7 +325,7 @@ namespace ParameterDialogs
         {
             // Switches the form to the named type, then recomputes its sizes.
             this.GetHostControl().SetKind(request);
-            BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().h(), this.GetHostControl().I());
+            BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().GetClientWidth(), this.GetHostControl().GetClientHeight());
             this.GetHostControl().A(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
         }
 
