@@ -11,7 +11,7 @@ namespace I
     /// The bolt-layout drawing of the layout panels: a WinForms control that
     /// keeps the named values its panel writes (SetValue(name, value)) on the page it chose (SetPage(page)), and draws the layout
     /// from them: the bolts of the array's kind with its counts, distances, pitch-circle diameter and rotation, each
-    /// bolt a hole of the written diameter, in the part of the plane set by A(x0, y0, x1, y1). OpenDrawing(drawing, page, ...)
+    /// bolt a hole of the written diameter, in the part of the plane set by SetWindow(x0, y0, x1, y1). OpenDrawing(drawing, page, ...)
     /// opens the drawing, SetKind(kind) switches it to a kind's form, CloseDrawing() closes it.
     /// </summary>
     public class HostControl : UserControl
@@ -69,7 +69,7 @@ namespace I
 
         public int GetClientHeight() => this.ClientSize.Height;
 
-        public void A(double x0, double y0, double x1, double y1) => this.window = RectangleF.FromLTRB((float)x0, (float)y0, (float)x1, (float)y1);
+        public void SetWindow(double x0, double y0, double x1, double y1) => this.window = RectangleF.FromLTRB((float)x0, (float)y0, (float)x1, (float)y1);
 
         public void CloseDrawing()
         {
