@@ -8,7 +8,7 @@ namespace BoltLayouts
     /// <summary>
     /// The bolt positions of an array and the part of the plane the layout drawing shows (used by
     /// the two layout panels): the bolts' bounds with an edge of one hole pitch, widened to the drawing's
-    /// aspect: A() and B() its lower left corner, a() and b() its upper right one. The positions are the array's own
+    /// aspect: GetMinX() and GetMinY() its lower left corner, GetMaxX() and GetMaxY() its upper right one. The positions are the array's own
     /// (millimetres, before its rotation): the linear family by the distances between the bolts (staggered rows shifted
     /// by half the first horizontal distance, one row or one column with one count), circular on the pitch circle.
     /// </summary>
@@ -63,13 +63,13 @@ namespace BoltLayouts
             this.maxY = y1;
         }
 
-        public double A() => this.minX;
+        public double GetMinX() => this.minX;
 
-        public double B() => this.minY;
+        public double GetMinY() => this.minY;
 
-        public double a() => this.maxX;
+        public double GetMaxX() => this.maxX;
 
-        public double b() => this.maxY;
+        public double GetMaxY() => this.maxY;
 
         /// <summary>
         /// The bolts of an array of the kind (its number: see ArrayKind), with its counts, distances and pitch-circle

@@ -197,7 +197,7 @@ namespace ParameterDialogs {
             this.GetHostControl().Redraw();
             // Sizes are recomputed from the array and the host's current size.
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().GetClientWidth(), this.GetHostControl().GetClientHeight());
-            this.GetHostControl().SetWindow(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
+            this.GetHostControl().SetWindow(layoutCalculator.GetMinX(), layoutCalculator.GetMinY(), layoutCalculator.GetMaxX(), layoutCalculator.GetMaxY());
             this.GetHostControl().Refresh();
             this.GetHostControl().Update();
             this.PopulateValues();
@@ -330,7 +330,7 @@ namespace ParameterDialogs {
             // After the values are written, the layout is recomputed so the drawing matches them.
             this.GetHostControl().ApplyValues();
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().GetClientWidth(), this.GetHostControl().GetClientHeight());
-            this.GetHostControl().SetWindow(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
+            this.GetHostControl().SetWindow(layoutCalculator.GetMinX(), layoutCalculator.GetMinY(), layoutCalculator.GetMaxX(), layoutCalculator.GetMaxY());
             this.GetHostControl().Redraw();
             this.GetHostControl().Refresh();
         }
@@ -361,7 +361,7 @@ namespace ParameterDialogs {
             // Switches the form to the current type, then recomputes the sizes for that type.
             this.GetHostControl().SetKind(typeInfo.A());
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(boltArray, this.GetHostControl().GetClientWidth(), this.GetHostControl().GetClientHeight());
-            this.GetHostControl().SetWindow(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
+            this.GetHostControl().SetWindow(layoutCalculator.GetMinX(), layoutCalculator.GetMinY(), layoutCalculator.GetMaxX(), layoutCalculator.GetMaxY());
         }
 
         /// <summary>

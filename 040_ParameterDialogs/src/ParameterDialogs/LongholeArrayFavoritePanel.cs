@@ -188,7 +188,7 @@ namespace ParameterDialogs
             this.GetHostControl().FitToDrawing();
             this.GetHostControl().Redraw();
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().GetClientWidth(), this.GetHostControl().GetClientHeight());
-            this.GetHostControl().SetWindow(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
+            this.GetHostControl().SetWindow(layoutCalculator.GetMinX(), layoutCalculator.GetMinY(), layoutCalculator.GetMaxX(), layoutCalculator.GetMaxY());
             this.GetHostControl().Refresh();
             this.GetHostControl().Update();
             this.PopulateValues();
@@ -293,7 +293,7 @@ namespace ParameterDialogs
             this.GetHostControl().SetValue(Localization.StringTable.GetString34(), 0);
             this.GetHostControl().ApplyValues();
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().GetClientWidth(), this.GetHostControl().GetClientHeight());
-            this.GetHostControl().SetWindow(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
+            this.GetHostControl().SetWindow(layoutCalculator.GetMinX(), layoutCalculator.GetMinY(), layoutCalculator.GetMaxX(), layoutCalculator.GetMaxY());
             this.GetHostControl().Redraw();
             this.GetHostControl().Refresh();
         }
@@ -326,7 +326,7 @@ namespace ParameterDialogs
             // Switches the form to the named type, then recomputes its sizes.
             this.GetHostControl().SetKind(request);
             BoltLayouts.LayoutCalculator layoutCalculator = new BoltLayouts.LayoutCalculator(arrayData, this.GetHostControl().GetClientWidth(), this.GetHostControl().GetClientHeight());
-            this.GetHostControl().SetWindow(layoutCalculator.A(), layoutCalculator.B(), layoutCalculator.a(), layoutCalculator.b());
+            this.GetHostControl().SetWindow(layoutCalculator.GetMinX(), layoutCalculator.GetMinY(), layoutCalculator.GetMaxX(), layoutCalculator.GetMaxY());
         }
 
         /// <summary>
