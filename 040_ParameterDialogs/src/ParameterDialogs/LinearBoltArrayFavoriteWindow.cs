@@ -227,7 +227,7 @@ namespace ParameterDialogs
             toolTabs.Tabs[1].Control.Label = CommandActions.Qk();
             // Row 0 holds the preview viewer and row 1 the tabs.
             GridControl controlsLayout = new GridControl(StringTable.GetString55(), 2, 1);
-            controlsLayout.SetControl(0, 0, this.viewer.A());
+            controlsLayout.SetControl(0, 0, this.viewer.GetDialogControl());
             controlsLayout.SetControl(1, 0, toolTabs);
             this.GetWindowForm().Controls.Add(controlsLayout);
         }
