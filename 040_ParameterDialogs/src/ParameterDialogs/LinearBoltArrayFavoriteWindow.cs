@@ -414,7 +414,7 @@ namespace ParameterDialogs
                 // The preview gets a single option built from the array's kind; for example a Grid
                 // kind maps to BoltArrayMode.Grid.
                 List<BoltSizeOption> items = new List<BoltSizeOption> { new BoltSizeOption(StringTable.GetString58(), EnumConverter.A<BoltArrayMode>(ToArrayMode(this.linearBoltArray.GetKind().A()))) };
-                this.viewer.A(new DrawingUpdate(DrawingStyles.Zr, items.ToArray()));
+                this.viewer.ApplyUpdate(new DrawingUpdate(DrawingStyles.Zr, items.ToArray()));
             }
         }
 
