@@ -13,7 +13,7 @@ namespace ParameterDialogs
     /// The bolt-layout drawing of the favourites window: a WinForms control
     /// showing a page of a drawing with the layout its options name: the schematic bolts of the array's kind (the
     /// option's value is the kind's number), as the layout calculator places them for two by three bolts or six on the
-    /// circle. GetDialogControl() is its dialog control, ApplyUpdate(update) shows another page and options, A(handler) is told when it is
+    /// circle. GetDialogControl() is its dialog control, ApplyUpdate(update) shows another page and options, AddUpdatedHandler(handler) is told when it is
     /// resized.
     /// </summary>
     public class DrawingViewer : UserControl
@@ -38,7 +38,7 @@ namespace ParameterDialogs
 
         public BaseControl GetDialogControl() => this.host;
 
-        public void A(RoutedEventHandler handler) => this.updated += handler;
+        public void AddUpdatedHandler(RoutedEventHandler handler) => this.updated += handler;
 
         public void ApplyUpdate(DrawingUpdate update)
         {

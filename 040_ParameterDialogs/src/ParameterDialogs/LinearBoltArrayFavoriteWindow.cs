@@ -256,7 +256,7 @@ namespace ParameterDialogs
             // The viewer starts with an empty option list; UpdateDrawing supplies the real
             // options.
             this.viewer = new DrawingViewer(DrawingStyles.a(), DrawingStyles.ZO, new BoltSizeOption[0]);
-            this.viewer.A(new RoutedEventHandler(this.OnViewerUpdated));
+            this.viewer.AddUpdatedHandler(new RoutedEventHandler(this.OnViewerUpdated));
         }
 
         private void SubscribeEvents()
