@@ -221,10 +221,10 @@ namespace ParameterDialogs
 
         private void SubscribeEvents()
         {
-            this.GetDisplayState().A(new PropertyChangedEventHandler(this.OnDisplayStatePropertyChanged));
-            this.GetDisplayState().A(new EventHandler<string>(this.OnKindSelected));
-            this.GetDisplayState().B(new EventHandler<string>(this.OnKindChanged));
-            this.GetDisplayState().B(new EventHandler<bool>(this.OnDisplayStateToggled));
+            this.GetDisplayState().AddPropertyChangedHandler(new PropertyChangedEventHandler(this.OnDisplayStatePropertyChanged));
+            this.GetDisplayState().AddSelectedHandler(new EventHandler<string>(this.OnKindSelected));
+            this.GetDisplayState().AddChangedHandler(new EventHandler<string>(this.OnKindChanged));
+            this.GetDisplayState().AddToggledHandler(new EventHandler<bool>(this.OnDisplayStateToggled));
         }
 
         /// <summary>

@@ -9,8 +9,8 @@ namespace ParameterDialogs
     /// <summary>
     /// The first tab of the bolt properties window: the sizes of the
     /// slotted-hole drawing the user can point at (the names the layout panel highlights) and whether the drawing
-    /// shows its dimensions. Choosing a size reports it to be highlighted (A(handler)) and then as the one the drawing
-    /// switches to (B(handler)); the toggle reports its state (B(handler of bool)) and a property change; aJ() shows
+    /// shows its dimensions. Choosing a size reports it to be highlighted (AddSelectedHandler(handler)) and then as the one the drawing
+    /// switches to (AddChangedHandler(handler)); the toggle reports its state (AddToggledHandler(handler)) and a property change; aJ() shows
     /// the tab afresh (no size chosen).
     /// </summary>
     public class DisplayState : INotifyPropertyChanged
@@ -57,13 +57,13 @@ namespace ParameterDialogs
             this.refreshing = false;
         }
 
-        public void A(PropertyChangedEventHandler handler) => this.propertyChanged += handler;
+        public void AddPropertyChangedHandler(PropertyChangedEventHandler handler) => this.propertyChanged += handler;
 
-        public void A(EventHandler<string> handler) => this.selected += handler;
+        public void AddSelectedHandler(EventHandler<string> handler) => this.selected += handler;
 
-        public void B(EventHandler<string> handler) => this.changed += handler;
+        public void AddChangedHandler(EventHandler<string> handler) => this.changed += handler;
 
-        public void B(EventHandler<bool> handler) => this.toggled += handler;
+        public void AddToggledHandler(EventHandler<bool> handler) => this.toggled += handler;
 
         /// <summary>The sizes: the layout panel's highlight names.</summary>
         private static IEnumerable<string> Names() => new[]
