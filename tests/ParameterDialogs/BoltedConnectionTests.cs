@@ -271,7 +271,7 @@ namespace SteelPlugin.Tests.ParameterDialogs
             Assert.Single(document.GetObjects().OfType<Node3D>().Where(n => !(n is ReferenceNode3D)));
             var window = (global::ParameterDialogs.BoltPropertiesWindow)state.PropertiesWindow;
             window.GetModel().a().SetCounts(3, 1, 3);
-            ((ToggleControl)window.GetDisplayState().C().GetControl(1, 0)).CheckState = CheckState.Unchecked;
+            ((ToggleControl)window.GetDisplayState().GetGrid().GetControl(1, 0)).CheckState = CheckState.Unchecked;
             Press(state, KeyCode.None, bolt);
             Press(state, (KeyCode)82);
             Press(state, (KeyCode)1014);

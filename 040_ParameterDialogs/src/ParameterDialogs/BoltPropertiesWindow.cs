@@ -181,7 +181,7 @@ namespace ParameterDialogs
             // Tab 0 holds the display state and tab 1 the view model; the labels are set by index,
             // so inserting a tab shifts them.
             TFlex.Dialogs.TabControl toolTabs = new TFlex.Dialogs.TabControl(StringTable.GetString54()) {
-                Tabs = { new Tab { Control = this.GetDisplayState().C() } }
+                Tabs = { new Tab { Control = this.GetDisplayState().GetGrid() } }
             };
             toolTabs.Tabs[0].Control.Label = CommandActions.QK();
             toolTabs.Tabs.Add(new Tab { Control = this.GetViewModel().T() });

@@ -48,7 +48,7 @@ namespace ParameterDialogs
 
         public bool ShowsDimensions => this.dimensions.CheckState == CheckState.Checked;
 
-        public GridControl C() => this.grid;
+        public GridControl GetGrid() => this.grid;
 
         public void aJ()
         {
