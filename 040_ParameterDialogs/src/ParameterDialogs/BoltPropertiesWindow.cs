@@ -195,7 +195,7 @@ namespace ParameterDialogs
 
         public void RefreshDisplay()
         {
-            this.GetDisplayState().aJ();
+            this.GetDisplayState().ClearSelection();
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace ParameterDialogs
         /// </summary>
         public void Reload()
         {
-            this.GetDisplayState().aJ();
+            this.GetDisplayState().ClearSelection();
             this.OnShown();
         }
 

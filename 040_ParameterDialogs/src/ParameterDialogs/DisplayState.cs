@@ -10,7 +10,7 @@ namespace ParameterDialogs
     /// The first tab of the bolt properties window: the sizes of the
     /// slotted-hole drawing the user can point at (the names the layout panel highlights) and whether the drawing
     /// shows its dimensions. Choosing a size reports it to be highlighted (AddSelectedHandler(handler)) and then as the one the drawing
-    /// switches to (AddChangedHandler(handler)); the toggle reports its state (AddToggledHandler(handler)) and a property change; aJ() shows
+    /// switches to (AddChangedHandler(handler)); the toggle reports its state (AddToggledHandler(handler)) and a property change; ClearSelection() shows
     /// the tab afresh (no size chosen).
     /// </summary>
     public class DisplayState : INotifyPropertyChanged
@@ -50,7 +50,7 @@ namespace ParameterDialogs
 
         public GridControl GetGrid() => this.grid;
 
-        public void aJ()
+        public void ClearSelection()
         {
             this.refreshing = true;
             this.sizes.SelectedIndex = -1;
