@@ -387,13 +387,13 @@ namespace AnchorPlate
             m_platePropertyBag.j().A(TriStateFirst);
             m_platePropertyBag.j().a(TriStateSecond);
 
-            m_platePropertyBag.j().C()[0] = BaseWidthParameter;
-            m_platePropertyBag.j().C()[1] = TopOffsetParameter;
-            m_platePropertyBag.j().C()[2] = LeftOffsetParameter;
-            m_platePropertyBag.j().C()[3] = HoleDiameterParameter;
-            m_platePropertyBag.j().C()[4] = HoleSpacingParameter;
-            m_platePropertyBag.j().C()[5] = BoltCountParameter;
-            m_platePropertyBag.j().C()[6] = BoltSpacingParameter;
+            m_platePropertyBag.j().C()[0] = FirstAxisDistance1Parameter;
+            m_platePropertyBag.j().C()[1] = FirstAxisDistance2Parameter;
+            m_platePropertyBag.j().C()[2] = FirstAxisDistance3Parameter;
+            m_platePropertyBag.j().C()[3] = FirstAxisDistance4Parameter;
+            m_platePropertyBag.j().C()[4] = FirstAxisDistance5Parameter;
+            m_platePropertyBag.j().C()[5] = FirstAxisDistance6Parameter;
+            m_platePropertyBag.j().C()[6] = FirstAxisDistance7Parameter;
 
             m_platePropertyBag.j().c()[0] = PlateThicknessParameter;
             m_platePropertyBag.j().c()[1] = EdgeDistanceParameter;
@@ -648,13 +648,13 @@ namespace AnchorPlate
             TriStateFirst = AnchorPlate.j().e();
             TriStateSecond = AnchorPlate.j().F();
 
-            BaseWidthParameter = AnchorPlate.j().C()[0];
-            TopOffsetParameter = AnchorPlate.j().C()[1];
-            LeftOffsetParameter = AnchorPlate.j().C()[2];
-            HoleDiameterParameter = AnchorPlate.j().C()[3];
-            HoleSpacingParameter = AnchorPlate.j().C()[4];
-            BoltCountParameter = AnchorPlate.j().C()[5];
-            BoltSpacingParameter = AnchorPlate.j().C()[6];
+            FirstAxisDistance1Parameter = AnchorPlate.j().C()[0];
+            FirstAxisDistance2Parameter = AnchorPlate.j().C()[1];
+            FirstAxisDistance3Parameter = AnchorPlate.j().C()[2];
+            FirstAxisDistance4Parameter = AnchorPlate.j().C()[3];
+            FirstAxisDistance5Parameter = AnchorPlate.j().C()[4];
+            FirstAxisDistance6Parameter = AnchorPlate.j().C()[5];
+            FirstAxisDistance7Parameter = AnchorPlate.j().C()[6];
 
             PlateThicknessParameter = AnchorPlate.j().c()[0];
             EdgeDistanceParameter = AnchorPlate.j().c()[1];
@@ -1169,43 +1169,43 @@ namespace AnchorPlate
             set => SetAnchorParameter(AnchorPanel.GetDiameterField(), value);
         }
 
-        internal Parameter BaseWidthParameter
+        internal Parameter FirstAxisDistance1Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance1());
             set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance1(), value);
         }
 
-        internal Parameter TopOffsetParameter
+        internal Parameter FirstAxisDistance2Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance2());
             set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance2(), value);
         }
 
-        internal Parameter LeftOffsetParameter
+        internal Parameter FirstAxisDistance3Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance3());
             set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance3(), value);
         }
 
-        internal Parameter HoleDiameterParameter
+        internal Parameter FirstAxisDistance4Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance4());
             set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance4(), value);
         }
 
-        internal Parameter HoleSpacingParameter
+        internal Parameter FirstAxisDistance5Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance5());
             set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance5(), value);
         }
 
-        internal Parameter BoltCountParameter
+        internal Parameter FirstAxisDistance6Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance6());
             set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance6(), value);
         }
 
-        internal Parameter BoltSpacingParameter
+        internal Parameter FirstAxisDistance7Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance7());
             set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance7(), value);
