@@ -395,13 +395,13 @@ namespace AnchorPlate
             m_platePropertyBag.j().C()[5] = FirstAxisDistance6Parameter;
             m_platePropertyBag.j().C()[6] = FirstAxisDistance7Parameter;
 
-            m_platePropertyBag.j().c()[0] = PlateThicknessParameter;
-            m_platePropertyBag.j().c()[1] = EdgeDistanceParameter;
-            m_platePropertyBag.j().c()[2] = AnchorSpacingParameter;
-            m_platePropertyBag.j().c()[3] = AnchorCountParameter;
-            m_platePropertyBag.j().c()[4] = PadWidthParameter;
-            m_platePropertyBag.j().c()[5] = PadHeightParameter;
-            m_platePropertyBag.j().c()[6] = PadThicknessParameter;
+            m_platePropertyBag.j().c()[0] = SecondAxisDistance1Parameter;
+            m_platePropertyBag.j().c()[1] = SecondAxisDistance2Parameter;
+            m_platePropertyBag.j().c()[2] = SecondAxisDistance3Parameter;
+            m_platePropertyBag.j().c()[3] = SecondAxisDistance4Parameter;
+            m_platePropertyBag.j().c()[4] = SecondAxisDistance5Parameter;
+            m_platePropertyBag.j().c()[5] = SecondAxisDistance6Parameter;
+            m_platePropertyBag.j().c()[6] = SecondAxisDistance7Parameter;
 
             m_platePropertyBag.j().f().D(BaseHeightParameter);
             m_platePropertyBag.j().f().d(AngleParameter);
@@ -656,13 +656,13 @@ namespace AnchorPlate
             FirstAxisDistance6Parameter = AnchorPlate.j().C()[5];
             FirstAxisDistance7Parameter = AnchorPlate.j().C()[6];
 
-            PlateThicknessParameter = AnchorPlate.j().c()[0];
-            EdgeDistanceParameter = AnchorPlate.j().c()[1];
-            AnchorSpacingParameter = AnchorPlate.j().c()[2];
-            AnchorCountParameter = AnchorPlate.j().c()[3];
-            PadWidthParameter = AnchorPlate.j().c()[4];
-            PadHeightParameter = AnchorPlate.j().c()[5];
-            PadThicknessParameter = AnchorPlate.j().c()[6];
+            SecondAxisDistance1Parameter = AnchorPlate.j().c()[0];
+            SecondAxisDistance2Parameter = AnchorPlate.j().c()[1];
+            SecondAxisDistance3Parameter = AnchorPlate.j().c()[2];
+            SecondAxisDistance4Parameter = AnchorPlate.j().c()[3];
+            SecondAxisDistance5Parameter = AnchorPlate.j().c()[4];
+            SecondAxisDistance6Parameter = AnchorPlate.j().c()[5];
+            SecondAxisDistance7Parameter = AnchorPlate.j().c()[6];
 
             BaseHeightParameter = AnchorPlate.j().f().e();
             ChamferParameter = AnchorPlate.j().f().f();
@@ -1211,43 +1211,43 @@ namespace AnchorPlate
             set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance7(), value);
         }
 
-        internal Parameter PlateThicknessParameter
+        internal Parameter SecondAxisDistance1Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance1());
             set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance1(), value);
         }
 
-        internal Parameter EdgeDistanceParameter
+        internal Parameter SecondAxisDistance2Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance2());
             set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance2(), value);
         }
 
-        internal Parameter AnchorSpacingParameter
+        internal Parameter SecondAxisDistance3Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance3());
             set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance3(), value);
         }
 
-        internal Parameter AnchorCountParameter
+        internal Parameter SecondAxisDistance4Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance4());
             set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance4(), value);
         }
 
-        internal Parameter PadWidthParameter
+        internal Parameter SecondAxisDistance5Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance5());
             set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance5(), value);
         }
 
-        internal Parameter PadHeightParameter
+        internal Parameter SecondAxisDistance6Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance6());
             set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance6(), value);
         }
 
-        internal Parameter PadThicknessParameter
+        internal Parameter SecondAxisDistance7Parameter
         {
             get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance7());
             set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance7(), value);
