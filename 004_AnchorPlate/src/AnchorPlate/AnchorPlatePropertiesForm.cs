@@ -403,7 +403,7 @@ namespace AnchorPlate
             m_platePropertyBag.j().c()[5] = SecondAxisDistance6Parameter;
             m_platePropertyBag.j().c()[6] = SecondAxisDistance7Parameter;
 
-            m_platePropertyBag.j().f().D(BaseHeightParameter);
+            m_platePropertyBag.j().f().D(HoleDiameterParameter);
             m_platePropertyBag.j().f().d(AngleParameter);
             m_platePropertyBag.j().f().E(ChamferParameter);
             m_platePropertyBag.j().f().c(PadOffsetParameter);
@@ -664,7 +664,7 @@ namespace AnchorPlate
             SecondAxisDistance6Parameter = AnchorPlate.j().c()[5];
             SecondAxisDistance7Parameter = AnchorPlate.j().c()[6];
 
-            BaseHeightParameter = AnchorPlate.j().f().e();
+            HoleDiameterParameter = AnchorPlate.j().f().e();
             ChamferParameter = AnchorPlate.j().f().f();
             PadOffsetParameter = AnchorPlate.j().f().E();
             CornerRadiusParameter = AnchorPlate.j().G();
@@ -719,7 +719,7 @@ namespace AnchorPlate
         /// </summary>
         public void SetValue(double value)
         {
-            BaseHeightParameter = (Parameter)value;
+            HoleDiameterParameter = (Parameter)value;
         }
 
         internal Parameter PrimaryParameter
@@ -1163,7 +1163,7 @@ namespace AnchorPlate
             }
         }
 
-        internal Parameter BaseHeightParameter
+        internal Parameter HoleDiameterParameter
         {
             get => GetAnchorParameter(AnchorPanel.GetDiameterField());
             set => SetAnchorParameter(AnchorPanel.GetDiameterField(), value);
