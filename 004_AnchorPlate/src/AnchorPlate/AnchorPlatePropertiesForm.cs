@@ -406,7 +406,7 @@ namespace AnchorPlate
             m_platePropertyBag.j().f().D(HoleDiameterParameter);
             m_platePropertyBag.j().f().d(AngleParameter);
             m_platePropertyBag.j().f().E(ChamferParameter);
-            m_platePropertyBag.j().f().c(PadOffsetParameter);
+            m_platePropertyBag.j().f().c(AxisDistanceParameter);
             // The flag is derived from PrimaryMode: Custom maps to FlagKind.Custom and every other
             // mode, including -1, maps to Standard. Reading PrimaryMode again also repeats its
             // side effects on the options panel.
@@ -666,7 +666,7 @@ namespace AnchorPlate
 
             HoleDiameterParameter = AnchorPlate.j().f().e();
             ChamferParameter = AnchorPlate.j().f().f();
-            PadOffsetParameter = AnchorPlate.j().f().E();
+            AxisDistanceParameter = AnchorPlate.j().f().E();
             CornerRadiusParameter = AnchorPlate.j().G();
             GussetParameter = AnchorPlate.j().g();
             GussetAngleParameter = AnchorPlate.j().H();
@@ -1253,7 +1253,7 @@ namespace AnchorPlate
             set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance7(), value);
         }
 
-        internal Parameter PadOffsetParameter
+        internal Parameter AxisDistanceParameter
         {
             get => GetAnchorParameter(AnchorPanel.GetAxisDistanceField());
             set => SetAnchorParameter(AnchorPanel.GetAxisDistanceField(), value);
