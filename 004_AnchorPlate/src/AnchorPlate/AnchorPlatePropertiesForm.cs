@@ -405,7 +405,7 @@ namespace AnchorPlate
 
             m_platePropertyBag.j().f().D(HoleDiameterParameter);
             m_platePropertyBag.j().f().d(AngleParameter);
-            m_platePropertyBag.j().f().E(ChamferParameter);
+            m_platePropertyBag.j().f().E(OpeningWidthParameter);
             m_platePropertyBag.j().f().c(AxisDistanceParameter);
             // The flag is derived from PrimaryMode: Custom maps to FlagKind.Custom and every other
             // mode, including -1, maps to Standard. Reading PrimaryMode again also repeats its
@@ -665,7 +665,7 @@ namespace AnchorPlate
             SecondAxisDistance7Parameter = AnchorPlate.j().c()[6];
 
             HoleDiameterParameter = AnchorPlate.j().f().e();
-            ChamferParameter = AnchorPlate.j().f().f();
+            OpeningWidthParameter = AnchorPlate.j().f().f();
             AxisDistanceParameter = AnchorPlate.j().f().E();
             CornerRadiusParameter = AnchorPlate.j().G();
             GussetParameter = AnchorPlate.j().g();
@@ -1265,7 +1265,7 @@ namespace AnchorPlate
             set => SetAnchorParameter(AnchorPanel.GetStartAngleField(), value);
         }
 
-        internal Parameter ChamferParameter
+        internal Parameter OpeningWidthParameter
         {
             get => GetAnchorParameter(AnchorPanel.GetOpeningWidthField());
             set => SetAnchorParameter(AnchorPanel.GetOpeningWidthField(), value);
