@@ -412,7 +412,7 @@ namespace AnchorPlate
             // side effects on the options panel.
             m_platePropertyBag.j().f().A(PrimaryMode == PrimaryModeKind.Custom ? FlagKind.Custom : FlagKind.Standard);
 
-            m_platePropertyBag.j().b(CornerRadiusParameter);
+            m_platePropertyBag.j().b(StartAngleParameter);
             m_platePropertyBag.j().C(GussetParameter);
             m_platePropertyBag.j().c(GussetAngleParameter);
             m_platePropertyBag.j().D(EdgeRoundParameter);
@@ -667,7 +667,7 @@ namespace AnchorPlate
             HoleDiameterParameter = AnchorPlate.j().f().e();
             OpeningWidthParameter = AnchorPlate.j().f().f();
             AxisDistanceParameter = AnchorPlate.j().f().E();
-            CornerRadiusParameter = AnchorPlate.j().G();
+            StartAngleParameter = AnchorPlate.j().G();
             GussetParameter = AnchorPlate.j().g();
             GussetAngleParameter = AnchorPlate.j().H();
             EdgeRoundParameter = AnchorPlate.j().h();
@@ -1259,7 +1259,7 @@ namespace AnchorPlate
             set => SetAnchorParameter(AnchorPanel.GetAxisDistanceField(), value);
         }
 
-        internal Parameter CornerRadiusParameter
+        internal Parameter StartAngleParameter
         {
             get => GetAnchorParameter(AnchorPanel.GetStartAngleField());
             set => SetAnchorParameter(AnchorPanel.GetStartAngleField(), value);
