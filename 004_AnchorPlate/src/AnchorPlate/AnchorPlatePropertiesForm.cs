@@ -413,7 +413,7 @@ namespace AnchorPlate
             m_platePropertyBag.j().f().A(PrimaryMode == PrimaryModeKind.Custom ? FlagKind.Custom : FlagKind.Standard);
 
             m_platePropertyBag.j().b(StartAngleParameter);
-            m_platePropertyBag.j().C(GussetParameter);
+            m_platePropertyBag.j().C(PitchDiameterParameter);
             m_platePropertyBag.j().c(GussetAngleParameter);
             m_platePropertyBag.j().D(EdgeRoundParameter);
 
@@ -668,7 +668,7 @@ namespace AnchorPlate
             OpeningWidthParameter = AnchorPlate.j().f().f();
             AxisDistanceParameter = AnchorPlate.j().f().E();
             StartAngleParameter = AnchorPlate.j().G();
-            GussetParameter = AnchorPlate.j().g();
+            PitchDiameterParameter = AnchorPlate.j().g();
             GussetAngleParameter = AnchorPlate.j().H();
             EdgeRoundParameter = AnchorPlate.j().h();
             OrientationKind = AnchorPlate.j().f().G();
@@ -1271,7 +1271,7 @@ namespace AnchorPlate
             set => SetAnchorParameter(AnchorPanel.GetOpeningWidthField(), value);
         }
 
-        internal Parameter GussetParameter
+        internal Parameter PitchDiameterParameter
         {
             get => GetAnchorParameter(AnchorPanel.GetPitchDiameterField());
             set => SetAnchorParameter(AnchorPanel.GetPitchDiameterField(), value);
