@@ -414,8 +414,8 @@ namespace AnchorPlate
 
             m_platePropertyBag.j().b(StartAngleParameter);
             m_platePropertyBag.j().C(PitchDiameterParameter);
-            m_platePropertyBag.j().c(GussetAngleParameter);
-            m_platePropertyBag.j().D(EdgeRoundParameter);
+            m_platePropertyBag.j().c(OffsetXParameter);
+            m_platePropertyBag.j().D(OffsetYParameter);
 
             m_platePropertyBag.j().f().A(OrientationKind);
             m_platePropertyBag.j().f().a(CategoryKind);
@@ -669,8 +669,8 @@ namespace AnchorPlate
             AxisDistanceParameter = AnchorPlate.j().f().E();
             StartAngleParameter = AnchorPlate.j().G();
             PitchDiameterParameter = AnchorPlate.j().g();
-            GussetAngleParameter = AnchorPlate.j().H();
-            EdgeRoundParameter = AnchorPlate.j().h();
+            OffsetXParameter = AnchorPlate.j().H();
+            OffsetYParameter = AnchorPlate.j().h();
             OrientationKind = AnchorPlate.j().f().G();
             CategoryKind = AnchorPlate.j().f().H();
             AngleParameter = AnchorPlate.j().f().F();
@@ -1277,13 +1277,13 @@ namespace AnchorPlate
             set => SetAnchorParameter(AnchorPanel.GetPitchDiameterField(), value);
         }
 
-        internal Parameter GussetAngleParameter
+        internal Parameter OffsetXParameter
         {
             get => GetAnchorParameter(AnchorPanel.GetOffsetXField());
             set => SetAnchorParameter(AnchorPanel.GetOffsetXField(), value);
         }
 
-        internal Parameter EdgeRoundParameter
+        internal Parameter OffsetYParameter
         {
             get => GetAnchorParameter(AnchorPanel.GetOffsetYField());
             set => SetAnchorParameter(AnchorPanel.GetOffsetYField(), value);
