@@ -381,9 +381,9 @@ namespace AnchorPlate
         {
             m_platePropertyBag.j().A(PrimaryMode);
             m_platePropertyBag.j().A(SecondaryMode);
-            m_platePropertyBag.j().A(FlangeParameter);
-            m_platePropertyBag.j().a(PresetIndex);
-            m_platePropertyBag.j().B(SecondPresetIndex);
+            m_platePropertyBag.j().A(FirstAxisCountParameter);
+            m_platePropertyBag.j().a(SecondAxisCountParameter);
+            m_platePropertyBag.j().B(ThirdAxisCountParameter);
             m_platePropertyBag.j().A(TriStateFirst);
             m_platePropertyBag.j().a(TriStateSecond);
 
@@ -642,9 +642,9 @@ namespace AnchorPlate
 
             PrimaryMode = AnchorPlate.j().B();
             SecondaryMode = AnchorPlate.j().b();
-            FlangeParameter = AnchorPlate.j().D();
-            PresetIndex = AnchorPlate.j().d();
-            SecondPresetIndex = AnchorPlate.j().E();
+            FirstAxisCountParameter = AnchorPlate.j().D();
+            SecondAxisCountParameter = AnchorPlate.j().d();
+            ThirdAxisCountParameter = AnchorPlate.j().E();
             TriStateFirst = AnchorPlate.j().e();
             TriStateSecond = AnchorPlate.j().F();
 
@@ -697,7 +697,7 @@ namespace AnchorPlate
             SetCheckState(AnchorPlate.Q());
 
             // aC() is called once after all anchor fields are set. The per-field setters skip it,
-            // except the preset combos when they find a match.
+            // except the hole-count combos when they find a match.
             AnchorPanel.ShowDistanceInputs();
             // The flag is restored before RefreshHostContent. The help panel only reads the plate,
             // so it needs no guard.
@@ -957,7 +957,7 @@ namespace AnchorPlate
 
                 // The three combo selections are reapplied from the plate data, not from the
                 // controls. This is why PrimaryMode must be set in LoadFrom before
-                // FlangeParameter, PresetIndex and SecondPresetIndex. Otherwise those three would
+                // FirstAxisCountParameter, SecondAxisCountParameter and ThirdAxisCountParameter. Otherwise those three would
                 // be written twice with different sources.
                 AnchorPanel.ApplyComboSelections(m_platePropertyBag.j().D().IntValue, m_platePropertyBag.j().d().IntValue, m_platePropertyBag.j().E().IntValue);
                 AnchorPanel.ShowDistanceInputs();
@@ -1290,10 +1290,10 @@ namespace AnchorPlate
         }
 
         /// <summary>
-        /// The preset combo is encoded as a Parameter holding the item's integer Value. -1 means no
+        /// The second count combo is encoded as a Parameter holding the item's integer Value. -1 means no
         /// selection.
         /// </summary>
-        internal Parameter PresetIndex
+        internal Parameter SecondAxisCountParameter
         {
             get
             {
@@ -1309,7 +1309,7 @@ namespace AnchorPlate
                 AnchorPanel.SetWritable(true);
                 int selectedIndex = AnchorPanel.GetSecondCountCombo().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
                 // An unknown id leaves the current selection in place and skips aC(), so stale
-                // preset values survive a load.
+                // hole counts survive a load.
                 if (selectedIndex is not -1)
                 {
                     AnchorPanel.GetSecondCountCombo().A().SelectedIndex = selectedIndex;
@@ -1322,7 +1322,7 @@ namespace AnchorPlate
             }
         }
 
-        internal Parameter SecondPresetIndex
+        internal Parameter ThirdAxisCountParameter
         {
             get
             {
@@ -1398,7 +1398,7 @@ namespace AnchorPlate
             }
         }
 
-        internal Parameter FlangeParameter
+        internal Parameter FirstAxisCountParameter
         {
             get
             {
