@@ -379,8 +379,8 @@ namespace AnchorPlate
         /// </summary>
         internal void PushAdvancedValues()
         {
-            m_platePropertyBag.j().A(PrimaryMode);
-            m_platePropertyBag.j().A(SecondaryMode);
+            m_platePropertyBag.j().A(HoleLayout);
+            m_platePropertyBag.j().A(InsertMode);
             m_platePropertyBag.j().A(FirstAxisCountParameter);
             m_platePropertyBag.j().a(SecondAxisCountParameter);
             m_platePropertyBag.j().B(ThirdAxisCountParameter);
@@ -407,10 +407,10 @@ namespace AnchorPlate
             m_platePropertyBag.j().f().d(AngleParameter);
             m_platePropertyBag.j().f().E(OpeningWidthParameter);
             m_platePropertyBag.j().f().c(AxisDistanceParameter);
-            // The flag is derived from PrimaryMode: Custom maps to FlagKind.Custom and every other
-            // mode, including -1, maps to Standard. Reading PrimaryMode again also repeats its
+            // The flag is derived from HoleLayout: Custom maps to FlagKind.Custom and every other
+            // mode, including -1, maps to Standard. Reading HoleLayout again also repeats its
             // side effects on the options panel.
-            m_platePropertyBag.j().f().A(PrimaryMode == PrimaryModeKind.Custom ? FlagKind.Custom : FlagKind.Standard);
+            m_platePropertyBag.j().f().A(HoleLayout == PrimaryModeKind.Custom ? FlagKind.Custom : FlagKind.Standard);
 
             m_platePropertyBag.j().b(StartAngleParameter);
             m_platePropertyBag.j().C(PitchDiameterParameter);
@@ -640,8 +640,8 @@ namespace AnchorPlate
             SelectedItem = (FavoriteSelection)AnchorPlate.f();
             ThirdChoice = AnchorPlate.G();
 
-            PrimaryMode = AnchorPlate.j().B();
-            SecondaryMode = AnchorPlate.j().b();
+            HoleLayout = AnchorPlate.j().B();
+            InsertMode = AnchorPlate.j().b();
             FirstAxisCountParameter = AnchorPlate.j().D();
             SecondAxisCountParameter = AnchorPlate.j().d();
             ThirdAxisCountParameter = AnchorPlate.j().E();
@@ -915,10 +915,10 @@ namespace AnchorPlate
         /// <summary>
         /// Reading this property has side effects on the options panel. A selected combo item
         /// re-enables its second input, and a Custom value forces PrimaryCheck to Yes and disables
-        /// that input again. So every PushAdvancedValues call, which reads PrimaryMode twice, also
+        /// that input again. So every PushAdvancedValues call, which reads HoleLayout twice, also
         /// rewrites the options tab.
         /// </summary>
-        internal PrimaryModeKind PrimaryMode
+        internal PrimaryModeKind HoleLayout
         {
             get
             {
@@ -956,7 +956,7 @@ namespace AnchorPlate
                 ((ComboBinder)AnchorPanel).FillCountLists(value);
 
                 // The three combo selections are reapplied from the plate data, not from the
-                // controls. This is why PrimaryMode must be set in LoadFrom before
+                // controls. This is why HoleLayout must be set in LoadFrom before
                 // FirstAxisCountParameter, SecondAxisCountParameter and ThirdAxisCountParameter. Otherwise those three would
                 // be written twice with different sources.
                 AnchorPanel.ApplyComboSelections(m_platePropertyBag.j().D().IntValue, m_platePropertyBag.j().d().IntValue, m_platePropertyBag.j().E().IntValue);
@@ -965,7 +965,7 @@ namespace AnchorPlate
             }
         }
 
-        internal SecondaryModeKind SecondaryMode
+        internal SecondaryModeKind InsertMode
         {
             get
             {
