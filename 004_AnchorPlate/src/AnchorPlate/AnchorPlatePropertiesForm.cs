@@ -384,8 +384,8 @@ namespace AnchorPlate
             m_platePropertyBag.j().A(FirstAxisCountParameter);
             m_platePropertyBag.j().a(SecondAxisCountParameter);
             m_platePropertyBag.j().B(ThirdAxisCountParameter);
-            m_platePropertyBag.j().A(TriStateFirst);
-            m_platePropertyBag.j().a(TriStateSecond);
+            m_platePropertyBag.j().A(FirstAxisDistancesAlike);
+            m_platePropertyBag.j().a(SecondAxisDistancesAlike);
 
             m_platePropertyBag.j().C()[0] = FirstAxisDistance1Parameter;
             m_platePropertyBag.j().C()[1] = FirstAxisDistance2Parameter;
@@ -645,8 +645,8 @@ namespace AnchorPlate
             FirstAxisCountParameter = AnchorPlate.j().D();
             SecondAxisCountParameter = AnchorPlate.j().d();
             ThirdAxisCountParameter = AnchorPlate.j().E();
-            TriStateFirst = AnchorPlate.j().e();
-            TriStateSecond = AnchorPlate.j().F();
+            FirstAxisDistancesAlike = AnchorPlate.j().e();
+            SecondAxisDistancesAlike = AnchorPlate.j().F();
 
             FirstAxisDistance1Parameter = AnchorPlate.j().C()[0];
             FirstAxisDistance2Parameter = AnchorPlate.j().C()[1];
@@ -994,7 +994,7 @@ namespace AnchorPlate
         /// A checked box maps to Checked. Any other non-Unchecked state, including an unknown
         /// IsChecked, maps to Indeterminate. CheckMode.None leaves the control as it is.
         /// </summary>
-        internal CheckMode TriStateFirst
+        internal CheckMode FirstAxisDistancesAlike
         {
             get
             {
@@ -1035,7 +1035,7 @@ namespace AnchorPlate
             }
         }
 
-        internal CheckMode TriStateSecond
+        internal CheckMode SecondAxisDistancesAlike
         {
             get
             {
