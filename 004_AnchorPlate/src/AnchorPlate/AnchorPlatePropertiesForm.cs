@@ -418,7 +418,7 @@ namespace AnchorPlate
             m_platePropertyBag.j().D(OffsetYParameter);
 
             m_platePropertyBag.j().f().A(OrientationKind);
-            m_platePropertyBag.j().f().a(CategoryKind);
+            m_platePropertyBag.j().f().a(LongHoleKind);
         }
 
         internal void PushDimensionValues()
@@ -672,7 +672,7 @@ namespace AnchorPlate
             OffsetXParameter = AnchorPlate.j().H();
             OffsetYParameter = AnchorPlate.j().h();
             OrientationKind = AnchorPlate.j().f().G();
-            CategoryKind = AnchorPlate.j().f().H();
+            LongHoleKind = AnchorPlate.j().f().H();
             AngleParameter = AnchorPlate.j().f().F();
 
             ShapeParameter = AnchorPlate.N();
@@ -1077,7 +1077,7 @@ namespace AnchorPlate
             }
         }
 
-        internal CategoryKindValue CategoryKind
+        internal CategoryKindValue LongHoleKind
         {
             get
             {
@@ -1366,17 +1366,17 @@ namespace AnchorPlate
                     return new Parameter(90);
                 return new Parameter(0);
             }
-            // The setter acts only while CategoryKind is Rotatable. Any angle more than 1E-5 away
+            // The setter acts only while LongHoleKind is Rotatable. Any angle more than 1E-5 away
             // from 90 selects the item whose value is 3, otherwise the item whose value is 2. For
             // example, 89.99999 counts as 90, but 89.9 does not.
             set
             {
                 bool lastHoleVisibility = AnchorPanel.IsWritable();
                 AnchorPanel.SetWritable(true);
-                // CategoryKind is read from the current J() combo here. For that reason LoadFrom
-                // sets CategoryKind before AngleParameter, and the angle is then applied on top of
+                // LongHoleKind is read from the current J() combo here. For that reason LoadFrom
+                // sets LongHoleKind before AngleParameter, and the angle is then applied on top of
                 // it.
-                if (CategoryKind == CategoryKindValue.Rotatable)
+                if (LongHoleKind == CategoryKindValue.Rotatable)
                 {
                     if (Math.Abs(value.Value - 90) > 1E-5)
                     {
