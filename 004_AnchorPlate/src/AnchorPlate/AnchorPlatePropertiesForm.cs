@@ -417,7 +417,7 @@ namespace AnchorPlate
             m_platePropertyBag.j().c(OffsetXParameter);
             m_platePropertyBag.j().D(OffsetYParameter);
 
-            m_platePropertyBag.j().f().A(OrientationKind);
+            m_platePropertyBag.j().f().A(BananaHoleKind);
             m_platePropertyBag.j().f().a(LongHoleKind);
         }
 
@@ -671,7 +671,7 @@ namespace AnchorPlate
             PitchDiameterParameter = AnchorPlate.j().g();
             OffsetXParameter = AnchorPlate.j().H();
             OffsetYParameter = AnchorPlate.j().h();
-            OrientationKind = AnchorPlate.j().f().G();
+            BananaHoleKind = AnchorPlate.j().f().G();
             LongHoleKind = AnchorPlate.j().f().H();
             AngleParameter = AnchorPlate.j().f().F();
 
@@ -1126,7 +1126,7 @@ namespace AnchorPlate
             }
         }
 
-        internal CategoryKindValue OrientationKind
+        internal CategoryKindValue BananaHoleKind
         {
             get
             {
