@@ -361,12 +361,12 @@ namespace AnchorPlate
         internal void PushToPlate()
         {
             m_platePropertyBag.A(FirstChoice);
-            m_platePropertyBag.A(PrimaryParameter);
-            m_platePropertyBag.a(SecondaryParameter);
-            m_platePropertyBag.B(TertiaryParameter);
-            m_platePropertyBag.b(QuaternaryParameter);
-            m_platePropertyBag.C(SenaryParameter);
-            m_platePropertyBag.c(QuinaryParameter);
+            m_platePropertyBag.A(PlateHeightParameter);
+            m_platePropertyBag.a(PlateWidth1Parameter);
+            m_platePropertyBag.B(PlateWidth2Parameter);
+            m_platePropertyBag.b(PlateLengthParameter);
+            m_platePropertyBag.C(PlateDepthParameter);
+            m_platePropertyBag.c(PlateThicknessParameter);
             m_platePropertyBag.A(SecondChoice);
             m_platePropertyBag.D(SeptenaryParameter);
             m_platePropertyBag.A((string)SelectedItem);
@@ -628,12 +628,12 @@ namespace AnchorPlate
             m_platePropertyBag = plate ?? new AnchorPlateData();
 
             FirstChoice = AnchorPlate.A();
-            PrimaryParameter = AnchorPlate.B();
-            SecondaryParameter = AnchorPlate.b();
-            TertiaryParameter = AnchorPlate.C();
-            QuaternaryParameter = AnchorPlate.c();
-            SenaryParameter = AnchorPlate.D();
-            QuinaryParameter = AnchorPlate.E();
+            PlateHeightParameter = AnchorPlate.B();
+            PlateWidth1Parameter = AnchorPlate.b();
+            PlateWidth2Parameter = AnchorPlate.C();
+            PlateLengthParameter = AnchorPlate.c();
+            PlateDepthParameter = AnchorPlate.D();
+            PlateThicknessParameter = AnchorPlate.E();
             ExtraParameter = AnchorPlate.q();
             SecondChoice = AnchorPlate.e();
             SeptenaryParameter = AnchorPlate.F();
@@ -722,37 +722,37 @@ namespace AnchorPlate
             HoleDiameterParameter = (Parameter)value;
         }
 
-        internal Parameter PrimaryParameter
+        internal Parameter PlateHeightParameter
         {
             get => ParameterPanel.GetParameter(ParameterPanel.GetWidthInput());
             set => ParameterPanel.GetWidthInput().A(value);
         }
 
-        internal Parameter SecondaryParameter
+        internal Parameter PlateWidth1Parameter
         {
             get => ParameterPanel.GetParameter(ParameterPanel.GetHeightInput());
             set => ParameterPanel.GetHeightInput().A(value);
         }
 
-        internal Parameter TertiaryParameter
+        internal Parameter PlateWidth2Parameter
         {
             get => ParameterPanel.GetParameter(ParameterPanel.GetDepthInput());
             set => ParameterPanel.GetDepthInput().A(value);
         }
 
-        internal Parameter QuaternaryParameter
+        internal Parameter PlateLengthParameter
         {
             get => ParameterPanel.GetParameter(ParameterPanel.GetMarginInput());
             set => ParameterPanel.GetMarginInput().A(value);
         }
 
-        internal Parameter QuinaryParameter
+        internal Parameter PlateThicknessParameter
         {
             get => ParameterPanel.GetParameter(ParameterPanel.GetSpacingInput());
             set => ParameterPanel.GetSpacingInput().A(value);
         }
 
-        internal Parameter SenaryParameter
+        internal Parameter PlateDepthParameter
         {
             get => ParameterPanel.GetParameter(ParameterPanel.GetOffsetInput());
             set => ParameterPanel.GetOffsetInput().A(value);
