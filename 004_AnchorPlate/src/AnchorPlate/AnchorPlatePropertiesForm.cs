@@ -367,8 +367,8 @@ namespace AnchorPlate
             m_platePropertyBag.b(PlateLengthParameter);
             m_platePropertyBag.C(PlateDepthParameter);
             m_platePropertyBag.c(PlateThicknessParameter);
-            m_platePropertyBag.A(SecondChoice);
-            m_platePropertyBag.D(SeptenaryParameter);
+            m_platePropertyBag.A(OuterEdgeType);
+            m_platePropertyBag.D(OuterEdgeDistanceParameter);
             m_platePropertyBag.A((string)SelectedItem);
             m_platePropertyBag.A(ThirdChoice);
         }
@@ -635,8 +635,8 @@ namespace AnchorPlate
             PlateDepthParameter = AnchorPlate.D();
             PlateThicknessParameter = AnchorPlate.E();
             ExtraParameter = AnchorPlate.q();
-            SecondChoice = AnchorPlate.e();
-            SeptenaryParameter = AnchorPlate.F();
+            OuterEdgeType = AnchorPlate.e();
+            OuterEdgeDistanceParameter = AnchorPlate.F();
             SelectedItem = (FavoriteSelection)AnchorPlate.f();
             ThirdChoice = AnchorPlate.G();
 
@@ -764,7 +764,7 @@ namespace AnchorPlate
             set => ParameterPanel.SetActiveParameter(value);
         }
 
-        internal Parameter SeptenaryParameter
+        internal Parameter OuterEdgeDistanceParameter
         {
             get => ParameterPanel.GetParameter(ParameterPanel.GetAngleInput());
             set => ParameterPanel.GetAngleInput().A(value);
@@ -790,7 +790,7 @@ namespace AnchorPlate
             }
         }
 
-        internal FlangeKind SecondChoice
+        internal FlangeKind OuterEdgeType
         {
             get => (FlangeKind)ParameterPanel.GetUnitCombo().A().SelectedIndex;
             set
