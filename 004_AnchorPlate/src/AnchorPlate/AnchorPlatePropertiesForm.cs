@@ -583,7 +583,7 @@ namespace AnchorPlate
             }
 
             // This runs after either branch that did not return early. It restores the panel's
-            // active parameter from the plate, because PushToPlate does not write ExtraParameter
+            // active parameter from the plate, because PushToPlate does not write BoreholeThreadParameter
             // back.
             if (sender is SizingPanel panel)
                 panel.SetActiveParameter(AnchorPlate.q());
@@ -634,7 +634,7 @@ namespace AnchorPlate
             PlateLengthParameter = AnchorPlate.c();
             PlateDepthParameter = AnchorPlate.D();
             PlateThicknessParameter = AnchorPlate.E();
-            ExtraParameter = AnchorPlate.q();
+            BoreholeThreadParameter = AnchorPlate.q();
             OuterEdgeType = AnchorPlate.e();
             OuterEdgeDistanceParameter = AnchorPlate.F();
             SelectedItem = (FavoriteSelection)AnchorPlate.f();
@@ -758,7 +758,7 @@ namespace AnchorPlate
             set => ParameterPanel.GetOffsetInput().A(value);
         }
 
-        internal Parameter ExtraParameter
+        internal Parameter BoreholeThreadParameter
         {
             get => ParameterPanel.GetActiveParameter();
             set => ParameterPanel.SetActiveParameter(value);
