@@ -360,7 +360,7 @@ namespace AnchorPlate
 
         internal void PushToPlate()
         {
-            m_platePropertyBag.A(FirstChoice);
+            m_platePropertyBag.A(PlateForm);
             m_platePropertyBag.A(PlateHeightParameter);
             m_platePropertyBag.a(PlateWidth1Parameter);
             m_platePropertyBag.B(PlateWidth2Parameter);
@@ -627,7 +627,7 @@ namespace AnchorPlate
             // null.
             m_platePropertyBag = plate ?? new AnchorPlateData();
 
-            FirstChoice = AnchorPlate.A();
+            PlateForm = AnchorPlate.A();
             PlateHeightParameter = AnchorPlate.B();
             PlateWidth1Parameter = AnchorPlate.b();
             PlateWidth2Parameter = AnchorPlate.C();
@@ -774,7 +774,7 @@ namespace AnchorPlate
         /// The getter casts SelectedIndex to the enum, while the setter looks items up by their
         /// Value. The two agree only while the combo items are listed in enum order.
         /// </summary>
-        internal FirstChoiceKind FirstChoice
+        internal FirstChoiceKind PlateForm
         {
             get => (FirstChoiceKind)ParameterPanel.GetModeCombo().A().SelectedIndex;
             set
