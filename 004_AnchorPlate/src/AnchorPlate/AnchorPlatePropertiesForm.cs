@@ -123,7 +123,7 @@ namespace AnchorPlate
             RaisePropertyChanged(StringPool.LazyText11());
         }
 
-        internal FavoriteSelection SelectedItem
+        internal FavoriteSelection SelectedMaterial
         {
             get => (FavoriteSelection)ParameterPanel.GetItemSource().A();
             set => ParameterPanel.GetItemSource().A(value.B());
@@ -369,7 +369,7 @@ namespace AnchorPlate
             m_platePropertyBag.c(PlateThicknessParameter);
             m_platePropertyBag.A(OuterEdgeType);
             m_platePropertyBag.D(OuterEdgeDistanceParameter);
-            m_platePropertyBag.A((string)SelectedItem);
+            m_platePropertyBag.A((string)SelectedMaterial);
             m_platePropertyBag.A(ThirdChoice);
         }
 
@@ -637,7 +637,7 @@ namespace AnchorPlate
             BoreholeThreadParameter = AnchorPlate.q();
             OuterEdgeType = AnchorPlate.e();
             OuterEdgeDistanceParameter = AnchorPlate.F();
-            SelectedItem = (FavoriteSelection)AnchorPlate.f();
+            SelectedMaterial = (FavoriteSelection)AnchorPlate.f();
             ThirdChoice = AnchorPlate.G();
 
             HoleLayout = AnchorPlate.j().B();
