@@ -423,12 +423,12 @@ namespace AnchorPlate
 
         internal void PushDimensionValues()
         {
-            m_platePropertyBag.H(ShapeParameter);
-            m_platePropertyBag.g(WidthParameter);
-            m_platePropertyBag.h(HeightParameter);
-            m_platePropertyBag.I(DepthParameter);
-            m_platePropertyBag.J(RadiusParameter);
-            m_platePropertyBag.i(OffsetParameter);
+            m_platePropertyBag.H(MiddleHoleHeightParameter);
+            m_platePropertyBag.g(MiddleHoleWidthParameter);
+            m_platePropertyBag.h(MiddleHoleDiameterParameter);
+            m_platePropertyBag.I(MiddleHoleLongHoleDistanceParameter);
+            m_platePropertyBag.J(MiddleHoleRotationAngleParameter);
+            m_platePropertyBag.i(MiddleHoleRadiusParameter);
             m_platePropertyBag.f(SpacingParameter);
             m_platePropertyBag.G(CountParameter);
             m_platePropertyBag.A(FourthChoice);
@@ -675,12 +675,12 @@ namespace AnchorPlate
             LongHoleKind = AnchorPlate.j().f().H();
             AngleParameter = AnchorPlate.j().f().F();
 
-            ShapeParameter = AnchorPlate.N();
-            WidthParameter = AnchorPlate.m();
-            HeightParameter = AnchorPlate.n();
-            RadiusParameter = AnchorPlate.P();
-            OffsetParameter = AnchorPlate.o();
-            DepthParameter = AnchorPlate.O();
+            MiddleHoleHeightParameter = AnchorPlate.N();
+            MiddleHoleWidthParameter = AnchorPlate.m();
+            MiddleHoleDiameterParameter = AnchorPlate.n();
+            MiddleHoleRotationAngleParameter = AnchorPlate.P();
+            MiddleHoleRadiusParameter = AnchorPlate.o();
+            MiddleHoleLongHoleDistanceParameter = AnchorPlate.O();
             SpacingParameter = AnchorPlate.l();
             CountParameter = AnchorPlate.M();
             FourthChoice = AnchorPlate.K();
@@ -836,37 +836,37 @@ namespace AnchorPlate
             }
         }
 
-        internal Parameter ShapeParameter
+        internal Parameter MiddleHoleHeightParameter
         {
             get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingOne());
             set => ConstraintsPanel.GetBindingOne().A(value);
         }
 
-        internal Parameter WidthParameter
+        internal Parameter MiddleHoleWidthParameter
         {
             get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingTwo());
             set => ConstraintsPanel.GetBindingTwo().A(value);
         }
 
-        internal Parameter HeightParameter
+        internal Parameter MiddleHoleDiameterParameter
         {
             get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingThree());
             set => ConstraintsPanel.GetBindingThree().A(value);
         }
 
-        internal Parameter DepthParameter
+        internal Parameter MiddleHoleLongHoleDistanceParameter
         {
             get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingFour());
             set => ConstraintsPanel.GetBindingFour().A(value);
         }
 
-        internal Parameter RadiusParameter
+        internal Parameter MiddleHoleRotationAngleParameter
         {
             get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingFive());
             set => ConstraintsPanel.GetBindingFive().A(value);
         }
 
-        internal Parameter OffsetParameter
+        internal Parameter MiddleHoleRadiusParameter
         {
             get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingSix());
             set => ConstraintsPanel.GetBindingSix().A(value);
