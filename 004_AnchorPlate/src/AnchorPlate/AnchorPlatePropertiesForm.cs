@@ -429,8 +429,8 @@ namespace AnchorPlate
             m_platePropertyBag.I(MiddleHoleLongHoleDistanceParameter);
             m_platePropertyBag.J(MiddleHoleRotationAngleParameter);
             m_platePropertyBag.i(MiddleHoleRadiusParameter);
-            m_platePropertyBag.f(SpacingParameter);
-            m_platePropertyBag.G(CountParameter);
+            m_platePropertyBag.f(MiddleHoleOffsetXParameter);
+            m_platePropertyBag.G(MiddleHoleOffsetYParameter);
             m_platePropertyBag.A(FourthChoice);
             m_platePropertyBag.A(FifthChoice);
         }
@@ -681,8 +681,8 @@ namespace AnchorPlate
             MiddleHoleRotationAngleParameter = AnchorPlate.P();
             MiddleHoleRadiusParameter = AnchorPlate.o();
             MiddleHoleLongHoleDistanceParameter = AnchorPlate.O();
-            SpacingParameter = AnchorPlate.l();
-            CountParameter = AnchorPlate.M();
+            MiddleHoleOffsetXParameter = AnchorPlate.l();
+            MiddleHoleOffsetYParameter = AnchorPlate.M();
             FourthChoice = AnchorPlate.K();
             FifthChoice = AnchorPlate.p();
 
@@ -872,13 +872,13 @@ namespace AnchorPlate
             set => ConstraintsPanel.GetBindingSix().A(value);
         }
 
-        internal Parameter SpacingParameter
+        internal Parameter MiddleHoleOffsetXParameter
         {
             get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingEight());
             set => ConstraintsPanel.GetBindingEight().A(value);
         }
 
-        internal Parameter CountParameter
+        internal Parameter MiddleHoleOffsetYParameter
         {
             get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingSeven());
             set => ConstraintsPanel.GetBindingSeven().A(value);
