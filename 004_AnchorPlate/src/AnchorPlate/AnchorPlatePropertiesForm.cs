@@ -431,8 +431,8 @@ namespace AnchorPlate
             m_platePropertyBag.i(MiddleHoleRadiusParameter);
             m_platePropertyBag.f(MiddleHoleOffsetXParameter);
             m_platePropertyBag.G(MiddleHoleOffsetYParameter);
-            m_platePropertyBag.A(FourthChoice);
-            m_platePropertyBag.A(FifthChoice);
+            m_platePropertyBag.A(MiddleHoleType);
+            m_platePropertyBag.A(BeamStickThrough);
         }
 
         internal void PushExtraValues()
@@ -466,9 +466,9 @@ namespace AnchorPlate
 
         public void RefreshHostContent()
         {
-            // The help panel gets 0 when the fourth choice is None and 1 otherwise, next to the
+            // The help panel gets 0 when the middle-hole type is None and 1 otherwise, next to the
             // enum value itself.
-            double fourthChoiceFlag = AnchorPlate.K() == FourthChoiceKind.None ? 0d : 1d;
+            double middleHoleFlag = AnchorPlate.K() == FourthChoiceKind.None ? 0d : 1d;
 
             List<HostValue> values = new List<HostValue>
             {
@@ -476,7 +476,7 @@ namespace AnchorPlate
                 new HostValue(StringPool.LazyText152(), ValueConverter.A<FlangeKind>(AnchorPlate.e())),
                 new HostValue(StringPool.LazyText153(), ValueConverter.A<PrimaryModeKind>(AnchorPlate.j().B())),
                 new HostValue(StringPool.LazyText154(), ValueConverter.A<FourthChoiceKind>(AnchorPlate.K())),
-                new HostValue(StringPool.LazyText155(), fourthChoiceFlag)
+                new HostValue(StringPool.LazyText155(), middleHoleFlag)
             };
 
             // The content is keyed by _activePageKey, so the help shown follows the tab selected
@@ -683,8 +683,8 @@ namespace AnchorPlate
             MiddleHoleLongHoleDistanceParameter = AnchorPlate.O();
             MiddleHoleOffsetXParameter = AnchorPlate.l();
             MiddleHoleOffsetYParameter = AnchorPlate.M();
-            FourthChoice = AnchorPlate.K();
-            FifthChoice = AnchorPlate.p();
+            MiddleHoleType = AnchorPlate.K();
+            BeamStickThrough = AnchorPlate.p();
 
             FlangeMode = AnchorPlate.H();
             SpacingExtraParameter = AnchorPlate.h();
@@ -817,10 +817,10 @@ namespace AnchorPlate
         }
 
         /// <summary>
-        /// Choosing None also forces FifthChoice to Yes. Because LoadFrom sets FifthChoice right
+        /// Choosing None also forces BeamStickThrough to Yes. Because LoadFrom sets BeamStickThrough right
         /// after this, the stored value from the plate wins on load.
         /// </summary>
-        internal FourthChoiceKind FourthChoice
+        internal FourthChoiceKind MiddleHoleType
         {
             get => (FourthChoiceKind)ConstraintsPanel.GetUnitComboBox().A().SelectedIndex;
             set
@@ -832,7 +832,7 @@ namespace AnchorPlate
                 // matching item fails here instead of clearing the selection.
                 ConstraintsPanel.GetUnitComboBox().A().a(items[selectedIndex]);
                 if (value == FourthChoiceKind.None)
-                    FifthChoice = FifthChoiceKind.Yes;
+                    BeamStickThrough = FifthChoiceKind.Yes;
             }
         }
 
@@ -884,7 +884,7 @@ namespace AnchorPlate
             set => ConstraintsPanel.GetBindingSeven().A(value);
         }
 
-        internal FifthChoiceKind FifthChoice
+        internal FifthChoiceKind BeamStickThrough
         {
             get => (FifthChoiceKind)ConstraintsPanel.GetToggle().CheckState;
             set => ConstraintsPanel.GetToggle().CheckState = (CheckState)value;
