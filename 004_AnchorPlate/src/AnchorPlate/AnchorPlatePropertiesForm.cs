@@ -437,8 +437,8 @@ namespace AnchorPlate
 
         internal void PushExtraValues()
         {
-            m_platePropertyBag.a(FlangeMode);
-            m_platePropertyBag.E(SpacingExtraParameter);
+            m_platePropertyBag.a(TopEdgeType);
+            m_platePropertyBag.E(TopEdgeDistanceParameter);
             m_platePropertyBag.A(SecondaryCheck);
             m_platePropertyBag.A(PrimaryCheck);
             m_platePropertyBag.e(ExtraLengthParameter);
@@ -686,8 +686,8 @@ namespace AnchorPlate
             MiddleHoleType = AnchorPlate.K();
             BeamStickThrough = AnchorPlate.p();
 
-            FlangeMode = AnchorPlate.H();
-            SpacingExtraParameter = AnchorPlate.h();
+            TopEdgeType = AnchorPlate.H();
+            TopEdgeDistanceParameter = AnchorPlate.h();
             SecondaryCheck = AnchorPlate.I();
             PrimaryCheck = AnchorPlate.i();
             ExtraLengthParameter = AnchorPlate.J();
@@ -1429,7 +1429,7 @@ namespace AnchorPlate
         /// The getter reads the selected item's Value without a null check, so an empty selection
         /// throws here.
         /// </summary>
-        internal FlangeKind FlangeMode
+        internal FlangeKind TopEdgeType
         {
             get => (FlangeKind)(int)OptionsPanel.ModeComboBox.A().A().Value;
             set
@@ -1441,7 +1441,7 @@ namespace AnchorPlate
             }
         }
 
-        internal Parameter SpacingExtraParameter
+        internal Parameter TopEdgeDistanceParameter
         {
             get => OptionsPanel.GetParameter(OptionsPanel.FirstInput);
             set => OptionsPanel.FirstInput.A(value);
