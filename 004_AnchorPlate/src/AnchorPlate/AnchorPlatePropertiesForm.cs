@@ -439,7 +439,7 @@ namespace AnchorPlate
         {
             m_platePropertyBag.a(TopEdgeType);
             m_platePropertyBag.E(TopEdgeDistanceParameter);
-            m_platePropertyBag.A(SecondaryCheck);
+            m_platePropertyBag.A(SecondPlateCheck);
             m_platePropertyBag.A(PrimaryCheck);
             m_platePropertyBag.e(ExtraLengthParameter);
         }
@@ -688,7 +688,7 @@ namespace AnchorPlate
 
             TopEdgeType = AnchorPlate.H();
             TopEdgeDistanceParameter = AnchorPlate.h();
-            SecondaryCheck = AnchorPlate.I();
+            SecondPlateCheck = AnchorPlate.I();
             PrimaryCheck = AnchorPlate.i();
             ExtraLengthParameter = AnchorPlate.J();
 
@@ -1447,7 +1447,7 @@ namespace AnchorPlate
             set => OptionsPanel.FirstInput.A(value);
         }
 
-        internal SecondaryCheckState SecondaryCheck
+        internal SecondaryCheckState SecondPlateCheck
         {
             get => (SecondaryCheckState)OptionsPanel.PrimaryToggle.CheckState;
             set => OptionsPanel.PrimaryToggle.CheckState = (CheckState)value;
