@@ -440,8 +440,8 @@ namespace AnchorPlate
             m_platePropertyBag.a(TopEdgeType);
             m_platePropertyBag.E(TopEdgeDistanceParameter);
             m_platePropertyBag.A(SecondPlateCheck);
-            m_platePropertyBag.A(PrimaryCheck);
-            m_platePropertyBag.e(ExtraLengthParameter);
+            m_platePropertyBag.A(CylinderCheck);
+            m_platePropertyBag.e(CylinderLengthParameter);
         }
 
         /// <summary>
@@ -689,8 +689,8 @@ namespace AnchorPlate
             TopEdgeType = AnchorPlate.H();
             TopEdgeDistanceParameter = AnchorPlate.h();
             SecondPlateCheck = AnchorPlate.I();
-            PrimaryCheck = AnchorPlate.i();
-            ExtraLengthParameter = AnchorPlate.J();
+            CylinderCheck = AnchorPlate.i();
+            CylinderLengthParameter = AnchorPlate.J();
 
             // SetCheckState raises its own notification here. This is not blocked by IsUpdating,
             // which only guards the handlers.
@@ -914,7 +914,7 @@ namespace AnchorPlate
 
         /// <summary>
         /// Reading this property has side effects on the options panel. A selected combo item
-        /// re-enables its second input, and a Custom value forces PrimaryCheck to Yes and disables
+        /// re-enables its second input, and a Custom value forces CylinderCheck to Yes and disables
         /// that input again. So every PushAdvancedValues call, which reads HoleLayout twice, also
         /// rewrites the options tab.
         /// </summary>
@@ -934,7 +934,7 @@ namespace AnchorPlate
 
                 if (holeParametersType == PrimaryModeKind.Custom)
                 {
-                    PrimaryCheck = PrimaryCheckState.Yes;
+                    CylinderCheck = PrimaryCheckState.Yes;
                     OptionsPanel.SetSecondInputActive(false);
                 }
 
@@ -1453,13 +1453,13 @@ namespace AnchorPlate
             set => OptionsPanel.PrimaryToggle.CheckState = (CheckState)value;
         }
 
-        internal PrimaryCheckState PrimaryCheck
+        internal PrimaryCheckState CylinderCheck
         {
             get => (PrimaryCheckState)OptionsPanel.SecondaryToggle.CheckState;
             set => OptionsPanel.SecondaryToggle.CheckState = (CheckState)value;
         }
 
-        internal Parameter ExtraLengthParameter
+        internal Parameter CylinderLengthParameter
         {
             get => OptionsPanel.GetParameter(OptionsPanel.SecondInput);
             set => OptionsPanel.SecondInput.A(value);
