@@ -5,7 +5,7 @@ using J;
 namespace ParameterDialogs
 {
     /// <summary>
-    /// The readable names the check-state dialog (c.cs) reads the railing's groups by, each the
+    /// The readable names the check-state dialog (CheckStatePanel.cs) reads the railing's groups by, each the
     /// group whose members the dialog reads from it: the posts' settings' models = their bracket group (SeriesSettings:
     /// its secondary model = its style, its state = its range, the parameter editor's RangeSetting), their layout =
     /// their profile (BendParameters: its check mode and layout kind); the railing settings' primary options = their
