@@ -51,7 +51,7 @@ namespace a
         Diameter,
         /// <summary>A radius dimension (VectorMath.IsRadialKind).</summary>
         Radius,
-        /// <summary>The height at the outer rib: CommonManagerStructure's default axis of a cylinder notch.</summary>
+        /// <summary>The height at the outer rib: CylinderSurfaceDefinition's default axis of a cylinder notch.</summary>
         HEIGHT_OUTER_RIB,
         /// <summary>A profile turned a quarter: its outline's width and height swap (AngularDimension).</summary>
         Rotated,
