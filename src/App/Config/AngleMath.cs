@@ -1,7 +1,7 @@
 namespace App.Config
 {
     /// <summary>
-    /// Angle conversions of the profile geometry (used by JoinHelper and SectionFragment).
+    /// Angle conversions of the profile geometry (used by ArcEdge, LineEdge and SectionFragment).
     /// </summary>
     public static class AngleMath
     {

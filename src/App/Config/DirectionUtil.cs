@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace App.Config
 {
     /// <summary>
-    /// Small vector helpers of the profile geometry (used by JoinHelper and SweepGuide).
+    /// Small vector helpers of the profile geometry (used by ArcEdge, LineEdge and SweepGuide).
     /// </summary>
     public static class DirectionUtil
     {
