@@ -5,7 +5,7 @@ namespace D
 {
     /// <summary>
     /// A catalogue profile chosen for a part (used by FragmentBase,
-    /// ProfileElement, ProfileSheet, SurfaceParameters, OperationWrapper, MaterialsLen): the catalogue item, its
+    /// ProfileElement, ProfileSheet, SurfaceParameters, OperationWrapper, OperationRegistry): the catalogue item, its
     /// section values, the name and label the part carries, its mode, the flat outline cached for it, and the
     /// builder that inserts the profile's fragment into a document.
     /// </summary>
