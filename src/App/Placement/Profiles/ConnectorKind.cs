@@ -1,7 +1,7 @@
 namespace App.Placement.Profiles
 {
     /// <summary>
-    /// Position of a sectioned element (BeamsDimensions.Variant): how a bent profile's flanges lie.
+    /// Position of a sectioned element (FeaturePlacer.Variant): how a bent profile's flanges lie.
     /// Not App.Placement.Connectors.ConnectorKind, which has the same name.
     /// </summary>
     public enum ConnectorKind : int
