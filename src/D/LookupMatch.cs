@@ -9,7 +9,7 @@ namespace D
 {
     /// <summary>
     /// The profile source of one catalogue item (used by ProfileElement, ItemBuilder and
-    /// MaterialsLenCalc): the item's section values under the part's names, the name and label the part carries,
+    /// ProfileVariableCommand): the item's section values under the part's names, the name and label the part carries,
     /// its mode and outline, and the builder that inserts the item's fragment file, fixed by the LCS named at
     /// construction.
     /// </summary>
