@@ -5,7 +5,7 @@ using Xunit;
 
 namespace SteelPlugin.Tests.Geometry
 {
-    // 2D loops of 025_Contours (Loop2D) on 032's curves; expected values worked out by hand.
+    // 2D loops of 025_Contours (Contours.cs) on 032's curves; expected values worked out by hand.
     public class LoopBuilderTests
     {
         // Three sides of a 4 x 3 rectangle, the right one stored backwards: bottom (0,0)→(4,0), right walked from
