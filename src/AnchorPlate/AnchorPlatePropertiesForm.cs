@@ -96,7 +96,7 @@ namespace AnchorPlate
 
         public ParameterPanel OptionsPanel { get; set; }
 
-        public ParameterDialogController AnchorPanel { get; set; }
+        public ParameterDialogController HolePatternPanel { get; set; }
 
         public SettingsPanelModel SettingsPanel { get; set; }
 
@@ -193,7 +193,7 @@ namespace AnchorPlate
             CreateHostPanel();
 
             ParameterPanel = new SizingPanel(context);
-            AnchorPanel = new ParameterDialogController(_anchorGroup);
+            HolePatternPanel = new ParameterDialogController(_anchorGroup);
             ConstraintsPanel = new ParameterPanel2();
             OptionsPanel = new ParameterPanel();
             SettingsPanel = new SettingsPanelModel(true);
@@ -250,7 +250,7 @@ namespace AnchorPlate
             ParameterPanel.PropertyChanged += OnParameterPanelPropertyChanged;
             ConstraintsPanel.PropertyChanged += OnConstraintsPanelPropertyChanged;
             OptionsPanel.PropertyChanged += OnOptionsPanelPropertyChanged;
-            AnchorPanel.AddPropertyChanged(OnAnchorPanelPropertyChanged);
+            HolePatternPanel.AddPropertyChanged(OnHolePatternPanelPropertyChanged);
             SettingsPanel.PropertyChanged += OnSettingsPanelPropertyChanged;
         }
 
@@ -305,9 +305,9 @@ namespace AnchorPlate
             parametersTab.Control.Label = Strings2.Fl();
             parametersTab.Tag = Phase.Idle;
 
-            Tab anchorTab = new Tab { Control = AnchorPanel.GetGrid() };
-            anchorTab.Control.Label = Strings2.Bm();
-            anchorTab.Tag = Phase.Start;
+            Tab holePatternTab = new Tab { Control = HolePatternPanel.GetGrid() };
+            holePatternTab.Control.Label = Strings2.Bm();
+            holePatternTab.Tag = Phase.Start;
 
             Tab constraintsTab = new Tab { Control = ConstraintsPanel.GetMainGrid() };
             constraintsTab.Control.Label = Strings2.bE();
@@ -323,7 +323,7 @@ namespace AnchorPlate
             _anchorsTab.Tag = Phase.Stop;
 
             TabControl.Tabs.Add(parametersTab);
-            TabControl.Tabs.Add(anchorTab);
+            TabControl.Tabs.Add(holePatternTab);
             TabControl.Tabs.Add(constraintsTab);
             TabControl.Tabs.Add(optionsTab);
 
@@ -533,7 +533,7 @@ namespace AnchorPlate
         /// Two notification kinds are accepted. Both push the advanced values, but they report
         /// different property names to listeners.
         /// </summary>
-        private void OnAnchorPanelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void OnHolePatternPanelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (IsUpdating)
                 return;
@@ -696,9 +696,9 @@ namespace AnchorPlate
             // which only guards the handlers.
             SetCheckState(AnchorPlate.Q());
 
-            // aC() is called once after all anchor fields are set. The per-field setters skip it,
+            // aC() is called once after all hole-pattern fields are set. The per-field setters skip it,
             // except the hole-count combos when they find a match.
-            AnchorPanel.ShowDistanceInputs();
+            HolePatternPanel.ShowDistanceInputs();
             // The flag is restored before RefreshHostContent. The help panel only reads the plate,
             // so it needs no guard.
             IsUpdating = wasUpdating;
@@ -714,8 +714,8 @@ namespace AnchorPlate
         }
 
         /// <summary>
-        /// The double is converted to a Parameter and goes through SetAnchorParameter like any
-        /// other anchor field.
+        /// The double is converted to a Parameter and goes through SetHolePatternParameter like any
+        /// other hole-pattern field.
         /// </summary>
         public void SetValue(double value)
         {
@@ -895,21 +895,21 @@ namespace AnchorPlate
             ConstraintsPanel.SetUpdatesAllowed(value);
         }
 
-        private Parameter GetAnchorParameter(NumericField field)
+        private Parameter GetHolePatternParameter(NumericField field)
         {
-            return AnchorPanel.GetFieldParameter(field);
+            return HolePatternPanel.GetFieldParameter(field);
         }
 
         /// <summary>
         /// The W() state is forced on during the write and restored afterwards, the same pattern
         /// the combo setters use.
         /// </summary>
-        private void SetAnchorParameter(NumericField field, Parameter paramValue)
+        private void SetHolePatternParameter(NumericField field, Parameter paramValue)
         {
-            bool lastHoleVisibility = AnchorPanel.IsWritable();
-            AnchorPanel.SetWritable(true);
+            bool lastHoleVisibility = HolePatternPanel.IsWritable();
+            HolePatternPanel.SetWritable(true);
             field.A(paramValue);
-            AnchorPanel.SetWritable(lastHoleVisibility);
+            HolePatternPanel.SetWritable(lastHoleVisibility);
         }
 
         /// <summary>
@@ -926,9 +926,9 @@ namespace AnchorPlate
                 // and callers then store it as it is.
                 PrimaryModeKind holeParametersType = (PrimaryModeKind)(-1);
 
-                if (AnchorPanel.GetLayoutCombo().A().A() is not null)
+                if (HolePatternPanel.GetLayoutCombo().A().A() is not null)
                 {
-                    holeParametersType = (PrimaryModeKind)(int)AnchorPanel.GetLayoutCombo().A().A().Value;
+                    holeParametersType = (PrimaryModeKind)(int)HolePatternPanel.GetLayoutCombo().A().A().Value;
                     OptionsPanel.SetSecondInputActive(true);
                 }
 
@@ -942,26 +942,26 @@ namespace AnchorPlate
             }
             set
             {
-                // Every anchor-panel setter follows the same pattern: save the value from W(),
+                // Every hole-pattern-panel setter follows the same pattern: save the value from W(),
                 // call b(true), write, then restore the saved value. The restore must run last, or
                 // the panel is left in the forced state after a programmatic load.
-                bool lastHoleVisibility = AnchorPanel.IsWritable();
-                AnchorPanel.SetWritable(true);
-                int selectedIndex = AnchorPanel.GetLayoutCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)value);
-                AnchorPanel.GetLayoutCombo().A().SelectedIndex = selectedIndex;
-                CustomComboBoxItemContract selectedItem = AnchorPanel.GetLayoutCombo().A().Items.ElementAtOrDefault(selectedIndex);
-                AnchorPanel.GetLayoutCombo().A().a(selectedItem);
+                bool lastHoleVisibility = HolePatternPanel.IsWritable();
+                HolePatternPanel.SetWritable(true);
+                int selectedIndex = HolePatternPanel.GetLayoutCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)value);
+                HolePatternPanel.GetLayoutCombo().A().SelectedIndex = selectedIndex;
+                CustomComboBoxItemContract selectedItem = HolePatternPanel.GetLayoutCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                HolePatternPanel.GetLayoutCombo().A().a(selectedItem);
 
-                ((ComboBinder)AnchorPanel).SetMode(value);
-                ((ComboBinder)AnchorPanel).FillCountLists(value);
+                ((ComboBinder)HolePatternPanel).SetMode(value);
+                ((ComboBinder)HolePatternPanel).FillCountLists(value);
 
                 // The three combo selections are reapplied from the plate data, not from the
                 // controls. This is why HoleLayout must be set in LoadFrom before
                 // FirstAxisCountParameter, SecondAxisCountParameter and ThirdAxisCountParameter. Otherwise those three would
                 // be written twice with different sources.
-                AnchorPanel.ApplyComboSelections(m_platePropertyBag.j().D().IntValue, m_platePropertyBag.j().d().IntValue, m_platePropertyBag.j().E().IntValue);
-                AnchorPanel.ShowDistanceInputs();
-                AnchorPanel.SetWritable(lastHoleVisibility);
+                HolePatternPanel.ApplyComboSelections(m_platePropertyBag.j().D().IntValue, m_platePropertyBag.j().d().IntValue, m_platePropertyBag.j().E().IntValue);
+                HolePatternPanel.ShowDistanceInputs();
+                HolePatternPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -971,22 +971,22 @@ namespace AnchorPlate
             {
                 SecondaryModeKind holeShapesType = (SecondaryModeKind)(-1);
 
-                if (AnchorPanel.GetInsertCombo().A().A() is not null)
+                if (HolePatternPanel.GetInsertCombo().A().A() is not null)
                 {
-                    holeShapesType = (SecondaryModeKind)(int)AnchorPanel.GetInsertCombo().A().A().Value;
+                    holeShapesType = (SecondaryModeKind)(int)HolePatternPanel.GetInsertCombo().A().A().Value;
                 }
 
                 return holeShapesType;
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.IsWritable();
-                AnchorPanel.SetWritable(true);
-                int selectedIndex = AnchorPanel.GetInsertCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)value);
-                AnchorPanel.GetInsertCombo().A().SelectedIndex = selectedIndex;
-                CustomComboBoxItemContract selectedItem = AnchorPanel.GetInsertCombo().A().Items.ElementAtOrDefault(selectedIndex);
-                AnchorPanel.GetInsertCombo().A().a(selectedItem);
-                AnchorPanel.SetWritable(lastHoleVisibility);
+                bool lastHoleVisibility = HolePatternPanel.IsWritable();
+                HolePatternPanel.SetWritable(true);
+                int selectedIndex = HolePatternPanel.GetInsertCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)value);
+                HolePatternPanel.GetInsertCombo().A().SelectedIndex = selectedIndex;
+                CustomComboBoxItemContract selectedItem = HolePatternPanel.GetInsertCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                HolePatternPanel.GetInsertCombo().A().a(selectedItem);
+                HolePatternPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -998,15 +998,15 @@ namespace AnchorPlate
         {
             get
             {
-                if (AnchorPanel.GetFirstAlikeToggle().IsChecked.HasValue)
+                if (HolePatternPanel.GetFirstAlikeToggle().IsChecked.HasValue)
                 {
-                    if (AnchorPanel.GetFirstAlikeToggle().IsChecked.Value == true)
+                    if (HolePatternPanel.GetFirstAlikeToggle().IsChecked.Value == true)
                     {
                         return CheckMode.Checked;
                     }
                 }
 
-                if (AnchorPanel.GetFirstAlikeToggle().CheckState != CheckState.Unchecked)
+                if (HolePatternPanel.GetFirstAlikeToggle().CheckState != CheckState.Unchecked)
                 {
                     return CheckMode.Indeterminate;
                 }
@@ -1015,23 +1015,23 @@ namespace AnchorPlate
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.IsWritable();
-                AnchorPanel.SetWritable(true);
+                bool lastHoleVisibility = HolePatternPanel.IsWritable();
+                HolePatternPanel.SetWritable(true);
                 switch (value)
                 {
                     case CheckMode.Indeterminate:
-                        AnchorPanel.GetFirstAlikeToggle().CheckState = CheckState.Indeterminate;
+                        HolePatternPanel.GetFirstAlikeToggle().CheckState = CheckState.Indeterminate;
                         break;
                     case CheckMode.None:
                         break;
                     case CheckMode.Checked:
-                        AnchorPanel.GetFirstAlikeToggle().CheckState = CheckState.Checked;
+                        HolePatternPanel.GetFirstAlikeToggle().CheckState = CheckState.Checked;
                         break;
                     case CheckMode.Unchecked:
-                        AnchorPanel.GetFirstAlikeToggle().CheckState = CheckState.Unchecked;
+                        HolePatternPanel.GetFirstAlikeToggle().CheckState = CheckState.Unchecked;
                         break;
                 }
-                AnchorPanel.SetWritable(lastHoleVisibility);
+                HolePatternPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1039,15 +1039,15 @@ namespace AnchorPlate
         {
             get
             {
-                if (AnchorPanel.GetSecondAlikeToggle().IsChecked.HasValue)
+                if (HolePatternPanel.GetSecondAlikeToggle().IsChecked.HasValue)
                 {
-                    if (AnchorPanel.GetSecondAlikeToggle().IsChecked.Value == true)
+                    if (HolePatternPanel.GetSecondAlikeToggle().IsChecked.Value == true)
                     {
                         return CheckMode.Checked;
                     }
                 }
 
-                if (AnchorPanel.GetSecondAlikeToggle().CheckState != CheckState.Unchecked)
+                if (HolePatternPanel.GetSecondAlikeToggle().CheckState != CheckState.Unchecked)
                 {
                     return CheckMode.Indeterminate;
                 }
@@ -1056,24 +1056,24 @@ namespace AnchorPlate
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.IsWritable();
-                AnchorPanel.SetWritable(true);
+                bool lastHoleVisibility = HolePatternPanel.IsWritable();
+                HolePatternPanel.SetWritable(true);
                 switch (value)
                 {
                     case CheckMode.Indeterminate:
-                        AnchorPanel.GetSecondAlikeToggle().CheckState = CheckState.Indeterminate;
+                        HolePatternPanel.GetSecondAlikeToggle().CheckState = CheckState.Indeterminate;
                         break;
                     case CheckMode.None:
                         break;
                     case CheckMode.Checked:
-                        AnchorPanel.GetSecondAlikeToggle().CheckState = CheckState.Checked;
+                        HolePatternPanel.GetSecondAlikeToggle().CheckState = CheckState.Checked;
                         break;
                     case CheckMode.Unchecked:
-                        AnchorPanel.GetSecondAlikeToggle().CheckState = CheckState.Unchecked;
+                        HolePatternPanel.GetSecondAlikeToggle().CheckState = CheckState.Unchecked;
                         break;
                 }
 
-                AnchorPanel.SetWritable(lastHoleVisibility);
+                HolePatternPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1081,12 +1081,12 @@ namespace AnchorPlate
         {
             get
             {
-                if (AnchorPanel.GetCategoryCombo().A().A() is null)
+                if (HolePatternPanel.GetCategoryCombo().A().A() is null)
                     return (CategoryKindValue)(-1);
 
                 // Rotated and Straight both map to Rotatable. The two are told apart only through
                 // AngleParameter, so a round trip through the plate data needs both values.
-                switch ((OrientationValue)(int)AnchorPanel.GetCategoryCombo().A().A().Value)
+                switch ((OrientationValue)(int)HolePatternPanel.GetCategoryCombo().A().A().Value)
                 {
                     case OrientationValue.Standard: return CategoryKindValue.Standard;
                     case OrientationValue.Rotated: return CategoryKindValue.Rotatable;
@@ -1096,8 +1096,8 @@ namespace AnchorPlate
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.IsWritable();
-                AnchorPanel.SetWritable(true);
+                bool lastHoleVisibility = HolePatternPanel.IsWritable();
+                HolePatternPanel.SetWritable(true);
 
                 OrientationValue valueToCompare = (OrientationValue)(-1);
 
@@ -1116,13 +1116,13 @@ namespace AnchorPlate
 
                 // When no item matches, selectedIndex is -1. ElementAtOrDefault then yields null,
                 // so the combo ends up with no selection instead of throwing.
-                int selectedIndex = AnchorPanel.GetCategoryCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)valueToCompare);
+                int selectedIndex = HolePatternPanel.GetCategoryCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)valueToCompare);
 
-                AnchorPanel.GetCategoryCombo().A().SelectedIndex = selectedIndex;
-                CustomComboBoxItemContract selectedItem = AnchorPanel.GetCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
-                AnchorPanel.GetCategoryCombo().A().a(selectedItem);
+                HolePatternPanel.GetCategoryCombo().A().SelectedIndex = selectedIndex;
+                CustomComboBoxItemContract selectedItem = HolePatternPanel.GetCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                HolePatternPanel.GetCategoryCombo().A().a(selectedItem);
 
-                AnchorPanel.SetWritable(lastHoleVisibility);
+                HolePatternPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1130,10 +1130,10 @@ namespace AnchorPlate
         {
             get
             {
-                if (AnchorPanel.GetSecondCategoryCombo().A().A() is null)
+                if (HolePatternPanel.GetSecondCategoryCombo().A().A() is null)
                     return (CategoryKindValue)(-1);
 
-                switch ((OrientationValue)(int)AnchorPanel.GetSecondCategoryCombo().A().A().Value)
+                switch ((OrientationValue)(int)HolePatternPanel.GetSecondCategoryCombo().A().A().Value)
                 {
                     case OrientationValue.Standard: return CategoryKindValue.Standard;
                     case OrientationValue.Mirrored: return CategoryKindValue.Mirrored;
@@ -1143,8 +1143,8 @@ namespace AnchorPlate
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.IsWritable();
-                AnchorPanel.SetWritable(true);
+                bool lastHoleVisibility = HolePatternPanel.IsWritable();
+                HolePatternPanel.SetWritable(true);
 
                 OrientationValue valueToCompare = (OrientationValue)(-1);
 
@@ -1153,140 +1153,140 @@ namespace AnchorPlate
                 else if (CategoryKindValue.Mirrored == value)
                     valueToCompare = OrientationValue.Mirrored;
 
-                int selectedIndex = AnchorPanel.GetSecondCategoryCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)valueToCompare);
+                int selectedIndex = HolePatternPanel.GetSecondCategoryCombo().A().Items.ToList().FindIndex(item => (int)item.Value == (int)valueToCompare);
 
-                AnchorPanel.GetSecondCategoryCombo().A().SelectedIndex = selectedIndex;
-                CustomComboBoxItemContract selectedItem = AnchorPanel.GetSecondCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
-                AnchorPanel.GetSecondCategoryCombo().A().a(selectedItem);
+                HolePatternPanel.GetSecondCategoryCombo().A().SelectedIndex = selectedIndex;
+                CustomComboBoxItemContract selectedItem = HolePatternPanel.GetSecondCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                HolePatternPanel.GetSecondCategoryCombo().A().a(selectedItem);
 
-                AnchorPanel.SetWritable(lastHoleVisibility);
+                HolePatternPanel.SetWritable(lastHoleVisibility);
             }
         }
 
         internal Parameter HoleDiameterParameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetDiameterField());
-            set => SetAnchorParameter(AnchorPanel.GetDiameterField(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetDiameterField());
+            set => SetHolePatternParameter(HolePatternPanel.GetDiameterField(), value);
         }
 
         internal Parameter FirstAxisDistance1Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance1());
-            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance1(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance1());
+            set => SetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance1(), value);
         }
 
         internal Parameter FirstAxisDistance2Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance2());
-            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance2(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance2());
+            set => SetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance2(), value);
         }
 
         internal Parameter FirstAxisDistance3Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance3());
-            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance3(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance3());
+            set => SetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance3(), value);
         }
 
         internal Parameter FirstAxisDistance4Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance4());
-            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance4(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance4());
+            set => SetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance4(), value);
         }
 
         internal Parameter FirstAxisDistance5Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance5());
-            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance5(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance5());
+            set => SetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance5(), value);
         }
 
         internal Parameter FirstAxisDistance6Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance6());
-            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance6(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance6());
+            set => SetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance6(), value);
         }
 
         internal Parameter FirstAxisDistance7Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetFirstAxisDistance7());
-            set => SetAnchorParameter(AnchorPanel.GetFirstAxisDistance7(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance7());
+            set => SetHolePatternParameter(HolePatternPanel.GetFirstAxisDistance7(), value);
         }
 
         internal Parameter SecondAxisDistance1Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance1());
-            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance1(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance1());
+            set => SetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance1(), value);
         }
 
         internal Parameter SecondAxisDistance2Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance2());
-            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance2(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance2());
+            set => SetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance2(), value);
         }
 
         internal Parameter SecondAxisDistance3Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance3());
-            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance3(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance3());
+            set => SetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance3(), value);
         }
 
         internal Parameter SecondAxisDistance4Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance4());
-            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance4(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance4());
+            set => SetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance4(), value);
         }
 
         internal Parameter SecondAxisDistance5Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance5());
-            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance5(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance5());
+            set => SetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance5(), value);
         }
 
         internal Parameter SecondAxisDistance6Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance6());
-            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance6(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance6());
+            set => SetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance6(), value);
         }
 
         internal Parameter SecondAxisDistance7Parameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetSecondAxisDistance7());
-            set => SetAnchorParameter(AnchorPanel.GetSecondAxisDistance7(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance7());
+            set => SetHolePatternParameter(HolePatternPanel.GetSecondAxisDistance7(), value);
         }
 
         internal Parameter AxisDistanceParameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetAxisDistanceField());
-            set => SetAnchorParameter(AnchorPanel.GetAxisDistanceField(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetAxisDistanceField());
+            set => SetHolePatternParameter(HolePatternPanel.GetAxisDistanceField(), value);
         }
 
         internal Parameter StartAngleParameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetStartAngleField());
-            set => SetAnchorParameter(AnchorPanel.GetStartAngleField(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetStartAngleField());
+            set => SetHolePatternParameter(HolePatternPanel.GetStartAngleField(), value);
         }
 
         internal Parameter OpeningWidthParameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetOpeningWidthField());
-            set => SetAnchorParameter(AnchorPanel.GetOpeningWidthField(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetOpeningWidthField());
+            set => SetHolePatternParameter(HolePatternPanel.GetOpeningWidthField(), value);
         }
 
         internal Parameter PitchDiameterParameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetPitchDiameterField());
-            set => SetAnchorParameter(AnchorPanel.GetPitchDiameterField(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetPitchDiameterField());
+            set => SetHolePatternParameter(HolePatternPanel.GetPitchDiameterField(), value);
         }
 
         internal Parameter OffsetXParameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetOffsetXField());
-            set => SetAnchorParameter(AnchorPanel.GetOffsetXField(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetOffsetXField());
+            set => SetHolePatternParameter(HolePatternPanel.GetOffsetXField(), value);
         }
 
         internal Parameter OffsetYParameter
         {
-            get => GetAnchorParameter(AnchorPanel.GetOffsetYField());
-            set => SetAnchorParameter(AnchorPanel.GetOffsetYField(), value);
+            get => GetHolePatternParameter(HolePatternPanel.GetOffsetYField());
+            set => SetHolePatternParameter(HolePatternPanel.GetOffsetYField(), value);
         }
 
         /// <summary>
@@ -1298,27 +1298,27 @@ namespace AnchorPlate
             get
             {
                 int fixedParameterId = -1;
-                if (AnchorPanel.GetSecondCountCombo().A().A() is not null)
-                    fixedParameterId = (int)AnchorPanel.GetSecondCountCombo().A().A().Value;
+                if (HolePatternPanel.GetSecondCountCombo().A().A() is not null)
+                    fixedParameterId = (int)HolePatternPanel.GetSecondCountCombo().A().A().Value;
 
                 return (Parameter)fixedParameterId;
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.IsWritable();
-                AnchorPanel.SetWritable(true);
-                int selectedIndex = AnchorPanel.GetSecondCountCombo().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
+                bool lastHoleVisibility = HolePatternPanel.IsWritable();
+                HolePatternPanel.SetWritable(true);
+                int selectedIndex = HolePatternPanel.GetSecondCountCombo().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
                 // An unknown id leaves the current selection in place and skips aC(), so stale
                 // hole counts survive a load.
                 if (selectedIndex is not -1)
                 {
-                    AnchorPanel.GetSecondCountCombo().A().SelectedIndex = selectedIndex;
-                    CustomComboBoxItemContract selectedItem = AnchorPanel.GetSecondCountCombo().A().Items.ElementAtOrDefault(selectedIndex);
-                    AnchorPanel.GetSecondCountCombo().A().a(selectedItem);
-                    AnchorPanel.ShowDistanceInputs();
+                    HolePatternPanel.GetSecondCountCombo().A().SelectedIndex = selectedIndex;
+                    CustomComboBoxItemContract selectedItem = HolePatternPanel.GetSecondCountCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                    HolePatternPanel.GetSecondCountCombo().A().a(selectedItem);
+                    HolePatternPanel.ShowDistanceInputs();
                 }
 
-                AnchorPanel.SetWritable(lastHoleVisibility);
+                HolePatternPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1327,26 +1327,26 @@ namespace AnchorPlate
             get
             {
                 int fixedParameterId = -1;
-                if (AnchorPanel.GetThirdCountCombo().A().A() is not null)
-                    fixedParameterId = (int)AnchorPanel.GetThirdCountCombo().A().A().Value;
+                if (HolePatternPanel.GetThirdCountCombo().A().A() is not null)
+                    fixedParameterId = (int)HolePatternPanel.GetThirdCountCombo().A().A().Value;
 
                 return (Parameter)fixedParameterId;
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.IsWritable();
-                AnchorPanel.SetWritable(true);
-                int selectedIndex = AnchorPanel.GetThirdCountCombo().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
+                bool lastHoleVisibility = HolePatternPanel.IsWritable();
+                HolePatternPanel.SetWritable(true);
+                int selectedIndex = HolePatternPanel.GetThirdCountCombo().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
                 if (selectedIndex is not -1)
                 {
-                    AnchorPanel.GetThirdCountCombo().A().SelectedIndex = selectedIndex;
-                    CustomComboBoxItemContract selectedItem = AnchorPanel.GetThirdCountCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                    HolePatternPanel.GetThirdCountCombo().A().SelectedIndex = selectedIndex;
+                    CustomComboBoxItemContract selectedItem = HolePatternPanel.GetThirdCountCombo().A().Items.ElementAtOrDefault(selectedIndex);
 
-                    AnchorPanel.GetThirdCountCombo().A().a(selectedItem);
-                    AnchorPanel.ShowDistanceInputs();
+                    HolePatternPanel.GetThirdCountCombo().A().a(selectedItem);
+                    HolePatternPanel.ShowDistanceInputs();
                 }
 
-                AnchorPanel.SetWritable(lastHoleVisibility);
+                HolePatternPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1358,11 +1358,11 @@ namespace AnchorPlate
         {
             get
             {
-                if (AnchorPanel.GetCategoryCombo().A().A() is null)
+                if (HolePatternPanel.GetCategoryCombo().A().A() is null)
                     return new Parameter(90);
-                if ((OrientationValue)(int)AnchorPanel.GetCategoryCombo().A().A().Value == OrientationValue.Rotated)
+                if ((OrientationValue)(int)HolePatternPanel.GetCategoryCombo().A().A().Value == OrientationValue.Rotated)
                     return new Parameter(90);
-                if ((OrientationValue)(int)AnchorPanel.GetCategoryCombo().A().A().Value != OrientationValue.Straight)
+                if ((OrientationValue)(int)HolePatternPanel.GetCategoryCombo().A().A().Value != OrientationValue.Straight)
                     return new Parameter(90);
                 return new Parameter(0);
             }
@@ -1371,8 +1371,8 @@ namespace AnchorPlate
             // example, 89.99999 counts as 90, but 89.9 does not.
             set
             {
-                bool lastHoleVisibility = AnchorPanel.IsWritable();
-                AnchorPanel.SetWritable(true);
+                bool lastHoleVisibility = HolePatternPanel.IsWritable();
+                HolePatternPanel.SetWritable(true);
                 // LongHoleKind is read from the current J() combo here. For that reason LoadFrom
                 // sets LongHoleKind before AngleParameter, and the angle is then applied on top of
                 // it.
@@ -1380,21 +1380,21 @@ namespace AnchorPlate
                 {
                     if (Math.Abs(value.Value - 90) > 1E-5)
                     {
-                        int selectedIndex = AnchorPanel.GetCategoryCombo().A().Items.ToList().FindIndex(item => (int)item.Value == 3);
-                        AnchorPanel.GetCategoryCombo().A().SelectedIndex = selectedIndex;
-                        CustomComboBoxItemContract selectedItem = AnchorPanel.GetCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
-                        AnchorPanel.GetCategoryCombo().A().a(selectedItem);
+                        int selectedIndex = HolePatternPanel.GetCategoryCombo().A().Items.ToList().FindIndex(item => (int)item.Value == 3);
+                        HolePatternPanel.GetCategoryCombo().A().SelectedIndex = selectedIndex;
+                        CustomComboBoxItemContract selectedItem = HolePatternPanel.GetCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                        HolePatternPanel.GetCategoryCombo().A().a(selectedItem);
                     }
                     else
                     {
-                        int selectedIndex = AnchorPanel.GetCategoryCombo().A().Items.ToList().FindIndex(item => (int)item.Value == 2);
-                        AnchorPanel.GetCategoryCombo().A().SelectedIndex = selectedIndex;
-                        CustomComboBoxItemContract selectedItem = AnchorPanel.GetCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
-                        AnchorPanel.GetCategoryCombo().A().a(selectedItem);
+                        int selectedIndex = HolePatternPanel.GetCategoryCombo().A().Items.ToList().FindIndex(item => (int)item.Value == 2);
+                        HolePatternPanel.GetCategoryCombo().A().SelectedIndex = selectedIndex;
+                        CustomComboBoxItemContract selectedItem = HolePatternPanel.GetCategoryCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                        HolePatternPanel.GetCategoryCombo().A().a(selectedItem);
                     }
                 }
 
-                AnchorPanel.SetWritable(lastHoleVisibility);
+                HolePatternPanel.SetWritable(lastHoleVisibility);
             }
         }
 
@@ -1403,25 +1403,25 @@ namespace AnchorPlate
             get
             {
                 int fixedParameterId = -1;
-                if (AnchorPanel.GetFirstCountCombo().A().A() is not null)
-                    fixedParameterId = (int)AnchorPanel.GetFirstCountCombo().A().A().Value;
+                if (HolePatternPanel.GetFirstCountCombo().A().A() is not null)
+                    fixedParameterId = (int)HolePatternPanel.GetFirstCountCombo().A().A().Value;
 
                 return (Parameter)fixedParameterId;
             }
             set
             {
-                bool lastHoleVisibility = AnchorPanel.IsWritable();
-                AnchorPanel.SetWritable(true);
-                int selectedIndex = AnchorPanel.GetFirstCountCombo().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
+                bool lastHoleVisibility = HolePatternPanel.IsWritable();
+                HolePatternPanel.SetWritable(true);
+                int selectedIndex = HolePatternPanel.GetFirstCountCombo().A().Items.ToList().FindIndex(item => (int)item.Value == value.IntValue);
                 if (selectedIndex is not -1)
                 {
-                    AnchorPanel.GetFirstCountCombo().A().SelectedIndex = selectedIndex;
-                    CustomComboBoxItemContract selectedItem = AnchorPanel.GetFirstCountCombo().A().Items.ElementAtOrDefault(selectedIndex);
-                    AnchorPanel.GetFirstCountCombo().A().a(selectedItem);
-                    AnchorPanel.ShowDistanceInputs();
+                    HolePatternPanel.GetFirstCountCombo().A().SelectedIndex = selectedIndex;
+                    CustomComboBoxItemContract selectedItem = HolePatternPanel.GetFirstCountCombo().A().Items.ElementAtOrDefault(selectedIndex);
+                    HolePatternPanel.GetFirstCountCombo().A().a(selectedItem);
+                    HolePatternPanel.ShowDistanceInputs();
                 }
 
-                AnchorPanel.SetWritable(lastHoleVisibility);
+                HolePatternPanel.SetWritable(lastHoleVisibility);
             }
         }
 
