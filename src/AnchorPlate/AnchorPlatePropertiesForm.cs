@@ -92,7 +92,7 @@ namespace AnchorPlate
 
         public SizingPanel ParameterPanel { get; set; }
 
-        public ParameterPanel2 ConstraintsPanel { get; set; }
+        public ParameterPanel2 MiddleHolePanel { get; set; }
 
         public ParameterPanel OptionsPanel { get; set; }
 
@@ -194,7 +194,7 @@ namespace AnchorPlate
 
             ParameterPanel = new SizingPanel(context);
             HolePatternPanel = new ParameterDialogController(_anchorGroup);
-            ConstraintsPanel = new ParameterPanel2();
+            MiddleHolePanel = new ParameterPanel2();
             OptionsPanel = new ParameterPanel();
             SettingsPanel = new SettingsPanelModel(true);
             HeaderControl = new HeaderItem(FormCaptions.G() + StringPool.LazyText146(), null, true, 0d);
@@ -248,7 +248,7 @@ namespace AnchorPlate
             TabControl.SelectedTabChanged += OnSelectedTabChanged;
             ((HeaderView<ModelObject[]>)HeaderControl).AddChangedHandler(new EventHandler<HeaderEventArgs>(OnHeaderChanged));
             ParameterPanel.PropertyChanged += OnParameterPanelPropertyChanged;
-            ConstraintsPanel.PropertyChanged += OnConstraintsPanelPropertyChanged;
+            MiddleHolePanel.PropertyChanged += OnMiddleHolePanelPropertyChanged;
             OptionsPanel.PropertyChanged += OnOptionsPanelPropertyChanged;
             HolePatternPanel.AddPropertyChanged(OnHolePatternPanelPropertyChanged);
             SettingsPanel.PropertyChanged += OnSettingsPanelPropertyChanged;
@@ -309,9 +309,9 @@ namespace AnchorPlate
             holePatternTab.Control.Label = Strings2.Bm();
             holePatternTab.Tag = Phase.Start;
 
-            Tab constraintsTab = new Tab { Control = ConstraintsPanel.GetMainGrid() };
-            constraintsTab.Control.Label = Strings2.bE();
-            constraintsTab.Tag = Phase.Running;
+            Tab middleHoleTab = new Tab { Control = MiddleHolePanel.GetMainGrid() };
+            middleHoleTab.Control.Label = Strings2.bE();
+            middleHoleTab.Tag = Phase.Running;
 
             Tab optionsTab = new Tab { Control = OptionsPanel.GetMainGrid() };
             optionsTab.Control.Label = Strings2.HG();
@@ -324,7 +324,7 @@ namespace AnchorPlate
 
             TabControl.Tabs.Add(parametersTab);
             TabControl.Tabs.Add(holePatternTab);
-            TabControl.Tabs.Add(constraintsTab);
+            TabControl.Tabs.Add(middleHoleTab);
             TabControl.Tabs.Add(optionsTab);
 
             // _isHolesVisible is still false during construction unless it was set earlier, so the
@@ -518,7 +518,7 @@ namespace AnchorPlate
             RaisePropertyChanged(StringPool.LazyText10());
         }
 
-        private void OnConstraintsPanelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void OnMiddleHolePanelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (IsUpdating || e.PropertyName != StringPool.LazyText77())
                 return;
@@ -822,15 +822,15 @@ namespace AnchorPlate
         /// </summary>
         internal FourthChoiceKind MiddleHoleType
         {
-            get => (FourthChoiceKind)ConstraintsPanel.GetUnitComboBox().A().SelectedIndex;
+            get => (FourthChoiceKind)MiddleHolePanel.GetUnitComboBox().A().SelectedIndex;
             set
             {
-                CustomComboBoxItemContract[] items = ConstraintsPanel.GetUnitComboBox().A().Items.ToArray();
+                CustomComboBoxItemContract[] items = MiddleHolePanel.GetUnitComboBox().A().Items.ToArray();
                 int selectedIndex = ComboIndexFinder.A(items, item => (int)item.Value == (int)value);
-                ConstraintsPanel.GetUnitComboBox().A().SelectedIndex = selectedIndex;
+                MiddleHolePanel.GetUnitComboBox().A().SelectedIndex = selectedIndex;
                 // Unlike the other combos, this indexes the array directly. A value with no
                 // matching item fails here instead of clearing the selection.
-                ConstraintsPanel.GetUnitComboBox().A().a(items[selectedIndex]);
+                MiddleHolePanel.GetUnitComboBox().A().a(items[selectedIndex]);
                 if (value == FourthChoiceKind.None)
                     BeamStickThrough = FifthChoiceKind.Yes;
             }
@@ -838,61 +838,61 @@ namespace AnchorPlate
 
         internal Parameter MiddleHoleHeightParameter
         {
-            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingOne());
-            set => ConstraintsPanel.GetBindingOne().A(value);
+            get => MiddleHolePanel.GetParameter(MiddleHolePanel.GetBindingOne());
+            set => MiddleHolePanel.GetBindingOne().A(value);
         }
 
         internal Parameter MiddleHoleWidthParameter
         {
-            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingTwo());
-            set => ConstraintsPanel.GetBindingTwo().A(value);
+            get => MiddleHolePanel.GetParameter(MiddleHolePanel.GetBindingTwo());
+            set => MiddleHolePanel.GetBindingTwo().A(value);
         }
 
         internal Parameter MiddleHoleDiameterParameter
         {
-            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingThree());
-            set => ConstraintsPanel.GetBindingThree().A(value);
+            get => MiddleHolePanel.GetParameter(MiddleHolePanel.GetBindingThree());
+            set => MiddleHolePanel.GetBindingThree().A(value);
         }
 
         internal Parameter MiddleHoleLongHoleDistanceParameter
         {
-            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingFour());
-            set => ConstraintsPanel.GetBindingFour().A(value);
+            get => MiddleHolePanel.GetParameter(MiddleHolePanel.GetBindingFour());
+            set => MiddleHolePanel.GetBindingFour().A(value);
         }
 
         internal Parameter MiddleHoleRotationAngleParameter
         {
-            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingFive());
-            set => ConstraintsPanel.GetBindingFive().A(value);
+            get => MiddleHolePanel.GetParameter(MiddleHolePanel.GetBindingFive());
+            set => MiddleHolePanel.GetBindingFive().A(value);
         }
 
         internal Parameter MiddleHoleRadiusParameter
         {
-            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingSix());
-            set => ConstraintsPanel.GetBindingSix().A(value);
+            get => MiddleHolePanel.GetParameter(MiddleHolePanel.GetBindingSix());
+            set => MiddleHolePanel.GetBindingSix().A(value);
         }
 
         internal Parameter MiddleHoleOffsetXParameter
         {
-            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingEight());
-            set => ConstraintsPanel.GetBindingEight().A(value);
+            get => MiddleHolePanel.GetParameter(MiddleHolePanel.GetBindingEight());
+            set => MiddleHolePanel.GetBindingEight().A(value);
         }
 
         internal Parameter MiddleHoleOffsetYParameter
         {
-            get => ConstraintsPanel.GetParameter(ConstraintsPanel.GetBindingSeven());
-            set => ConstraintsPanel.GetBindingSeven().A(value);
+            get => MiddleHolePanel.GetParameter(MiddleHolePanel.GetBindingSeven());
+            set => MiddleHolePanel.GetBindingSeven().A(value);
         }
 
         internal FifthChoiceKind BeamStickThrough
         {
-            get => (FifthChoiceKind)ConstraintsPanel.GetToggle().CheckState;
-            set => ConstraintsPanel.GetToggle().CheckState = (CheckState)value;
+            get => (FifthChoiceKind)MiddleHolePanel.GetToggle().CheckState;
+            set => MiddleHolePanel.GetToggle().CheckState = (CheckState)value;
         }
 
         public void SetFlagEnabled(bool value)
         {
-            ConstraintsPanel.SetUpdatesAllowed(value);
+            MiddleHolePanel.SetUpdatesAllowed(value);
         }
 
         private Parameter GetHolePatternParameter(NumericField field)
