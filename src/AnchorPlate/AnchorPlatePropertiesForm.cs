@@ -94,7 +94,7 @@ namespace AnchorPlate
 
         public ParameterPanel2 MiddleHolePanel { get; set; }
 
-        public ParameterPanel OptionsPanel { get; set; }
+        public ParameterPanel TopEdgeAndCylinderPanel { get; set; }
 
         public ParameterDialogController HolePatternPanel { get; set; }
 
@@ -195,7 +195,7 @@ namespace AnchorPlate
             ParameterPanel = new SizingPanel(context);
             HolePatternPanel = new ParameterDialogController(_anchorGroup);
             MiddleHolePanel = new ParameterPanel2();
-            OptionsPanel = new ParameterPanel();
+            TopEdgeAndCylinderPanel = new ParameterPanel();
             SettingsPanel = new SettingsPanelModel(true);
             HeaderControl = new HeaderItem(FormCaptions.G() + StringPool.LazyText146(), null, true, 0d);
 
@@ -249,14 +249,14 @@ namespace AnchorPlate
             ((HeaderView<ModelObject[]>)HeaderControl).AddChangedHandler(new EventHandler<HeaderEventArgs>(OnHeaderChanged));
             ParameterPanel.PropertyChanged += OnParameterPanelPropertyChanged;
             MiddleHolePanel.PropertyChanged += OnMiddleHolePanelPropertyChanged;
-            OptionsPanel.PropertyChanged += OnOptionsPanelPropertyChanged;
+            TopEdgeAndCylinderPanel.PropertyChanged += OnTopEdgeAndCylinderPanelPropertyChanged;
             HolePatternPanel.AddPropertyChanged(OnHolePatternPanelPropertyChanged);
             SettingsPanel.PropertyChanged += OnSettingsPanelPropertyChanged;
         }
 
         /// <summary>
         /// Each tab's Tag holds a Phase set in CreateTabs. Pause and Stop keep the previous page
-        /// key, so the options and extra tabs show the help of the tab opened before them. Any tag
+        /// key, so the top-edge-and-cylinder and extra tabs show the help of the tab opened before them. Any tag
         /// outside these five throws.
         /// </summary>
         private void OnSelectedTabChanged(object sender, TabControlSelectedTabChangedEventArgs e)
@@ -313,9 +313,9 @@ namespace AnchorPlate
             middleHoleTab.Control.Label = Strings2.bE();
             middleHoleTab.Tag = Phase.Running;
 
-            Tab optionsTab = new Tab { Control = OptionsPanel.GetMainGrid() };
-            optionsTab.Control.Label = Strings2.HG();
-            optionsTab.Tag = Phase.Pause;
+            Tab topEdgeAndCylinderTab = new Tab { Control = TopEdgeAndCylinderPanel.GetMainGrid() };
+            topEdgeAndCylinderTab.Control.Label = Strings2.HG();
+            topEdgeAndCylinderTab.Tag = Phase.Pause;
 
             _anchorsTab = new Tab();
             _anchorsTab.Control = SettingsPanel.GetLayoutGrid();
@@ -325,7 +325,7 @@ namespace AnchorPlate
             TabControl.Tabs.Add(parametersTab);
             TabControl.Tabs.Add(holePatternTab);
             TabControl.Tabs.Add(middleHoleTab);
-            TabControl.Tabs.Add(optionsTab);
+            TabControl.Tabs.Add(topEdgeAndCylinderTab);
 
             // _isHolesVisible is still false during construction unless it was set earlier, so the
             // extra tab normally starts hidden.
@@ -409,7 +409,7 @@ namespace AnchorPlate
             m_platePropertyBag.j().f().c(AxisDistanceParameter);
             // The flag is derived from HoleLayout: Custom maps to FlagKind.Custom and every other
             // mode, including -1, maps to Standard. Reading HoleLayout again also repeats its
-            // side effects on the options panel.
+            // side effects on the top-edge-and-cylinder panel.
             m_platePropertyBag.j().f().A(HoleLayout == PrimaryModeKind.Custom ? FlagKind.Custom : FlagKind.Standard);
 
             m_platePropertyBag.j().b(StartAngleParameter);
@@ -507,7 +507,7 @@ namespace AnchorPlate
         /// Only the notification name from StringPool.LazyText77 counts as an edit. Other property
         /// changes from the panel are ignored.
         /// </summary>
-        private void OnOptionsPanelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void OnTopEdgeAndCylinderPanelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (IsUpdating || e.PropertyName != StringPool.LazyText77())
                 return;
@@ -913,10 +913,10 @@ namespace AnchorPlate
         }
 
         /// <summary>
-        /// Reading this property has side effects on the options panel. A selected combo item
+        /// Reading this property has side effects on the top-edge-and-cylinder panel. A selected combo item
         /// re-enables its second input, and a Custom value forces CylinderCheck to Yes and disables
         /// that input again. So every PushAdvancedValues call, which reads HoleLayout twice, also
-        /// rewrites the options tab.
+        /// rewrites the top-edge-and-cylinder tab.
         /// </summary>
         internal PrimaryModeKind HoleLayout
         {
@@ -929,13 +929,13 @@ namespace AnchorPlate
                 if (HolePatternPanel.GetLayoutCombo().A().A() is not null)
                 {
                     holeParametersType = (PrimaryModeKind)(int)HolePatternPanel.GetLayoutCombo().A().A().Value;
-                    OptionsPanel.SetSecondInputActive(true);
+                    TopEdgeAndCylinderPanel.SetSecondInputActive(true);
                 }
 
                 if (holeParametersType == PrimaryModeKind.Custom)
                 {
                     CylinderCheck = PrimaryCheckState.Yes;
-                    OptionsPanel.SetSecondInputActive(false);
+                    TopEdgeAndCylinderPanel.SetSecondInputActive(false);
                 }
 
                 return holeParametersType;
@@ -1431,38 +1431,38 @@ namespace AnchorPlate
         /// </summary>
         internal FlangeKind TopEdgeType
         {
-            get => (FlangeKind)(int)OptionsPanel.ModeComboBox.A().A().Value;
+            get => (FlangeKind)(int)TopEdgeAndCylinderPanel.ModeComboBox.A().A().Value;
             set
             {
-                CustomComboBoxItemContract[] items = OptionsPanel.ModeComboBox.A().Items.ToArray();
+                CustomComboBoxItemContract[] items = TopEdgeAndCylinderPanel.ModeComboBox.A().Items.ToArray();
                 int selectedIndex = ComboIndexFinder.A(items, item => (int)item.Value == (int)value);
-                OptionsPanel.ModeComboBox.A().SelectedIndex = selectedIndex;
-                OptionsPanel.ModeComboBox.A().a(items[selectedIndex]);
+                TopEdgeAndCylinderPanel.ModeComboBox.A().SelectedIndex = selectedIndex;
+                TopEdgeAndCylinderPanel.ModeComboBox.A().a(items[selectedIndex]);
             }
         }
 
         internal Parameter TopEdgeDistanceParameter
         {
-            get => OptionsPanel.GetParameter(OptionsPanel.FirstInput);
-            set => OptionsPanel.FirstInput.A(value);
+            get => TopEdgeAndCylinderPanel.GetParameter(TopEdgeAndCylinderPanel.FirstInput);
+            set => TopEdgeAndCylinderPanel.FirstInput.A(value);
         }
 
         internal SecondaryCheckState SecondPlateCheck
         {
-            get => (SecondaryCheckState)OptionsPanel.PrimaryToggle.CheckState;
-            set => OptionsPanel.PrimaryToggle.CheckState = (CheckState)value;
+            get => (SecondaryCheckState)TopEdgeAndCylinderPanel.PrimaryToggle.CheckState;
+            set => TopEdgeAndCylinderPanel.PrimaryToggle.CheckState = (CheckState)value;
         }
 
         internal PrimaryCheckState CylinderCheck
         {
-            get => (PrimaryCheckState)OptionsPanel.SecondaryToggle.CheckState;
-            set => OptionsPanel.SecondaryToggle.CheckState = (CheckState)value;
+            get => (PrimaryCheckState)TopEdgeAndCylinderPanel.SecondaryToggle.CheckState;
+            set => TopEdgeAndCylinderPanel.SecondaryToggle.CheckState = (CheckState)value;
         }
 
         internal Parameter CylinderLengthParameter
         {
-            get => OptionsPanel.GetParameter(OptionsPanel.SecondInput);
-            set => OptionsPanel.SecondInput.A(value);
+            get => TopEdgeAndCylinderPanel.GetParameter(TopEdgeAndCylinderPanel.SecondInput);
+            set => TopEdgeAndCylinderPanel.SecondInput.A(value);
         }
         
         private void OnHeaderChanged(object sender, HeaderEventArgs e)
