@@ -383,8 +383,8 @@ namespace AnchorPlate
                 _form = new AnchorPlatePropertiesForm(Host, _plateData, _settings, _primaryMode, _mode);
                 _form.PropertyChanged += OnFormPropertyChanged;
                 _form.Caption = Strings2.AnchorPlatesTitle();
-                // The extra tab is hidden only in NestedEdit.
-                _form.IsExtraTabVisible = _mode != CommandMode.NestedEdit;
+                // The settings tab is hidden only in NestedEdit.
+                _form.IsSettingsTabVisible = _mode != CommandMode.NestedEdit;
                 PropertiesWindow = _form;
                 _formCreated = true;
             }

@@ -37,9 +37,9 @@ namespace AnchorPlate
 
         private bool _propertyChangedEventsIsEnabled;
 
-        private bool _isHolesVisible;
+        private bool _isSettingsTabVisible;
 
-        private Tab _anchorsTab;
+        private Tab _settingsTab;
 
         private bool _isRefreshing;
 
@@ -130,28 +130,28 @@ namespace AnchorPlate
         }
 
         /// <summary>
-        /// The extra tab is added or removed only when needed, so repeated sets do not duplicate
+        /// The settings tab is added or removed only when needed, so repeated sets do not duplicate
         /// it. Hiding it also clears the settings check, which raises that change.
         /// </summary>
-        public bool IsExtraTabVisible
+        public bool IsSettingsTabVisible
         {
-            get => _isHolesVisible;
+            get => _isSettingsTabVisible;
             set
             {
-                _isHolesVisible = value;
+                _isSettingsTabVisible = value;
 
-                if (_isHolesVisible)
+                if (_isSettingsTabVisible)
                 {
-                    if (TabControl.Tabs.Contains(_anchorsTab) is false)
-                        TabControl.Tabs.Add(_anchorsTab);
+                    if (TabControl.Tabs.Contains(_settingsTab) is false)
+                        TabControl.Tabs.Add(_settingsTab);
                 }
                 else
                 {
-                    if (TabControl.Tabs.Contains(_anchorsTab))
-                        TabControl.Tabs.Remove(_anchorsTab);
+                    if (TabControl.Tabs.Contains(_settingsTab))
+                        TabControl.Tabs.Remove(_settingsTab);
                 }
 
-                if (_isHolesVisible is false)
+                if (_isSettingsTabVisible is false)
                     SetCheckState(false);
             }
         }
@@ -256,7 +256,7 @@ namespace AnchorPlate
 
         /// <summary>
         /// Each tab's Tag holds a Phase set in CreateTabs. Pause and Stop keep the previous page
-        /// key, so the top-edge-and-cylinder and extra tabs show the help of the tab opened before them. Any tag
+        /// key, so the top-edge-and-cylinder and settings tabs show the help of the tab opened before them. Any tag
         /// outside these five throws.
         /// </summary>
         private void OnSelectedTabChanged(object sender, TabControlSelectedTabChangedEventArgs e)
@@ -317,20 +317,20 @@ namespace AnchorPlate
             topEdgeAndCylinderTab.Control.Label = Strings2.HG();
             topEdgeAndCylinderTab.Tag = Phase.Pause;
 
-            _anchorsTab = new Tab();
-            _anchorsTab.Control = SettingsPanel.GetLayoutGrid();
-            _anchorsTab.Control.Label = Strings2.HT();
-            _anchorsTab.Tag = Phase.Stop;
+            _settingsTab = new Tab();
+            _settingsTab.Control = SettingsPanel.GetLayoutGrid();
+            _settingsTab.Control.Label = Strings2.HT();
+            _settingsTab.Tag = Phase.Stop;
 
             TabControl.Tabs.Add(parametersTab);
             TabControl.Tabs.Add(holePatternTab);
             TabControl.Tabs.Add(middleHoleTab);
             TabControl.Tabs.Add(topEdgeAndCylinderTab);
 
-            // _isHolesVisible is still false during construction unless it was set earlier, so the
-            // extra tab normally starts hidden.
-            if (_isHolesVisible)
-                TabControl.Tabs.Add(_anchorsTab);
+            // _isSettingsTabVisible is still false during construction unless it was set earlier, so the
+            // settings tab normally starts hidden.
+            if (_isSettingsTabVisible)
+                TabControl.Tabs.Add(_settingsTab);
         }
 
         public void ReloadAll()
