@@ -1990,7 +1990,7 @@ namespace AnchorPlate
                     // The chosen shape type is remembered so that turning layouts off and on again
                     // restores it.
                     _savedShapeType = _settings.GetEndings()[0].GetShapeType();
-                    _form.SetValue(_settings.GetEndings()[0].GetLength());
+                    _form.SetHoleDiameter(_settings.GetEndings()[0].GetLength());
                     UpdateFragments();
                     SetItemsLinked(dialog.GetResult().IsLinked());
                     if ((_newItems != null && _newItems.Count > 0) || (_existingItems != null && _existingItems.Count > 0))

@@ -717,7 +717,7 @@ namespace AnchorPlate
         /// The double is converted to a Parameter and goes through SetHolePatternParameter like any
         /// other hole-pattern field.
         /// </summary>
-        public void SetValue(double value)
+        public void SetHoleDiameter(double value)
         {
             HoleDiameterParameter = (Parameter)value;
         }
