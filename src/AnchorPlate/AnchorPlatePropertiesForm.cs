@@ -724,38 +724,38 @@ namespace AnchorPlate
 
         internal Parameter PlateHeightParameter
         {
-            get => ParameterPanel.GetParameter(ParameterPanel.GetWidthInput());
-            set => ParameterPanel.GetWidthInput().A(value);
+            get => ParameterPanel.GetParameter(ParameterPanel.GetPlateHeightInput());
+            set => ParameterPanel.GetPlateHeightInput().A(value);
         }
 
         internal Parameter PlateWidth1Parameter
         {
-            get => ParameterPanel.GetParameter(ParameterPanel.GetHeightInput());
-            set => ParameterPanel.GetHeightInput().A(value);
+            get => ParameterPanel.GetParameter(ParameterPanel.GetPlateWidth1Input());
+            set => ParameterPanel.GetPlateWidth1Input().A(value);
         }
 
         internal Parameter PlateWidth2Parameter
         {
-            get => ParameterPanel.GetParameter(ParameterPanel.GetDepthInput());
-            set => ParameterPanel.GetDepthInput().A(value);
+            get => ParameterPanel.GetParameter(ParameterPanel.GetPlateWidth2Input());
+            set => ParameterPanel.GetPlateWidth2Input().A(value);
         }
 
         internal Parameter PlateLengthParameter
         {
-            get => ParameterPanel.GetParameter(ParameterPanel.GetMarginInput());
-            set => ParameterPanel.GetMarginInput().A(value);
+            get => ParameterPanel.GetParameter(ParameterPanel.GetPlateLengthInput());
+            set => ParameterPanel.GetPlateLengthInput().A(value);
         }
 
         internal Parameter PlateThicknessParameter
         {
-            get => ParameterPanel.GetParameter(ParameterPanel.GetSpacingInput());
-            set => ParameterPanel.GetSpacingInput().A(value);
+            get => ParameterPanel.GetParameter(ParameterPanel.GetPlateThicknessInput());
+            set => ParameterPanel.GetPlateThicknessInput().A(value);
         }
 
         internal Parameter PlateDepthParameter
         {
-            get => ParameterPanel.GetParameter(ParameterPanel.GetOffsetInput());
-            set => ParameterPanel.GetOffsetInput().A(value);
+            get => ParameterPanel.GetParameter(ParameterPanel.GetPlateDepthInput());
+            set => ParameterPanel.GetPlateDepthInput().A(value);
         }
 
         internal Parameter BoreholeThreadParameter
@@ -766,8 +766,8 @@ namespace AnchorPlate
 
         internal Parameter OuterEdgeDistanceParameter
         {
-            get => ParameterPanel.GetParameter(ParameterPanel.GetAngleInput());
-            set => ParameterPanel.GetAngleInput().A(value);
+            get => ParameterPanel.GetParameter(ParameterPanel.GetOuterEdgeDistanceInput());
+            set => ParameterPanel.GetOuterEdgeDistanceInput().A(value);
         }
 
         /// <summary>

@@ -135,37 +135,37 @@ namespace AnchorPlate
             HoleLocationComboBox = value;
         }
 
-        public NumericField GetWidthInput()
+        public NumericField GetPlateHeightInput()
         {
             return HorizontalColumnDistanceControl;
         }
 
-        public NumericField GetHeightInput()
+        public NumericField GetPlateWidth1Input()
         {
             return InternalSideWidthControl;
         }
 
-        public NumericField GetDepthInput()
+        public NumericField GetPlateWidth2Input()
         {
             return MortgageCenterDistanceFromFrontEdgeControl;
         }
 
-        public NumericField GetMarginInput()
+        public NumericField GetPlateLengthInput()
         {
             return SectionMLZControl;
         }
 
-        public NumericField GetSpacingInput()
+        public NumericField GetPlateThicknessInput()
         {
             return FrontSideWidthControl;
         }
 
-        public NumericField GetOffsetInput()
+        public NumericField GetPlateDepthInput()
         {
             return HoleInASectionBelowMLZControl;
         }
 
-        public NumericField GetAngleInput()
+        public NumericField GetOuterEdgeDistanceInput()
         {
             return GrillageFluteDistanceControl;
         }
@@ -434,9 +434,10 @@ namespace AnchorPlate
             heightLabel.A(value == Variant.Four ? Strings2.Qp() : Strings2.QP());
             SetRowVisible(LabelAndErrorMessageByParameterControl[HorizontalColumnDistanceControl].GetRow(), value != Variant.Three);
             GridRow heightRow = LabelAndErrorMessageByParameterControl[InternalSideWidthControl].GetRow();
-            // Visibility per variant: width is hidden only for Three; height shows for Zero, Two
-            // and Four; InternalSideWidth only for Four; openingW only for One; BelowMLZ only for
-            // Three. The AboveMLZ row is never hidden here.
+            // Visibility per variant: the plate height row is hidden only for Three; the width 1
+            // row shows for Zero, Two and Four; width 2 (InternalSideWidth) only for Four; length
+            // (openingW) only for One; depth (BelowMLZ) only for Three. The thickness (AboveMLZ)
+            // row is never hidden here.
             bool heightVisible = value == Variant.Zero || value == Variant.Two || value == Variant.Four;
             SetRowVisible(heightRow, heightVisible);
             SetRowVisible(LabelAndErrorMessageByParameterControl[MortgageCenterDistanceFromFrontEdgeControl].GetRow(), value == Variant.Four);
