@@ -466,7 +466,7 @@ namespace ParameterDialogs
 
         internal void ReloadModel()
         {
-            this.GetController().LeftCountCombo();
+            this.GetController().UpdateSummaryRow();
         }
 
         internal void ApplyData(BoltData someParam)

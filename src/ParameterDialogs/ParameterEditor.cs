@@ -963,21 +963,21 @@ namespace ParameterDialogs
 				// changes no model state and raises no events.
 				if (base.AltValueCombo.A().A() == null || base.AltValueCombo.A().SelectedIndex == -1)
 				{
-					LeftCountCombo();
+					UpdateSummaryRow();
 					PrefixLabel();
 					return;
 				}
 				// The item value is the row index, so this makes that row the one edited by every
 				// per-row field.
 				model.SetEditedRow((int)base.AltValueCombo.A().A().Value);
-				LeftCountCombo();
+				UpdateSummaryRow();
 				PrefixLabel();
 				OnEnabledChanged();
 				OnItemSelected();
 			}
 		}
 
-		public new void LeftCountCombo()
+		public void UpdateSummaryRow()
 		{
 			// Recomputes row 0's "all rows agree" flags and shown values from rows 1..k, one block
 			// per property, in the same order as the setters below.
@@ -1203,7 +1203,7 @@ namespace ParameterDialogs
 			base.ReloadItems(Converters.A(model.GetKind().A()));
 			SyncSelections();
 			UpdateThirdToggle();
-			LeftCountCombo();
+			UpdateSummaryRow();
 			// Listeners are only notified when the call was not made as a refresh.
 			if (!IsRefreshing)
 			{
@@ -1240,7 +1240,7 @@ namespace ParameterDialogs
 				ViewMode2 = item.d();
 				SetCurrentItem(item);
 				ParameterBinder.A(item.A().ac(), model, item.D());
-				LeftCountCombo();
+				UpdateSummaryRow();
 				IsInitialized(false);
 				PrefixLabel();
 				UpdateThirdToggle();
