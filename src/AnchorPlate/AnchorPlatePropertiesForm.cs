@@ -792,14 +792,14 @@ namespace AnchorPlate
 
         internal FlangeKind OuterEdgeType
         {
-            get => (FlangeKind)ParameterPanel.GetUnitCombo().A().SelectedIndex;
+            get => (FlangeKind)ParameterPanel.GetOuterEdgeTypeCombo().A().SelectedIndex;
             set
             {
-                CustomComboBoxItemContract[] items = ParameterPanel.GetUnitCombo().A().Items.ToArray();
+                CustomComboBoxItemContract[] items = ParameterPanel.GetOuterEdgeTypeCombo().A().Items.ToArray();
                 int selectedIndex = ComboIndexFinder.A(items, item => (int)item.Value == (int)value);
                 CustomComboBoxItemContract selectedItem = items.FirstOrDefault(item => (int)item.Value == (int)value);
-                ParameterPanel.GetUnitCombo().A().SelectedIndex = selectedIndex;
-                ParameterPanel.GetUnitCombo().A().a(selectedItem);
+                ParameterPanel.GetOuterEdgeTypeCombo().A().SelectedIndex = selectedIndex;
+                ParameterPanel.GetOuterEdgeTypeCombo().A().a(selectedItem);
             }
         }
 

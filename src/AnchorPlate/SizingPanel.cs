@@ -115,12 +115,12 @@ namespace AnchorPlate
             itemSource = value;
         }
 
-        public CustomComboBox GetUnitCombo()
+        public CustomComboBox GetOuterEdgeTypeCombo()
         {
             return ByFacesCountComboBox;
         }
 
-        private void SetUnitCombo(CustomComboBox value)
+        private void SetOuterEdgeTypeCombo(CustomComboBox value)
         {
             ByFacesCountComboBox = value;
         }
@@ -222,10 +222,10 @@ namespace AnchorPlate
             CustomComboBoxItemContract[] items = Enum.GetValues(typeof(Variant)).Cast<Variant>().Select(value => new CustomComboBoxItemContract(EnumLabels.ViewModeLabel(value), (object)value)).ToArray();
             GetModeCombo().A().A(ConnectorResources.MenuTooltip, items, null, null);
             GetModeCombo().A().A(new EventHandler(OnModeChanged));
-            SetUnitCombo(new CustomComboBox());
+            SetOuterEdgeTypeCombo(new CustomComboBox());
             CustomComboBoxItemContract[] items2 = Enum.GetValues(typeof(Channel)).Cast<Channel>().Select(value => new CustomComboBoxItemContract(EnumLabels.UnitModeLabel(value), (object)value)).ToArray();
-            GetUnitCombo().A().A(Strings2.Hp(), items2, null, null);
-            GetUnitCombo().A().A(new EventHandler(OnUnitChanged));
+            GetOuterEdgeTypeCombo().A().A(Strings2.Hp(), items2, null, null);
+            GetOuterEdgeTypeCombo().A().A(new EventHandler(OnUnitChanged));
             SetProfileCombo(new CustomComboBox());
             // Called before the profile combo has a selection; UpdateProfileItems then reads
             // SelectedIndex from the fresh combo and indexes items with it, so this depends on how
@@ -350,7 +350,7 @@ namespace AnchorPlate
             StaticTextControl control = new StaticTextControl(Strings2.Hp());
             layoutGrid.SetControl(3, 0, control);
             layoutGrid.SetColumnSpan(3, 0, 5);
-            ContourOrderContainer = new NativeControl(Guid.NewGuid().ToString(), new WPFWindow(GetUnitCombo()));
+            ContourOrderContainer = new NativeControl(Guid.NewGuid().ToString(), new WPFWindow(GetOuterEdgeTypeCombo()));
             layoutGrid.SetControl(4, 0, ContourOrderContainer);
             layoutGrid.SetColumnSpan(4, 0, 5);
             layoutGrid.SetControl(5, 0, angleGroup.A());
@@ -453,7 +453,7 @@ namespace AnchorPlate
             // The angle group shows only for Variant.Two with a unit other than the default
             // Channel value; for any other variant the unit container and the angle group are both
             // hidden.
-            bool flag2 = flag && (Channel)GetUnitCombo().A().A().Value != default(Channel);
+            bool flag2 = flag && (Channel)GetOuterEdgeTypeCombo().A().A().Value != default(Channel);
             angleGroup.A().IsVisible = flag2;
             SetRowVisible(LabelAndErrorMessageByParameterControl[GrillageFluteDistanceControl].GetRow(), flag2);
         }
