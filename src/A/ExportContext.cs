@@ -36,7 +36,7 @@ namespace A
 		/// <summary>The typed entry with the given label; null when there is none.</summary>
 		public ExportEntry FindEntry(string name)
 		{
-			return Entries?.Find(entry => entry.ak == name);
+			return Entries?.Find(entry => entry.Label == name);
 		}
 
 		public Dimensions Kind { get; set; }

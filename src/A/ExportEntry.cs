@@ -1,12 +1,12 @@
 namespace A
 {
-	/// <summary>A typed entry of an export record: its label (ak), value (aK) and kind of value (aL).</summary>
+	/// <summary>A typed entry of an export record: its label, value and kind of value.</summary>
 	public class ExportEntry
 	{
-		public string ak { get; set; }
+		public string Label { get; set; }
 
-		public object aK { get; set; }
+		public object Value { get; set; }
 
-		public ExportValueKind aL { get; set; }
+		public ExportValueKind ValueKind { get; set; }
 	}
 }

@@ -98,16 +98,16 @@ namespace Fragments
         public void AddExportEntries(ExportContext context)
         {
             ExportEntry entry = new ExportEntry();
-            entry.aL = ExportValueKind.Integer;
-            entry.aK = _kind;
-            entry.ak = ResourceStrings.LookupString4349();
+            entry.ValueKind = ExportValueKind.Integer;
+            entry.Value = _kind;
+            entry.Label = ResourceStrings.LookupString4349();
 
             ExportEntry kindEntry = new ExportEntry();
-            kindEntry.ak = ResourceStrings.LookupString4350();
-            kindEntry.aL = ExportValueKind.Integer;
+            kindEntry.Label = ResourceStrings.LookupString4350();
+            kindEntry.ValueKind = ExportValueKind.Integer;
             // This is the same kind stored a second time as the enum value and not as an int,
             // under a different label.
-            kindEntry.aK = (ElementKind)_kind;
+            kindEntry.Value = (ElementKind)_kind;
 
             context.ah.Add(entry);
             context.ah.Add(kindEntry);

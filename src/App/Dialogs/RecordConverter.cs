@@ -27,10 +27,10 @@ namespace App.Dialogs
 				item.SetDescription(context.GetParameterValue(Localization2.ResourceStrings.adj()));
 				item.SetNote(context.GetParameterValue(Localization2.ResourceStrings.adK()));
 				// Missing optional entries leave these fields null instead of failing.
-				item.SetPath((context.FindEntry(Localization2.ResourceStrings.adk())?.aK as string));
-				item.SetSource((context.FindEntry(Localization2.ResourceStrings.adL())?.aK as string));
-				item.SetOwner((context.FindEntry(Localization2.ResourceStrings.adl())?.aK as string));
-				item.SetTag((context.FindEntry(Localization2.ResourceStrings.adM())?.aK as string));
+				item.SetPath((context.FindEntry(Localization2.ResourceStrings.adk())?.Value as string));
+				item.SetSource((context.FindEntry(Localization2.ResourceStrings.adL())?.Value as string));
+				item.SetOwner((context.FindEntry(Localization2.ResourceStrings.adl())?.Value as string));
+				item.SetTag((context.FindEntry(Localization2.ResourceStrings.adM())?.Value as string));
 				foreach (ItemValue value in context.aH)
 				{
 					item.GetValues().Add(value.af);
