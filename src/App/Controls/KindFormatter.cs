@@ -8,6 +8,6 @@ namespace App.Controls
     /// </summary>
     public static class KindFormatter
     {
-        public static string A(ElementKind kind) => kind.ToString();
+        public static string GetDisplayName(ElementKind kind) => kind.ToString();
     }
 }

@@ -16,7 +16,7 @@ namespace App.Controls
 
     private void SetText(string value) => this.text = value;
 
-    public string DisplayName() => KindFormatter.A(this.Kind());
+    public string DisplayName() => KindFormatter.GetDisplayName(this.Kind());
 
     public OperationType(ElementKind kind) => this.SetKind(kind);
 
@@ -28,7 +28,7 @@ namespace App.Controls
       ElementKind found = default (ElementKind);
       foreach (ElementKind candidate in (ElementKind[]) Enum.GetValues(typeof (ElementKind)))
       {
-        if (displayName == KindFormatter.A(candidate))
+        if (displayName == KindFormatter.GetDisplayName(candidate))
         {
           found = candidate;
           break;

@@ -250,7 +250,7 @@ namespace App.Fragments
             }
             if (kind != ElementKind.Undefined)
             {
-                return KindFormatter.A(kind);
+                return KindFormatter.GetDisplayName(kind);
             }
             return null;
         }

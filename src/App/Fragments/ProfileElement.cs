@@ -350,7 +350,7 @@ namespace App.Fragments{
          if (element is ProfileElement profile) {
             // A non-custom element with kind 0 is also written as the custom kind text.
             if (!profile.isCustom && profile.kind != 0)
-               kindValue.Set(KindFormatter.A(profile.kind));
+               kindValue.Set(KindFormatter.GetDisplayName(profile.kind));
             else
                kindValue.Set(ResourceStrings.CustomKindText());
          }
@@ -708,7 +708,7 @@ namespace App.Fragments{
 
             // Custom profiles always write the custom kind text instead of the formatted kind.
             if (!this.isCustom)
-               connectorParameters.SetTextValue(FragmentHelper.LookupKey025, KindFormatter.A(this.kind));
+               connectorParameters.SetTextValue(FragmentHelper.LookupKey025, KindFormatter.GetDisplayName(this.kind));
             else
                connectorParameters.SetTextValue(FragmentHelper.LookupKey025, ResourceStrings.CustomKindText());
 
@@ -760,7 +760,7 @@ namespace App.Fragments{
          if (depthValue != null) depthValue.RealValue = this.GetDepth();
          if (scaleValue != null) scaleValue.RealValue = this.GetScale();
          if (kindValue != null && !this.isCustom)
-            kindValue.TextValue = KindFormatter.A(this.kind);
+            kindValue.TextValue = KindFormatter.GetDisplayName(this.kind);
          else if (kindValue != null) kindValue.TextValue = ResourceStrings.CustomKindText();
 
          if (categoryValue != null) categoryValue.TextValue = this.GetCategory();
@@ -1440,7 +1440,7 @@ namespace App.Fragments{
             if (depthVariable != null) depthVariable.RealValue = this.GetDepth();
             if (scaleVariable != null) scaleVariable.RealValue = this.GetScale();
             if (kindVariable != null && !this.isCustom)
-               kindVariable.TextValue = KindFormatter.A(this.kind);
+               kindVariable.TextValue = KindFormatter.GetDisplayName(this.kind);
             else if (kindVariable != null) kindVariable.TextValue = ResourceStrings.CustomKindText();
 
             if (categoryVariable != null) categoryVariable.TextValue = this.GetCategory();
