@@ -15,7 +15,7 @@ namespace Dimensioning
         /// <typeparam name="T1"></typeparam>
         private class IndexNode<T1> where T1 : IComparable
         {
-            private T1 mYou;
+            private T1 m_value;
             private IndexNode<T1> m_parent;
             private IndexNode<T1> m_Lposition;
             private IndexNode<T1> m_Rposition;
@@ -41,7 +41,7 @@ namespace Dimensioning
 
             public IndexNode(T1 value, IndexNode<T1> start)
             {
-                mYou = value;
+                m_value = value;
                 m_parent = start;
             }
 
@@ -75,7 +75,7 @@ namespace Dimensioning
             public IndexMatch<T1> Find(T1 value)
             {
                 IndexMatch<T1> result = null;
-                var Obj_result = mYou.CompareTo(value);
+                var Obj_result = m_value.CompareTo(value);
 
                 // Search goes left when the stored value is greater and right when it is smaller;
                 // a missing child returns null.
@@ -84,24 +84,24 @@ namespace Dimensioning
                 else if (Obj_result < 0 && m_Rposition != null)
                     result = m_Rposition.Find(value);
                 else if (Obj_result == 0)
-                    result = new IndexMatch<T1>(mYou);
+                    result = new IndexMatch<T1>(m_value);
 
                 return result;
             }
 
         }
 
-        private List<T0> mYou;
-        private IndexNode<T0> m_Lposition;
+        private List<T0> m_items;
+        private IndexNode<T0> m_root;
         private int num;
         /// <summary>
         /// Add object to list.
         /// </summary>
-        public void Add(T0 value) => mYou.Add(value);
+        public void Add(T0 value) => m_items.Add(value);
 
         public SortedIndex()
         {
-            mYou = new List<T0>();
+            m_items = new List<T0>();
         }
 
         /// <summary>
@@ -111,10 +111,10 @@ namespace Dimensioning
         {
             // Both the list and the tree are emptied, so Add starts a new set and Build must run
             // again.
-            mYou.Clear();
-            if (m_Lposition != null)
-                IndexNode<T0>.ClearTree(m_Lposition);
-            m_Lposition = null;
+            m_items.Clear();
+            if (m_root != null)
+                IndexNode<T0>.ClearTree(m_root);
+            m_root = null;
             num = 0;            
         }
 
@@ -124,24 +124,24 @@ namespace Dimensioning
         public void Build()
         {
             // With no items Build leaves the tree empty, and Find then returns null.
-            if (mYou.Count == 0)
+            if (m_items.Count == 0)
                 return;
 
             // The sorted list gives a balanced tree by always taking the middle index as the
             // subtree root; for 5 items the root is index 2.
-            mYou.Sort((b, c) => b.CompareTo(c));
-            var medium = mYou.Count / 2;
+            m_items.Sort((b, c) => b.CompareTo(c));
+            var medium = m_items.Count / 2;
 
-            var root = new IndexNode<T0>(mYou[medium], null);
-            m_Lposition = root;
+            var root = new IndexNode<T0>(m_items[medium], null);
+            m_root = root;
             num++;
 
             var root_indexes = new List<int>();
             root_indexes.Add(medium);
 
             //As root add lefthand and righthand limits
-            BuildBranch(m_Lposition, 0, medium - 1, root_indexes);
-            BuildBranch(m_Lposition, medium + 1, mYou.Count - 1, root_indexes, true);
+            BuildBranch(m_root, 0, medium - 1, root_indexes);
+            BuildBranch(m_root, medium + 1, m_items.Count - 1, root_indexes, true);
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace Dimensioning
             // Midpoint written this way avoids overflow of first plus last; for range 3..6 it
             // gives 4.
             int medium = first_index + (arsecond_index - first_index) / 2;
-            IndexNode<T0> root_position = new IndexNode<T0>(mYou[medium], root);
+            IndexNode<T0> root_position = new IndexNode<T0>(m_items[medium], root);
             num++;
 
             if (isRightBranch)
@@ -169,7 +169,7 @@ namespace Dimensioning
 
             if (lefthand_need)
             {
-                IndexNode<T0> l_position = new IndexNode<T0>(mYou[first_index], root_position);
+                IndexNode<T0> l_position = new IndexNode<T0>(m_items[first_index], root_position);
                 root_position.Left = l_position;
                 num++;
             }
@@ -178,7 +178,7 @@ namespace Dimensioning
 
             if (righthand_need)
             {
-                IndexNode<T0> r_position = new IndexNode<T0>(mYou[arsecond_index], root_position);
+                IndexNode<T0> r_position = new IndexNode<T0>(m_items[arsecond_index], root_position);
                 num++;
                 root_position.Right = r_position;
             }
@@ -189,16 +189,16 @@ namespace Dimensioning
         public IndexMatch<T0> Find(T0 value)
         {
             IndexMatch<T0> result = null;
-            if (m_Lposition != null)
-                result = m_Lposition.Find(value);
+            if (m_root != null)
+                result = m_root.Find(value);
 
             return result;
         }
 
         public class IndexMatch<T>
         {
-            private T mYou;
-            public IndexMatch(T value) => mYou = value;
+            private T m_value;
+            public IndexMatch(T value) => m_value = value;
         }
     }
 }
