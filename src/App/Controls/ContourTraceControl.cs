@@ -773,7 +773,7 @@ namespace App.Controls
         /// </summary>
         protected override void OnClick( EventArgs e )
         {
-            IResource<FragmentBase> result = ModelProviders.GetJDProvider().Invoke();
+            IResource<FragmentBase> result = ModelProviders.GetFragmentProvider().Invoke();
 
             // Save variables
             string name = session.GetDisplayName();

@@ -12,36 +12,36 @@ namespace App.Controls
     public static class ModelProviders
     {
         public delegate IResource<FragmentBase> JDProviderDelegate();
-        public static JDProviderDelegate GetJDProvider()
+        public static JDProviderDelegate GetFragmentProvider()
         {
-            return jdProvider;
+            return fragmentProvider;
         }
 
-        public static void SetJDProvider(JDProviderDelegate value)
+        public static void SetFragmentProvider(JDProviderDelegate value)
         {
-            jdProvider = value;
+            fragmentProvider = value;
         }
 
         public delegate IResource<global::A.ExportContext> EProviderDelegate();
-        public static EProviderDelegate GetEProvider()
+        public static EProviderDelegate GetExportContextProvider()
         {
-            return eProvider;
+            return exportContextProvider;
         }
 
-        public static void SetEProvider(EProviderDelegate value)
+        public static void SetExportContextProvider(EProviderDelegate value)
         {
-            eProvider = value;
+            exportContextProvider = value;
         }
 
         public delegate IResource<global::a.ElementKind> AvProviderDelegate();
-        public static AvProviderDelegate GetAvProvider()
+        public static AvProviderDelegate GetElementKindProvider()
         {
-            return avProvider;
+            return elementKindProvider;
         }
 
-        public static void SetAvProvider(AvProviderDelegate value)
+        public static void SetElementKindProvider(AvProviderDelegate value)
         {
-            avProvider = value;
+            elementKindProvider = value;
         }
 
         /// <summary>
@@ -49,48 +49,48 @@ namespace App.Controls
         /// does not set the other.
         /// </summary>
         public delegate IResource<global::A.ExportContext> AltEProviderDelegate();
-        public static AltEProviderDelegate GetAltEProvider()
+        public static AltEProviderDelegate GetAltExportContextProvider()
         {
-            return altEProvider;
+            return altExportContextProvider;
         }
 
-        public static void SetAltEProvider(AltEProviderDelegate value)
+        public static void SetAltExportContextProvider(AltEProviderDelegate value)
         {
-            altEProvider = value;
+            altExportContextProvider = value;
         }
 
         public delegate IResource<ProjectContext> FKProviderDelegate();
-        public static FKProviderDelegate GetFKProvider()
+        public static FKProviderDelegate GetProjectContextProvider()
         {
-            return fkProvider;
+            return projectContextProvider;
         }
 
-        public static void SetFKProvider(FKProviderDelegate value)
+        public static void SetProjectContextProvider(FKProviderDelegate value)
         {
-            fkProvider = value;
+            projectContextProvider = value;
         }
 
         public delegate IResource<SettingsData> JnProviderDelegate();
-        public static JnProviderDelegate GetJnProvider()
+        public static JnProviderDelegate GetSettingsDataProvider()
         {
-            return jnProvider;
+            return settingsDataProvider;
         }
 
-        public static void SetJnProvider(JnProviderDelegate value)
+        public static void SetSettingsDataProvider(JnProviderDelegate value)
         {
-            jnProvider = value;
+            settingsDataProvider = value;
         }
 
-        private static JDProviderDelegate jdProvider;
+        private static JDProviderDelegate fragmentProvider;
 
-        private static EProviderDelegate eProvider;
+        private static EProviderDelegate exportContextProvider;
 
-        private static AvProviderDelegate avProvider;
+        private static AvProviderDelegate elementKindProvider;
 
-        private static AltEProviderDelegate altEProvider;
+        private static AltEProviderDelegate altExportContextProvider;
 
-        private static FKProviderDelegate fkProvider;
+        private static FKProviderDelegate projectContextProvider;
 
-        private static JnProviderDelegate jnProvider;
+        private static JnProviderDelegate settingsDataProvider;
     }
 }

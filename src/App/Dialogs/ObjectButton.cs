@@ -61,7 +61,7 @@ namespace App.Dialogs
         {
             // The provider's resource is disposed after use. The button is rebound only when the
             // result reports true and has a current target.
-            using (IResource<FragmentBase> obj = ModelProviders.GetJDProvider().Invoke())
+            using (IResource<FragmentBase> obj = ModelProviders.GetFragmentProvider().Invoke())
             {
                 // The old item's display name is read before rebinding and carried over to the
                 // newly picked fragment, when there is an old item.
