@@ -654,15 +654,15 @@ namespace App.Fragments{
          List<Variable> list = SafeListConverter<Variable>.ToSafeList(document.GetVariables());
          // Each predicate is created once and stored in a static field, then reused by later
          // calls.
-         Variable heightVariable = list.Find(VariableNameMatchers.SuPredicate ?? (VariableNameMatchers.SuPredicate = VariableNameMatchers.Instance.MatchesSu));
-         Variable widthVariable = list.Find(VariableNameMatchers.StPredicate ?? (VariableNameMatchers.StPredicate = VariableNameMatchers.Instance.MatchesSt));
-         Variable thicknessVariable = list.Find(VariableNameMatchers.SvPredicate ?? (VariableNameMatchers.SvPredicate = VariableNameMatchers.Instance.MatchesSv));
-         Variable rotationVariable = list.Find(VariableNameMatchers.SWPredicate ?? (VariableNameMatchers.SWPredicate = VariableNameMatchers.Instance.MatchesSW));
-         Variable offsetXVariable = list.Find(VariableNameMatchers.SwPredicate ?? (VariableNameMatchers.SwPredicate = VariableNameMatchers.Instance.MatchesSw));
-         Variable offsetYVariable = list.Find(VariableNameMatchers.SzPredicate ?? (VariableNameMatchers.SzPredicate = VariableNameMatchers.Instance.MatchesSz));
-         Variable depthVariable = list.Find(VariableNameMatchers.SuLowPredicate ?? (VariableNameMatchers.SuLowPredicate = VariableNameMatchers.Instance.MatchesSuLow));
-         Variable scaleVariable = list.Find(VariableNameMatchers.SVPredicate ?? (VariableNameMatchers.SVPredicate = VariableNameMatchers.Instance.MatchesSV));
-         Variable keyTextVariable = list.Find(VariableNameMatchers.SxPredicate ?? (VariableNameMatchers.SxPredicate = VariableNameMatchers.Instance.MatchesSx));
+         Variable heightVariable = list.Find(VariableNameMatchers.HeightPredicate ?? (VariableNameMatchers.HeightPredicate = VariableNameMatchers.Instance.MatchesHeight));
+         Variable widthVariable = list.Find(VariableNameMatchers.WidthPredicate ?? (VariableNameMatchers.WidthPredicate = VariableNameMatchers.Instance.MatchesWidth));
+         Variable thicknessVariable = list.Find(VariableNameMatchers.ThicknessPredicate ?? (VariableNameMatchers.ThicknessPredicate = VariableNameMatchers.Instance.MatchesThickness));
+         Variable rotationVariable = list.Find(VariableNameMatchers.RotationPredicate ?? (VariableNameMatchers.RotationPredicate = VariableNameMatchers.Instance.MatchesRotation));
+         Variable offsetXVariable = list.Find(VariableNameMatchers.OffsetXPredicate ?? (VariableNameMatchers.OffsetXPredicate = VariableNameMatchers.Instance.MatchesOffsetX));
+         Variable offsetYVariable = list.Find(VariableNameMatchers.OffsetYPredicate ?? (VariableNameMatchers.OffsetYPredicate = VariableNameMatchers.Instance.MatchesOffsetY));
+         Variable depthVariable = list.Find(VariableNameMatchers.DepthPredicate ?? (VariableNameMatchers.DepthPredicate = VariableNameMatchers.Instance.MatchesDepth));
+         Variable scaleVariable = list.Find(VariableNameMatchers.ScalePredicate ?? (VariableNameMatchers.ScalePredicate = VariableNameMatchers.Instance.MatchesScale));
+         Variable keyTextVariable = list.Find(VariableNameMatchers.KeyTextPredicate ?? (VariableNameMatchers.KeyTextPredicate = VariableNameMatchers.Instance.MatchesKeyText));
 
          if (heightVariable != null) heightVariable.RealValue = this.GetHeight();
          if (widthVariable != null) widthVariable.RealValue = this.GetWidth();
@@ -1617,57 +1617,57 @@ namespace App.Fragments{
       private sealed class VariableNameMatchers {
          public static readonly VariableNameMatchers Instance = new VariableNameMatchers();
 
-         public static Predicate<Variable> SuPredicate;
+         public static Predicate<Variable> HeightPredicate;
 
-         public static Predicate<Variable> StPredicate;
+         public static Predicate<Variable> WidthPredicate;
 
-         public static Predicate<Variable> SvPredicate;
+         public static Predicate<Variable> ThicknessPredicate;
 
-         public static Predicate<Variable> SWPredicate;
+         public static Predicate<Variable> RotationPredicate;
 
-         public static Predicate<Variable> SwPredicate;
+         public static Predicate<Variable> OffsetXPredicate;
 
-         public static Predicate<Variable> SzPredicate;
+         public static Predicate<Variable> OffsetYPredicate;
 
-         public static Predicate<Variable> SuLowPredicate;
+         public static Predicate<Variable> DepthPredicate;
 
-         public static Predicate<Variable> SVPredicate;
+         public static Predicate<Variable> ScalePredicate;
 
-         public static Predicate<Variable> SxPredicate;
+         public static Predicate<Variable> KeyTextPredicate;
 
-         internal bool MatchesSu(Variable variable) {
+         internal bool MatchesHeight(Variable variable) {
             return variable.Name == OptionTexts.Option02;
          }
 
-         internal bool MatchesSt(Variable variable) {
+         internal bool MatchesWidth(Variable variable) {
             return variable.Name == OptionTexts.Option01;
          }
 
-         internal bool MatchesSv(Variable variable) {
+         internal bool MatchesThickness(Variable variable) {
             return variable.Name == OptionTexts.Option05;
          }
 
-         internal bool MatchesSW(Variable variable) {
+         internal bool MatchesRotation(Variable variable) {
             return variable.Name == OptionTexts.Option06;
          }
 
-         internal bool MatchesSw(Variable variable) {
+         internal bool MatchesOffsetX(Variable variable) {
             return variable.Name == OptionTexts.Option07;
          }
 
-         internal bool MatchesSz(Variable variable) {
+         internal bool MatchesOffsetY(Variable variable) {
             return variable.Name == OptionTexts.Option13;
          }
 
-         internal bool MatchesSuLow(Variable variable) {
+         internal bool MatchesDepth(Variable variable) {
             return variable.Name == OptionTexts.Option03;
          }
 
-         internal bool MatchesSV(Variable variable) {
+         internal bool MatchesScale(Variable variable) {
             return variable.Name == OptionTexts.Option04;
          }
 
-         internal bool MatchesSx(Variable variable) {
+         internal bool MatchesKeyText(Variable variable) {
             return variable.Name == FragmentHelper.LookupKey035;
          }
       }
