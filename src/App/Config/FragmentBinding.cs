@@ -36,20 +36,20 @@ namespace App.Config
 
 		private bool flipped = false;
 		public bool IsFlipped() { return flipped; }
-		public void SetFlipped(bool k) { flipped = k; }
+		public void SetFlipped(bool isFlipped) { flipped = isFlipped; }
 
-		public static void SelectFragments(FragmentBinding[] k)
+		public static void SelectFragments(FragmentBinding[] bindings)
 		{
-			if (k == null || k.Length == 0)
+			if (bindings == null || bindings.Length == 0)
 			{
 				return;
 			}
 
-			Document l = k[0].fragment.Document;
+			Document l = bindings[0].fragment.Document;
 			l.Selection.DeselectAll();
-			for (int m = 0; m < k.Length; m++)
+			for (int m = 0; m < bindings.Length; m++)
 			{
-				l.Selection.Select(k[m].fragment);
+				l.Selection.Select(bindings[m].fragment);
 			}
 		}
 
@@ -346,10 +346,10 @@ namespace App.Config
 		}
 
 		/// <summary>
-		/// Adds k to the current value of the positive variable; nothing happens if that variable
+		/// Adds delta to the current value of the positive variable; nothing happens if that variable
 		/// is missing.
 		/// </summary>
-		public void AdjustValue(double k)
+		public void AdjustValue(double delta)
 		{
 			FragmentVariableValue l = null;
 
@@ -357,7 +357,7 @@ namespace App.Config
 
 			if (l != null)
 			{
-				l.RealValue = new Parameter(l.RealValue.Value + k);
+				l.RealValue = new Parameter(l.RealValue.Value + delta);
 			}
 		}
 
@@ -562,28 +562,28 @@ namespace App.Config
 
 		public double GetRadius() { return ParameterUtil.ToDouble(fragment.GetVariableValue(FragmentHelper.LookupKey004, false).RealValue); }
 
-		public void SetWidth(double k)
+		public void SetWidth(double width)
 		{
 			FragmentVariableValue l = fragment.GetVariableValue(FragmentHelper.LookupKey001, true);
-			if (l != null) { l.AttachedVariable = null; l.RealValue = new Parameter(k); }
+			if (l != null) { l.AttachedVariable = null; l.RealValue = new Parameter(width); }
 		}
 
-		public void SetHeight(double k)
+		public void SetHeight(double height)
 		{
 			FragmentVariableValue l = fragment.GetVariableValue(FragmentHelper.LookupKey002, true);
-			if (l != null) { l.AttachedVariable = null; l.RealValue = new Parameter(k); }
+			if (l != null) { l.AttachedVariable = null; l.RealValue = new Parameter(height); }
 		}
 
-		public void SetThickness(double k)
+		public void SetThickness(double thickness)
 		{
 			FragmentVariableValue l = fragment.GetVariableValue(FragmentHelper.LookupKey003, true);
-			if (l != null) { l.AttachedVariable = null; l.RealValue = new Parameter(k); }
+			if (l != null) { l.AttachedVariable = null; l.RealValue = new Parameter(thickness); }
 		}
 
-		public void SetRadius(double k)
+		public void SetRadius(double radius)
 		{
 			FragmentVariableValue l = fragment.GetVariableValue(FragmentHelper.LookupKey004, true);
-			if (l != null) { l.AttachedVariable = null; l.RealValue = new Parameter(k); }
+			if (l != null) { l.AttachedVariable = null; l.RealValue = new Parameter(radius); }
 		}
 
 		/// <summary>
@@ -637,7 +637,7 @@ namespace App.Config
 			if (n != null) { n.AttachedVariable = null; n.RealValue = new Parameter(0); }
 		}
 
-		public void Draw(System.Drawing.Graphics k) { anchor.Draw(k); }
+		public void Draw(System.Drawing.Graphics graphics) { anchor.Draw(graphics); }
 
 		public enum AlignMode
 		{
