@@ -18,34 +18,34 @@ namespace App.Geometry.Contracts
 	public static class FragmentHelpers
 	{
 		/// <summary>
-		/// Appends c directly to the full path of d with no separator, so d must already end in
-		/// one: d "C:\lib\" with c "rail.grb" gives "C:\lib\rail.grb". The directory is the second
+		/// Appends fileName directly to the full path of directory with no separator, so directory must already end in
+		/// one: directory "C:\lib\" with fileName "rail.grb" gives "C:\lib\rail.grb". The directory is the second
 		/// argument.
 		/// </summary>
-		public static string CombineWithDirectory(string c, string d)
+		public static string CombineWithDirectory(string fileName, string directory)
 		{
-			return Path.GetFullPath(d) + c;
+			return Path.GetFullPath(directory) + fileName;
 		}
 
-		public static void FillHandrailData(Fragment3D c, HandrailData d)
+		public static void FillHandrailData(Fragment3D fragment, HandrailData data)
 		{
 			// SourceFile is set before GetSourceDirectory runs because that method reads it and
 			// may replace it with the catalog path. Category is always End here.
-			FragmentHelpers.ReadParameters(c, d.Parameters);
-			d.Category = SegmentKind.End;
-			d.SourceFile = c.FullFilePath;
-			d.WorkingDirectory = FragmentHelpers.GetSourceDirectory(d);
-			d.FragmentVariables = FragmentHelpers.ReadVariables(c);
-			d.VariablesChanged = true;
+			FragmentHelpers.ReadParameters(fragment, data.Parameters);
+			data.Category = SegmentKind.End;
+			data.SourceFile = fragment.FullFilePath;
+			data.WorkingDirectory = FragmentHelpers.GetSourceDirectory(data);
+			data.FragmentVariables = FragmentHelpers.ReadVariables(fragment);
+			data.VariablesChanged = true;
 		}
 
 		/// <summary>
 		/// Returns null, not an empty list, for a null fragment. Otherwise it returns one value per
 		/// fragment variable, in GetVariables order.
 		/// </summary>
-		public static List<ParameterValue> ReadVariables(Fragment3D c)
+		public static List<ParameterValue> ReadVariables(Fragment3D fragment)
 		{
-			bool flag = c == null;
+			bool flag = fragment == null;
 			List<ParameterValue> result;
 			if (flag)
 			{
@@ -54,9 +54,9 @@ namespace App.Geometry.Contracts
 			else
 			{
 				List<ParameterValue> list = new List<ParameterValue>();
-				foreach (FragmentVariableValue fragmentVariableValue in c.GetVariables())
+				foreach (FragmentVariableValue fragmentVariableValue in fragment.GetVariables())
 				{
-					ParameterValue item = AttributeFinder.GetFragmentVariableValue(c, fragmentVariableValue.Name, false, false, true);
+					ParameterValue item = AttributeFinder.GetFragmentVariableValue(fragment, fragmentVariableValue.Name, false, false, true);
 					list.Add(item);
 				}
 				result = list;
@@ -154,14 +154,14 @@ namespace App.Geometry.Contracts
 			return result;
 		}
 
-		public static double ToDisplayUnits(double c)
+		public static double ToDisplayUnits(double radians)
 		{
-			return App.Config.AngleMath.ToDegrees(c);
+			return App.Config.AngleMath.ToDegrees(radians);
 		}
 
-		public static double FromDisplayUnits(double c)
+		public static double FromDisplayUnits(double degrees)
 		{
-			return App.Config.AngleMath.ToRadians(c);
+			return App.Config.AngleMath.ToRadians(degrees);
 		}
 
 		/// <summary>
