@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace F
 {
     /// <summary>
-    /// The mitre plane between two rods (C()).
+    /// The mitre plane between two rods (GetPlane()).
     /// </summary>
     public class AlignmentPlane
     {
@@ -14,6 +14,6 @@ namespace F
             this.plane = plane;
         }
 
-        public BasePlane C() => plane;
+        public BasePlane GetPlane() => plane;
     }
 }
