@@ -3,7 +3,7 @@ using TFlex.Model.Model3D.Geometry;
 namespace F
 {
     /// <summary>
-    /// The point where two rods meet (a()).
+    /// The point where two rods meet (GetPoint()).
     /// </summary>
     public class AlignmentPoint
     {
@@ -14,6 +14,6 @@ namespace F
             this.point = point;
         }
 
-        public BasePoint3D a() => point;
+        public BasePoint3D GetPoint() => point;
     }
 }

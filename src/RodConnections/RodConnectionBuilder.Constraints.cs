@@ -161,7 +161,7 @@ namespace RodConnections
                                     // Each distance is caught separately, so a missing LCS on one
                                     // end leaves that side at its seed value instead of losing
                                     // both.
-                                    startDistance = global::e.FragmentOps.A(dowel1, global::e.LcsNames.rw).Geometry.Origin.Distance(alignment.G().a());
+                                    startDistance = global::e.FragmentOps.A(dowel1, global::e.LcsNames.rw).Geometry.Origin.Distance(alignment.G().GetPoint());
                                 }
                                 catch (Exception exception)
                                 {
@@ -169,7 +169,7 @@ namespace RodConnections
                                 }
                                 try
                                 {
-                                    endDistance = global::e.FragmentOps.A(dowel1, global::e.LcsNames.rX).Geometry.Origin.Distance(alignment.G().a());
+                                    endDistance = global::e.FragmentOps.A(dowel1, global::e.LcsNames.rX).Geometry.Origin.Distance(alignment.G().GetPoint());
                                 }
                                 catch (Exception exception)
                                 {

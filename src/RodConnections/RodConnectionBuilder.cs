@@ -635,10 +635,10 @@ namespace RodConnections
         }
         bool IsDistanceValid(AlignmentInfo alignment, LCS startLcs, LCS endLcs)
         {
-            if (alignment == null|| alignment.A().a()==null) return false;
+            if (alignment == null|| alignment.A().GetPoint()==null) return false;
             var d1 = startLcs.Geometry.Origin.Distance(endLcs.Geometry.Origin);
-            var d2 = startLcs.Geometry.Origin.Distance(alignment.A().a());
-            var d3 = endLcs.Geometry.Origin.Distance(alignment.A().a());
+            var d2 = startLcs.Geometry.Origin.Distance(alignment.A().GetPoint());
+            var d3 = endLcs.Geometry.Origin.Distance(alignment.A().GetPoint());
 
             // Both end origins must be no farther from the alignment point than the member's own
             // length, less 0.00001. So the point lies between the ends, or on one of them.
