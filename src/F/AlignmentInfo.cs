@@ -5,7 +5,7 @@ namespace F
 {
     /// <summary>
     /// How two rods stand to each other: the point where their axes meet (A(), G()) and the mitre
-    /// plane halving their angle (E()).
+    /// plane halving their angle (GetMitrePlane()).
     /// </summary>
     public class AlignmentInfo
     {
@@ -20,6 +20,6 @@ namespace F
 
         public AlignmentPoint G() => new AlignmentPoint(joint.GetPoint());
 
-        public AlignmentPlane E() => new AlignmentPlane(joint.GetMitrePlane());
+        public AlignmentPlane GetMitrePlane() => new AlignmentPlane(joint.GetMitrePlane());
     }
 }

@@ -140,7 +140,7 @@ namespace RodConnections
                                 var calculator = viewModel as RodConnectionCommands.SectionCalculator;
                                 if (calculator == null || !calculator.Height)
                                 {
-                                    solveResult = dowel1.A(alignment.E().GetPlane(), 0d, null);
+                                    solveResult = dowel1.A(alignment.GetMitrePlane().GetPlane(), 0d, null);
                                     dowel1.c().a().a().Regenerate(false);
                                 }
                             }
