@@ -1,7 +1,7 @@
 namespace F
 {
     /// <summary>
-    /// Which end of a rod meets a face or plane (a(): true for its end, false for its start), and the
+    /// Which end of a rod meets a face or plane (IsAtEnd(): true for its end, false for its start), and the
     /// gap left to it.
     /// </summary>
     public class SolveResult
@@ -14,7 +14,7 @@ namespace F
             Gap = gap;
         }
 
-        public bool a() => atEnd;
+        public bool IsAtEnd() => atEnd;
 
         public double Gap { get; }
     }

@@ -108,7 +108,7 @@ namespace RodConnections
 
                         // The solver's flag picks which end faces the flat face. The 0.000001 gap
                         // only forces the comparison below one way and is not a real distance.
-                        if (solveResult.a())
+                        if (solveResult.IsAtEnd())
                         {
                             startDistance = 0.000001;
                             endDistance = 0;
