@@ -15,9 +15,9 @@ namespace C
         }
 
         /// <summary>The foot of the point on the line.</summary>
-        public Point3D A(Point3D point) => axis.PointProjection(point);
+        public Point3D ProjectPoint(Point3D point) => axis.PointProjection(point);
 
         /// <summary>The line's direction.</summary>
-        public BaseDirection c() => axis.Direction;
+        public BaseDirection GetDirection() => axis.Direction;
     }
 }

@@ -244,7 +244,7 @@ namespace RodConnections
                         PointProjector projector = first.e();
                         if (projector != null)
                         {
-                            BaseDirection axis = projector.c();
+                            BaseDirection axis = projector.GetDirection();
                             BasePoint3D firstStart = first.V();
                             BasePoint3D firstEnd = first.v();
                             BasePoint3D secondStart = second.V();

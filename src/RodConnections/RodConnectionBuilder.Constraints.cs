@@ -82,7 +82,7 @@ namespace RodConnections
         /// </summary>
         private double ScaledPointDistance(TFlex.Model.Document targetDocument, TFlex.Model.Model3D.Geometry.BasePoint3D point1, TFlex.Model.Model3D.Geometry.BasePoint3D point2, C.PointProjector projector, C.PointProjector otherProjector)
         {
-            return projector.A(new TFlex.Model.Model3D.Geometry.Point3D(point1)).Distance(new TFlex.Model.Model3D.Geometry.Point3D(point2)) / global::a.DocumentHelper.A(targetDocument);
+            return projector.ProjectPoint(new TFlex.Model.Model3D.Geometry.Point3D(point1)).Distance(new TFlex.Model.Model3D.Geometry.Point3D(point2)) / global::a.DocumentHelper.A(targetDocument);
         }
 
         public TFlex.Model.ModelObject ApplyConstraint(global::Kernel.AlignMode type, global::e.AssociationLink dowel1, global::e.AssociationLink dowel2, TFlex.Model.ModelObject obj1, TFlex.Model.ModelObject obj2, TFlex.Model.Model3D.Geometry.ModelFace geometry1, TFlex.Model.Model3D.Geometry.ModelFace geometry2, ParameterDialogs.RodViewModelBase viewModel, string groupSuffix, bool buildPairs, bool applyFeatures, bool rotatePairs, bool applyAssociations, double startOffset)
