@@ -249,10 +249,10 @@ namespace RodConnections
                             BasePoint3D firstEnd = first.v();
                             BasePoint3D secondStart = second.V();
                             BasePoint3D secondEnd = second.v();
-                            double firstStartPosition = Logger.a(axis, new Direction(firstStart.X, firstStart.Y, firstStart.Z));
-                            double secondStartPosition = Logger.a(axis, new Direction(secondStart.X, secondStart.Y, secondStart.Z));
-                            double firstEndPosition = Logger.a(axis, new Direction(firstEnd.X, firstEnd.Y, firstEnd.Z));
-                            double secondEndPosition = Logger.a(axis, new Direction(secondEnd.X, secondEnd.Y, secondEnd.Z));
+                            double firstStartPosition = Logger.GetAxisPosition(axis, new Direction(firstStart.X, firstStart.Y, firstStart.Z));
+                            double secondStartPosition = Logger.GetAxisPosition(axis, new Direction(secondStart.X, secondStart.Y, secondStart.Z));
+                            double firstEndPosition = Logger.GetAxisPosition(axis, new Direction(firstEnd.X, firstEnd.Y, firstEnd.Z));
+                            double secondEndPosition = Logger.GetAxisPosition(axis, new Direction(secondEnd.X, secondEnd.Y, secondEnd.Z));
                             sides.Add(Tuple.Create<BasePoint3D, AxisSide, double>(firstStart, AxisSide.FirstNear, firstStartPosition));
                             sides.Add(Tuple.Create<BasePoint3D, AxisSide, double>(secondStart, AxisSide.SecondNear, secondStartPosition));
                             sides.Add(Tuple.Create<BasePoint3D, AxisSide, double>(firstEnd, AxisSide.FirstFar, firstEndPosition));

@@ -260,10 +260,10 @@ namespace RodConnections
                         TFlex.Model.Model3D.LCS endLcs1 = global::e.FragmentOps.A(dowel1, global::e.LcsNames.rX);
                         TFlex.Model.Model3D.LCS startLcs2 = global::e.FragmentOps.A(dowel2, global::e.LcsNames.rw);
                         TFlex.Model.Model3D.LCS endLcs2 = global::e.FragmentOps.A(dowel2, global::e.LcsNames.rX);
-                        double startValue1 = global::g.Logger.a(direction, new TFlex.Model.Model3D.Geometry.Direction(startLcs1.Geometry.Origin.X, startLcs1.Geometry.Origin.Y, startLcs1.Geometry.Origin.Z));
-                        double startValue2 = global::g.Logger.a(direction, new TFlex.Model.Model3D.Geometry.Direction(startLcs2.Geometry.Origin.X, startLcs2.Geometry.Origin.Y, startLcs2.Geometry.Origin.Z));
-                        double endValue1 = global::g.Logger.a(direction, new TFlex.Model.Model3D.Geometry.Direction(endLcs1.Geometry.Origin.X, endLcs1.Geometry.Origin.Y, endLcs1.Geometry.Origin.Z));
-                        double endValue2 = global::g.Logger.a(direction, new TFlex.Model.Model3D.Geometry.Direction(endLcs2.Geometry.Origin.X, endLcs2.Geometry.Origin.Y, endLcs2.Geometry.Origin.Z));
+                        double startValue1 = global::g.Logger.GetAxisPosition(direction, new TFlex.Model.Model3D.Geometry.Direction(startLcs1.Geometry.Origin.X, startLcs1.Geometry.Origin.Y, startLcs1.Geometry.Origin.Z));
+                        double startValue2 = global::g.Logger.GetAxisPosition(direction, new TFlex.Model.Model3D.Geometry.Direction(startLcs2.Geometry.Origin.X, startLcs2.Geometry.Origin.Y, startLcs2.Geometry.Origin.Z));
+                        double endValue1 = global::g.Logger.GetAxisPosition(direction, new TFlex.Model.Model3D.Geometry.Direction(endLcs1.Geometry.Origin.X, endLcs1.Geometry.Origin.Y, endLcs1.Geometry.Origin.Z));
+                        double endValue2 = global::g.Logger.GetAxisPosition(direction, new TFlex.Model.Model3D.Geometry.Direction(endLcs2.Geometry.Origin.X, endLcs2.Geometry.Origin.Y, endLcs2.Geometry.Origin.Z));
                         points.Add(Tuple.Create<TFlex.Model.Model3D.Geometry.ModelPoint3D, AxisSide, double>(startLcs1.Geometry.Origin, AxisSide.FirstNear, startValue1));
                         points.Add(Tuple.Create<TFlex.Model.Model3D.Geometry.ModelPoint3D, AxisSide, double>(startLcs2.Geometry.Origin, AxisSide.SecondNear, startValue2));
                         points.Add(Tuple.Create<TFlex.Model.Model3D.Geometry.ModelPoint3D, AxisSide, double>(endLcs1.Geometry.Origin, AxisSide.FirstFar, endValue1));

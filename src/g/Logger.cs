@@ -31,7 +31,7 @@ namespace g
         public static double DegreesToRadians(double degrees) => A(degrees);
 
         /// <summary>The point's coordinate along the axis (the dot product of the two directions).</summary>
-        public static double a(BaseDirection axis, BaseDirection point) => axis.X * point.X + axis.Y * point.Y + axis.Z * point.Z;
+        public static double GetAxisPosition(BaseDirection axis, BaseDirection point) => axis.X * point.X + axis.Y * point.Y + axis.Z * point.Z;
 
         /// <summary>
         /// The angle between two rods in degrees, measured between their directions away from the
