@@ -10,8 +10,8 @@ namespace Q
     {
         private static ServiceContainer services;
 
-        public static void A(ServiceContainer value) => services = value;
+        public static void SetServices(ServiceContainer value) => services = value;
 
-        public static ServiceContainer A() => services;
+        public static ServiceContainer GetServices() => services;
     }
 }

@@ -573,7 +573,7 @@ namespace RodConnections
 
         private static DesignResult FindByAbbreviation(string abbreviation)
         {
-            return DesignResult.FromItem(ProjectSource.A().A<DecorationService>().a(new Func<CatalogItem, bool>(item => item.Description.Abbreviation == abbreviation)));
+            return DesignResult.FromItem(ProjectSource.GetServices().A<DecorationService>().a(new Func<CatalogItem, bool>(item => item.Description.Abbreviation == abbreviation)));
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace RodConnections
         {
             context = plugin;
             services = ioc;
-            Q.ProjectSource.A(services);
+            Q.ProjectSource.SetServices(services);
             // Only these ids open a dialog in RunCommand. The parent button id BZx is left out on
             // purpose, so pressing it does nothing there. A new child command must be added here
             // and also get a branch in RunCommand.
