@@ -125,7 +125,7 @@ namespace RodConnections
                     string log = App.Strings.StringTable.GetString86();
                     try
                     {
-                        F.AlignmentInfo alignment = global::e.AlignmentFactory.B(dowel1.c(), dowel2.c());
+                        F.AlignmentInfo alignment = global::e.AlignmentFactory.GetAlignment(dowel1.c(), dowel2.c());
                         if (alignment != null)
                         {
                             F.SolveResult solveResult = null;

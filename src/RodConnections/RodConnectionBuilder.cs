@@ -628,7 +628,7 @@ namespace RodConnections
 
         bool IsPairMatch(AssociationLink first, AssociationLink second, LCS startLcs, LCS endLcs)
         {
-            var alignment = AlignmentFactory.B(first.c(), second.c());
+            var alignment = AlignmentFactory.GetAlignment(first.c(), second.c());
 
             return alignment != null && IsDistanceValid(alignment, startLcs, endLcs);
             

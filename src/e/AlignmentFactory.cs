@@ -10,7 +10,7 @@ namespace e
     /// </summary>
     public static class AlignmentFactory
     {
-        public static F.AlignmentInfo B(LinkTarget first, LinkTarget second)
+        public static F.AlignmentInfo GetAlignment(LinkTarget first, LinkTarget second)
         {
             Rod a = Rod(first);
             Rod b = Rod(second);
