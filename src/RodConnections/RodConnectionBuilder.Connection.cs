@@ -41,11 +41,11 @@ namespace RodConnections
                 AssociationLink firstLink = null, secondLink = null;
                 if (first != null && first.C() != null && first.C() is Fragment3D)
                 {
-                    firstLink = AssociationLink.A((first.C() as Fragment3D), first.B());
+                    firstLink = AssociationLink.Create((first.C() as Fragment3D), first.B());
                 }
                 if (second != null && second.C() != null && second.C() is Fragment3D)
                 {
-                    secondLink = AssociationLink.A((second.C() as Fragment3D), second.B());
+                    secondLink = AssociationLink.Create((second.C() as Fragment3D), second.B());
                 }
                 this.ApplyConstraint(mode, firstLink, secondLink, firstObject, secondObject, firstFace, secondFace, model, groupName, createFragments, applyFeatures, applyFragmentOperations, applyLinks, offset);
             }

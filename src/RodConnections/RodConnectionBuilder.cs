@@ -573,11 +573,11 @@ namespace RodConnections
                             if (copy != null)
                             {
                                 var source = link.c().a().a();
-                                orderedLinks.Add(AssociationLink.A(source, new TFlex.Model.Model3D.Geometry.Point3D(startLcs.Geometry.Origin)));
+                                orderedLinks.Add(AssociationLink.Create(source, new TFlex.Model.Model3D.Geometry.Point3D(startLcs.Geometry.Origin)));
                                 orderedObjects.Add(objects[k]);
                                 orderedFaces.Add(faces[k]);
 
-                                orderedLinks.Add(AssociationLink.A(copy, new Point3D(endLcs.Geometry.Origin)));
+                                orderedLinks.Add(AssociationLink.Create(copy, new Point3D(endLcs.Geometry.Origin)));
                                 orderedObjects.Add(copy);
                                 orderedFaces.Add(null);
 

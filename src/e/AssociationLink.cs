@@ -21,7 +21,7 @@ namespace e
         }
 
         /// <summary>The link of the fragment at the point; null without a fragment.</summary>
-        public static AssociationLink A(Fragment3D fragment, BasePoint3D point) => fragment == null ? null : new AssociationLink(fragment, point);
+        public static AssociationLink Create(Fragment3D fragment, BasePoint3D point) => fragment == null ? null : new AssociationLink(fragment, point);
 
         public LinkTarget c() => target;
 
