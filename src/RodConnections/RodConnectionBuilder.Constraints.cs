@@ -96,7 +96,7 @@ namespace RodConnections
                 bool solved = false;
                 if (geometry2 != null)
                 {
-                    F.SolveResult solveResult = dowel1.A(geometry2, global::e.ParameterNames.ConstraintFlag.Flat, 0d);
+                    F.SolveResult solveResult = dowel1.FindNearerEnd(geometry2, global::e.ParameterNames.ConstraintFlag.Flat, 0d);
 
                     // The owning fragment is regenerated right after solving, so the LCS positions
                     // read later reflect the new constraint.
@@ -140,7 +140,7 @@ namespace RodConnections
                                 var calculator = viewModel as RodConnectionCommands.SectionCalculator;
                                 if (calculator == null || !calculator.Height)
                                 {
-                                    solveResult = dowel1.A(alignment.GetMitrePlane().GetPlane(), 0d, null);
+                                    solveResult = dowel1.FindNearerEnd(alignment.GetMitrePlane().GetPlane(), 0d, null);
                                     dowel1.c().a().a().Regenerate(false);
                                 }
                             }

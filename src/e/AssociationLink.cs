@@ -31,13 +31,13 @@ namespace e
         public BasePoint3D C() => point;
 
         /// <summary>Which end of the rod lies on the face (its plane); null when the face has no plane.</summary>
-        public F.SolveResult A(ModelFace face, ParameterNames.ConstraintFlag flag, double gap) => A(face?.Geometry?.Plane, gap, null);
+        public F.SolveResult FindNearerEnd(ModelFace face, ParameterNames.ConstraintFlag flag, double gap) => FindNearerEnd(face?.Geometry?.Plane, gap, null);
 
         /// <summary>
         /// Which end of the rod lies nearer the plane (true: its end, false: its start); null without
         /// a plane or without the rod's two LCSs.
         /// </summary>
-        public F.SolveResult A(BasePlane plane, double gap, object options)
+        public F.SolveResult FindNearerEnd(BasePlane plane, double gap, object options)
         {
             LCS start = FragmentOps.A(this, LcsNames.rw);
             LCS end = FragmentOps.A(this, LcsNames.rX);
