@@ -190,7 +190,7 @@ namespace RodConnections
                 // measured from the dowel's own base point instead.
                 if (!solved)
                 {
-                    var basePoint = dowel1.C();
+                    var basePoint = dowel1.GetPoint();
                     if (basePoint != null)
                     {
                         try
@@ -215,7 +215,7 @@ namespace RodConnections
             }
             else if (dowel1 != null)
             {
-                var basePoint = dowel1.C();
+                var basePoint = dowel1.GetPoint();
                 if (basePoint != null)
                 {
                     try

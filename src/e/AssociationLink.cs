@@ -6,7 +6,7 @@ namespace e
 {
     /// <summary>
     /// A rod fragment linked at the point where a connection is made on it: the link's target (c(),
-    /// GetTarget()) is the rod with its axis, from the fragment's start LCS to its end LCS; C() is
+    /// GetTarget()) is the rod with its axis, from the fragment's start LCS to its end LCS; GetPoint() is
     /// the point. It works out which end of the rod meets a face or plane.
     /// </summary>
     public class AssociationLink
@@ -28,7 +28,7 @@ namespace e
         public LinkTarget GetTarget() => target;
 
         /// <summary>The point the link is made at.</summary>
-        public BasePoint3D C() => point;
+        public BasePoint3D GetPoint() => point;
 
         /// <summary>Which end of the rod lies on the face (its plane); null when the face has no plane.</summary>
         public F.SolveResult FindNearerEnd(ModelFace face, ParameterNames.ConstraintFlag flag, double gap) => FindNearerEnd(face?.Geometry?.Plane, gap, null);
