@@ -18,7 +18,7 @@ namespace H
             }
         }
 
-        public static void A(GridControl grid, int row, bool isEnabled)
+        public static void SetRowEnabled(GridControl grid, int row, bool isEnabled)
         {
             if (grid == null)
                 return;

@@ -180,7 +180,7 @@ namespace ParameterDialogs
         private void SetControlState(int id, bool isEnabled)
         {
             var controlName = id;
-            H.GridCheckHelper.A(Grid, controlName, isEnabled);
+            H.GridCheckHelper.SetRowEnabled(Grid, controlName, isEnabled);
         }
 
         /// <summary>
