@@ -55,7 +55,7 @@ namespace RodConnections
             int num = 2;
             if (it != null)
             {
-                num = it.a();
+                num = it.GetValue();
             }
             // Clearing first discards the old selection, which is why its value was captured
             // above.
@@ -68,7 +68,7 @@ namespace RodConnections
             {
                 comboBox.Items.AddRange(items.ToArray());
             }
-            comboBox.SelectedItem = SelectableItem<int>.A(comboBox, num);
+            comboBox.SelectedItem = SelectableItem<int>.Find(comboBox, num);
         }
 
         /// <summary>
@@ -81,11 +81,11 @@ namespace RodConnections
             int num = 1;
             if (it != null)
             {
-                num = it.a();
+                num = it.GetValue();
             }
             comboBox.Items.Clear();
             comboBox.Items.AddRange(items.ToArray());
-            comboBox.SelectedItem = SelectableItem<int>.A(comboBox, num);
+            comboBox.SelectedItem = SelectableItem<int>.Find(comboBox, num);
         }
 
         /// <summary>

@@ -18,10 +18,10 @@ namespace RodConnections
         }
 
         /// <summary>The item's value.</summary>
-        public T a() => value;
+        public T GetValue() => value;
 
         /// <summary>The combo's item holding the value; null when none does.</summary>
-        public static SelectableItem<T> A(ComboBox comboBox, T value)
+        public static SelectableItem<T> Find(ComboBox comboBox, T value)
         {
             foreach (object item in comboBox.Items)
             {
