@@ -158,7 +158,7 @@ namespace RodConnections
             if (selected == null)  return null;
             var fragment = FindFragment(selected, true, mode);
             if (fragment == null) return null;
-            return Logger.A(fragment, mode);
+            return Logger.CreateFragmentResult(fragment, mode);
         }
 
         /// <summary>

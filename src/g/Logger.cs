@@ -68,7 +68,7 @@ namespace g
         }
 
         /// <summary>The connection fragment found at a pick, with the kind it was found for.</summary>
-        public static RodConnections.FragmentResult A(TFlex.Model.Model3D.Fragment3D fragment, Kernel.AlignMode mode) => new RodConnections.FragmentResult(fragment, mode);
+        public static RodConnections.FragmentResult CreateFragmentResult(TFlex.Model.Model3D.Fragment3D fragment, Kernel.AlignMode mode) => new RodConnections.FragmentResult(fragment, mode);
 
         /// <summary>
         /// The fragment file a connection of the kind is built from: in the rod connections' fragment
