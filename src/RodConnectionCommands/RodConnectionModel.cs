@@ -750,7 +750,7 @@ namespace RodConnectionCommands
 			double clearanceYValue = 0d;
 			double primaryAngleValue = 0d;
 			double secondaryAngleValue = 0d;
-			Logger.A(primary, secondary, ref clearanceXValue, ref clearanceYValue, ref primaryAngleValue, ref secondaryAngleValue);
+			Logger.MeasureJoint(primary, secondary, ref clearanceXValue, ref clearanceYValue, ref primaryAngleValue, ref secondaryAngleValue);
 			// Each assignment raises its own change and Refresh, so the title is rebuilt up to
 			// four times.
 			ClearanceX = clearanceXValue;

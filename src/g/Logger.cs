@@ -54,7 +54,7 @@ namespace g
         /// joint to the rod's nearer end) and each rod's angle to the mitre, half the angle between
         /// them, so the two angles add up to it.
         /// </summary>
-        public static void A(ConnectionEnd first, ConnectionEnd second, ref double clearanceX, ref double clearanceY, ref double firstAngle, ref double secondAngle)
+        public static void MeasureJoint(ConnectionEnd first, ConnectionEnd second, ref double clearanceX, ref double clearanceY, ref double firstAngle, ref double secondAngle)
         {
             ushort flag = 0;
             double angle = CalculateAngle(first, second, ref flag);
