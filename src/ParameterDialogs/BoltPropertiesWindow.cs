@@ -184,7 +184,7 @@ namespace ParameterDialogs
                 Tabs = { new Tab { Control = this.GetDisplayState().GetGrid() } }
             };
             toolTabs.Tabs[0].Control.Label = CommandActions.QK();
-            toolTabs.Tabs.Add(new Tab { Control = this.GetViewModel().T() });
+            toolTabs.Tabs.Add(new Tab { Control = this.GetViewModel().GetControl() });
             toolTabs.Tabs[1].Control.Label = CommandActions.Qk();
             // Two rows by one column: the favourites panel sits in row 0 and the tabs in row 1.
             GridControl controlsLayout = new GridControl(StringTable.GetString55(), 2, 1);

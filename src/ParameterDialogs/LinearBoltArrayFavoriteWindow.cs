@@ -223,7 +223,7 @@ namespace ParameterDialogs
                 Tabs = { new Tab { Control = this.GetController().ContentGrid } }
             };
             toolTabs.Tabs[0].Control.Label = CommandActions.QK();
-            toolTabs.Tabs.Add(new Tab { Control = this.GetViewModel().T() });
+            toolTabs.Tabs.Add(new Tab { Control = this.GetViewModel().GetControl() });
             toolTabs.Tabs[1].Control.Label = CommandActions.Qk();
             // Row 0 holds the preview viewer and row 1 the tabs.
             GridControl controlsLayout = new GridControl(StringTable.GetString55(), 2, 1);
@@ -355,7 +355,7 @@ namespace ParameterDialogs
 
         public void PushFavoriteState()
         {
-            this.GetViewModel().a(this.linearBoltArray.A());
+            this.GetViewModel().ShowElements(this.linearBoltArray.A());
         }
 
         private void RaiseChanged()

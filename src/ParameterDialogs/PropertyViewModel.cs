@@ -8,7 +8,7 @@ namespace ParameterDialogs
 {
     /// <summary>
     /// The connecting elements of a bolt (screw, nuts, washers) as the bolt windows' second tab shows them:
-    /// a(vars) shows a bolt's elements, T() is the tab's control, a check box an element;
+    /// ShowElements(vars) shows a bolt's elements, GetControl() is the tab's control, a check box an element;
     /// ticking one writes it into the elements shown and raises PropertyChanged with its name. Read-only, the boxes
     /// cannot be changed.
     /// </summary>
@@ -42,9 +42,9 @@ namespace ParameterDialogs
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public GridControl T() => this.grid;
+        public GridControl GetControl() => this.grid;
 
-        public void a(ConnectingElementsVars vars)
+        public void ShowElements(ConnectingElementsVars vars)
         {
             this.shown = vars;
             this.updating = true;
