@@ -123,7 +123,7 @@ namespace E
         /// catalogue holds none of it. The number is the angle the caller sets beside the profile; the profile itself
         /// carries none.
         /// </summary>
-        public static J.ParameterValue A(Fragment3D fragment, string suffix, double angle, D.DisplaySettings settings)
+        public static J.ParameterValue FindProfile(Fragment3D fragment, string suffix, double angle, D.DisplaySettings settings)
             => J.ParameterValue.A(fragment, settings, suffix);
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace E
         /// names J.ParameterValue.GetVariables writes), looked up in the catalogue; null when it holds none of them. The number is
         /// the angle the caller sets beside the profile.
         /// </summary>
-        public static J.ParameterValue A(Document document, string suffix, double angle, D.DisplaySettings settings)
+        public static J.ParameterValue FindProfile(Document document, string suffix, double angle, D.DisplaySettings settings)
         {
             if (document == null || settings?.Repository == null)
                 return null;

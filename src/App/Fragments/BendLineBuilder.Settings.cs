@@ -416,13 +416,13 @@ namespace App.Fragments
 				flag = false;
 			}
 			double num = 0.0;
-			e.GetLabel().cMW = ConnectorLookup.A(d, StringTable.GetString16(), num, f);
+			e.GetLabel().cMW = ConnectorLookup.FindProfile(d, StringTable.GetString16(), num, f);
 			e.GetLabel().A(FragmentOps.GetNumber(d, StringTable.GetString124(), defaultValueIfParametersNotExist: false));
 			e.GetLabel().A(FragmentOps.GetText(d, StringTable.GetString130()));
-			e.GetLabel().cMw = ConnectorLookup.A(d, StringTable.GetString136(), num, f);
+			e.GetLabel().cMw = ConnectorLookup.FindProfile(d, StringTable.GetString136(), num, f);
 			e.GetLabel().a(num);
 			e.GetLabel().a(FragmentOps.GetText(d, StringTable.GetString135()));
-			e.GetLabel().cMX = ConnectorLookup.A(d, StringTable.GetString133(), num, f);
+			e.GetLabel().cMX = ConnectorLookup.FindProfile(d, StringTable.GetString133(), num, f);
 			e.GetLabel().B(num);
 			e.GetLabel().B(FragmentOps.GetText(d, StringTable.GetString132()));
 			e.GetLabel().A((!flag) ? BuildFragmentOffset(d, num) : BuildFragmentSpan(d, num));
@@ -439,13 +439,13 @@ namespace App.Fragments
 				flag = false;
 			}
 			double num = 0.0;
-			e.GetLabel().cMW = ConnectorLookup.A(d, StringTable.GetString16(), num, f);
+			e.GetLabel().cMW = ConnectorLookup.FindProfile(d, StringTable.GetString16(), num, f);
 			e.GetLabel().A(DocumentHelper.C(d, StringTable.GetString124()));
 			e.GetLabel().A(DocumentHelper.GetVariableText(d, StringTable.GetString130()));
-			e.GetLabel().cMw = ConnectorLookup.A(d, StringTable.GetString136(), num, f);
+			e.GetLabel().cMw = ConnectorLookup.FindProfile(d, StringTable.GetString136(), num, f);
 			e.GetLabel().a(num);
 			e.GetLabel().a(DocumentHelper.GetVariableText(d, StringTable.GetString135()));
-			e.GetLabel().cMX = ConnectorLookup.A(d, StringTable.GetString133(), num, f);
+			e.GetLabel().cMX = ConnectorLookup.FindProfile(d, StringTable.GetString133(), num, f);
 			e.GetLabel().B(num);
 			e.GetLabel().B(DocumentHelper.GetVariableText(d, StringTable.GetString132()));
 			e.GetLabel().A((!flag) ? BuildDocumentOffset(d, num) : BuildDocumentSpan(d, num));
@@ -492,34 +492,34 @@ namespace App.Fragments
 			// Each fitting connector is looked up only for the check modes that use it.
 			if (e.Profile().J() == BendConstants.CheckMode.C || e.Profile().J() == BendConstants.CheckMode.D || e.Profile().J() == BendConstants.CheckMode.E)
 			{
-				e.Fittings().cMe = ConnectorLookup.A(d, StringTable.GetString553(), num, g);
+				e.Fittings().cMe = ConnectorLookup.FindProfile(d, StringTable.GetString553(), num, g);
 				e.Fittings().a(num);
 				e.Fittings().a(FragmentOps.GetText(d, StringTable.GetString552()));
 			}
 			if (e.Profile().J() == BendConstants.CheckMode.C)
 			{
-				e.Fittings().cMF = ConnectorLookup.A(d, StringTable.GetString550(), num, g);
+				e.Fittings().cMF = ConnectorLookup.FindProfile(d, StringTable.GetString550(), num, g);
 				e.Fittings().B(num);
 				e.Fittings().B(FragmentOps.GetText(d, StringTable.GetString549()));
-				e.Fittings().cME = ConnectorLookup.A(d, StringTable.GetString547(), num, g);
+				e.Fittings().cME = ConnectorLookup.FindProfile(d, StringTable.GetString547(), num, g);
 				e.Fittings().A(num);
 				e.Fittings().A(FragmentOps.GetText(d, StringTable.GetString546()));
 			}
 			if (e.Profile().J() == BendConstants.CheckMode.D)
 			{
-				e.Fittings().cMf = ConnectorLookup.A(d, StringTable.GetString556(), num, g);
+				e.Fittings().cMf = ConnectorLookup.FindProfile(d, StringTable.GetString556(), num, g);
 				e.Fittings().b(num);
 				e.Fittings().b(FragmentOps.GetText(d, StringTable.GetString555()));
 			}
 			if (e.Profile().J() == BendConstants.CheckMode.D || e.Profile().J() == BendConstants.CheckMode.E)
 			{
-				e.Fittings().cMG = ConnectorLookup.A(d, StringTable.GetString559(), num, g);
+				e.Fittings().cMG = ConnectorLookup.FindProfile(d, StringTable.GetString559(), num, g);
 				e.Fittings().C(num);
 				e.Fittings().C(FragmentOps.GetText(d, StringTable.GetString558()));
 			}
 			if (e.Profile().J() == BendConstants.CheckMode.G)
 			{
-				e.Fittings().cMg = ConnectorLookup.A(d, StringTable.GetString553(), num, g);
+				e.Fittings().cMg = ConnectorLookup.FindProfile(d, StringTable.GetString553(), num, g);
 				double num2 = FragmentOps.GetNumber(d, StringTable.GetString759(), defaultValueIfParametersNotExist: false, StringTable.GetString760(), ConnectorConstants.rT + StringTable.GetString761());
 				e.Fittings().c(num2);
 				e.Fittings().c(FragmentOps.GetText(d, StringTable.GetString561()));
