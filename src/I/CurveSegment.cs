@@ -38,7 +38,7 @@ namespace I
         public BasePoint3D A(CurveSegment other) => IntersectWith(other);
 
         /// <summary>The line where the two segments' lines cross (056's LineIntersect with the line given for no data).</summary>
-        public static j.LineEdgeWrapper A(GeometryEntity first, GeometryEntity second, App.Fragments.LineEdge noData)
+        public static j.LineEdgeWrapper IntersectLines(GeometryEntity first, GeometryEntity second, App.Fragments.LineEdge noData)
         {
             App.Fragments.LineEdge line = LineIntersect(first, second, noData);
             return line == null ? null : new j.LineEdgeWrapper(line);

@@ -715,7 +715,7 @@ namespace App.Fragments
         else
         {
           // Соединительный сегмент между смещёнными линиями.
-          CurveSegment connector = CurveSegment.A(prevLine, line, LineEdgeWrapper.F());
+          CurveSegment connector = CurveSegment.IntersectLines(prevLine, line, LineEdgeWrapper.F());
           // Without an intersection, the gap is bridged by a connector. One shorter than eps
           // collapses into a single joint at its start.
           if (connector != null)
@@ -751,14 +751,14 @@ namespace App.Fragments
                   {
                     LineEdgeWrapper flat = new LineEdgeWrapper(line);
                     flat.a(new Point3D(flat.a().X, flat.a().Y, flat.A().Z));
-                    connector = CurveSegment.A(prevLine, line, flat);
+                    connector = CurveSegment.IntersectLines(prevLine, line, flat);
                   }
                 }
                 else if (Math.Abs(curSlope) < eps && (connectorSlope < 0 && prevSlope > eps || connectorSlope > 0 && prevSlope < -eps))
                 {
                   LineEdgeWrapper flat = new LineEdgeWrapper(prevLine);
                   flat.a(new Point3D(flat.a().X, flat.a().Y, flat.A().Z));
-                  connector = CurveSegment.A(prevLine, line, flat);
+                  connector = CurveSegment.IntersectLines(prevLine, line, flat);
                 }
               }
               else if (prevSlope > eps && curSlope > eps || prevSlope < -eps && curSlope < -eps)
@@ -770,13 +770,13 @@ namespace App.Fragments
                 {
                   LineEdgeWrapper flat = Math.Abs(prevSlope) <= Math.Abs(curSlope) ? new LineEdgeWrapper(line) : new LineEdgeWrapper(prevLine);
                   flat.a(new Point3D(flat.a().X, flat.a().Y, flat.A().Z));
-                  connector = CurveSegment.A(prevLine, line, flat);
+                  connector = CurveSegment.IntersectLines(prevLine, line, flat);
                 }
                 else if (Tolerance.IsAtMost(connector.A().Z, connector.a().Z, eps) && Tolerance.IsAtLeast(line.A().Z, line.a().Z, eps) && Tolerance.IsAtLeastAsSteep(prevLine, line) || Tolerance.IsAtLeast(connector.A().Z, connector.a().Z, eps) && Tolerance.IsAtMost(line.A().Z, line.a().Z, eps) && Tolerance.IsAtLeastAsSteep(prevLine, line))
                 {
                   LineEdgeWrapper flat = Math.Abs(prevSlope) <= Math.Abs(curSlope) ? new LineEdgeWrapper(line) : new LineEdgeWrapper(prevLine);
                   flat.a(new Point3D(flat.a().X, flat.a().Y, flat.A().Z));
-                  connector = CurveSegment.A(prevLine, line, flat);
+                  connector = CurveSegment.IntersectLines(prevLine, line, flat);
                 }
               }
 

@@ -195,7 +195,7 @@ namespace App.Fragments
             // meet there. A longer joint moves each segment's end to whichever joint end
             // ConnectorLookup accepts for that segment. When neither end is accepted for the next
             // segment, it is left unchanged.
-            LineEdgeWrapper joint = CurveSegment.A(previous.Last(), next.First(), LineEdgeWrapper.F());
+            LineEdgeWrapper joint = CurveSegment.IntersectLines(previous.Last(), next.First(), LineEdgeWrapper.F());
             if (joint == null)
                 return;
             if (((CurveSegment) joint).d() < 1E-05)
