@@ -28,12 +28,12 @@ namespace Gui
         public EdgeKind GetEndEdge() => right;
 
         /// <summary>
-        /// The two whole numbers the railing hands to its fragments' variables for its start (aDi) and end (aDI); they
+        /// The two whole numbers the railing hands to its fragments' variables for its start (startFlag) and end (endFlag); they
         /// change places when the railing is reversed.
         /// </summary>
-        public int aDi;
+        public int startFlag;
 
-        public int aDI;
+        public int endFlag;
 
         /// <summary>Both corners back to their defaults.</summary>
         public void Reset()

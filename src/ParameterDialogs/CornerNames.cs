@@ -18,8 +18,8 @@ namespace ParameterDialogs
         {
             target.A().A(source.A());
             target.a().A(source.a());
-            target.aDi = source.aDi;
-            target.aDI = source.aDI;
+            target.startFlag = source.startFlag;
+            target.endFlag = source.endFlag;
         }
 
         public static void A(this DialogOptions target, DialogOptions source, bool reset)

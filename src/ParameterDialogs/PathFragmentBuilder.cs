@@ -1971,8 +1971,8 @@ namespace ParameterDialogs
             if (pf != null)
             {
                 // Profile letters
-                clnPrm.Add(CreateConnection(StringTable.GetString260(), pf.aDi));
-                clnPrm.Add(CreateConnection(StringTable.GetString261(), pf.aDI));
+                clnPrm.Add(CreateConnection(StringTable.GetString260(), pf.startFlag));
+                clnPrm.Add(CreateConnection(StringTable.GetString261(), pf.endFlag));
                 // Save original profile positions
                 FragmentConnection im21 = new FragmentConnection(StringTable.GetString262());
                 im21.B(pf.A().GetText());
@@ -2115,9 +2115,9 @@ namespace ParameterDialogs
             pf.SetLeft(pf.a());
             pf.SetRight(val);
 
-            int val2 = pf.aDI;
-            pf.aDI = pf.aDi;
-            pf.aDi = val2;
+            int val2 = pf.endFlag;
+            pf.endFlag = pf.startFlag;
+            pf.startFlag = val2;
         }
 
         private static void SwapEnds(ModelDocument mt)
@@ -2322,15 +2322,15 @@ namespace ParameterDialogs
         {
             // The end flag is 1 only on the last segment of an open path, and the start flag is 1
             // only on the first; a closed path clears both.
-            pf.aDI = (ind != collCount - 1) || st ? 0 : 1;
+            pf.endFlag = (ind != collCount - 1) || st ? 0 : 1;
 
             if (ind == 0 && !st)
             {
-                pf.aDi = 1;
+                pf.startFlag = 1;
             }
             else
             {
-                pf.aDi = 0;
+                pf.startFlag = 0;
             }
         }
 

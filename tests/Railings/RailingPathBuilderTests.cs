@@ -56,12 +56,12 @@ namespace SteelPlugin.Tests.Railings
             Assert.Equal(new[] { 0, 1, 2 }, posts.ConvertAll(p => p.Layout.Index));
             Assert.Same(posts[0].Graphics.a(), posts[1].Graphics.A());
             Assert.Same(posts[1].Graphics.a(), posts[2].Graphics.A());
-            Assert.Equal(new[] { 1, 0, 0 }, posts.ConvertAll(p => p.Graphics.aDi));
-            Assert.Equal(new[] { 0, 0, 1 }, posts.ConvertAll(p => p.Graphics.aDI));
+            Assert.Equal(new[] { 1, 0, 0 }, posts.ConvertAll(p => p.Graphics.startFlag));
+            Assert.Equal(new[] { 0, 0, 1 }, posts.ConvertAll(p => p.Graphics.endFlag));
 
             SetPath(railing, Path(document, new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 1, 0)));
             Assert.Equal(2, railing.GetSegmentCount());
-            Assert.Equal(new[] { 0, 1 }, railing.GetSegments().ConvertAll(p => p.Graphics.aDI));
+            Assert.Equal(new[] { 0, 1 }, railing.GetSegments().ConvertAll(p => p.Graphics.endFlag));
         }
 
         // A closed path (its last end on its first start) gives no end flags and its last post shares its end corner with
@@ -75,13 +75,13 @@ namespace SteelPlugin.Tests.Railings
 
             List<PostModel> posts = railing.GetSegments();
             Assert.Equal(4, railing.GetSegmentCount());
-            Assert.Equal(new[] { 0, 0, 0, 0 }, posts.ConvertAll(p => p.Graphics.aDi));
-            Assert.Equal(new[] { 0, 0, 0, 0 }, posts.ConvertAll(p => p.Graphics.aDI));
+            Assert.Equal(new[] { 0, 0, 0, 0 }, posts.ConvertAll(p => p.Graphics.startFlag));
+            Assert.Equal(new[] { 0, 0, 0, 0 }, posts.ConvertAll(p => p.Graphics.endFlag));
             Assert.Same(posts[3].Graphics.a(), posts[0].Graphics.A());
 
             SetPath(railing, Path(document, new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 1, 0), new Point3D(2, 1, 0)));
-            Assert.Equal(new[] { 1, 0, 0 }, railing.GetSegments().ConvertAll(p => p.Graphics.aDi));
-            Assert.Equal(new[] { 0, 0, 1 }, railing.GetSegments().ConvertAll(p => p.Graphics.aDI));
+            Assert.Equal(new[] { 1, 0, 0 }, railing.GetSegments().ConvertAll(p => p.Graphics.startFlag));
+            Assert.Equal(new[] { 0, 0, 1 }, railing.GetSegments().ConvertAll(p => p.Graphics.endFlag));
         }
 
         // The last post selected, then the path made shorter so that post is dropped: the selection is taken into the
