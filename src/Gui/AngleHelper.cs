@@ -92,7 +92,7 @@ namespace Gui
         /// fragment's file (aYB, with its expression aYb) and the post's variables are the fragment's own (name and
         /// value, a text or a number), as the post window sets them.
         /// </summary>
-        public static void A(TFlex.Model.Model3D.Fragment3D fragment, J.BendDescriptor legend)
+        public static void ReadLegend(TFlex.Model.Model3D.Fragment3D fragment, J.BendDescriptor legend)
         {
             if (fragment == null || legend == null)
                 return;

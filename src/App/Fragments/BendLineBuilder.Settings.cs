@@ -405,7 +405,7 @@ namespace App.Fragments
 		/// </summary>
 		private static void ApplyFragmentToDocument(Fragment3D d, BendDescriptor e)
 		{
-			AngleHelper.A(d, e);
+			AngleHelper.ReadLegend(d, e);
 		}
 
 		private static void FillFragmentMetrics(Fragment3D d, ViewSettings e, DisplaySettings f)
