@@ -47,7 +47,7 @@ namespace App.Fragments
         private BasePoint3D partEnd;
 
         /// <summary>The kind of end the part is drawn with (as its name gives it).</summary>
-        public EdgeKindCode arG;
+        public EdgeKindCode edgeKind;
 
         public DecorationBuilder(J.ParameterValue profile, e.LcsFrame frame)
         {

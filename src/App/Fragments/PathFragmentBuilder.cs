@@ -545,7 +545,7 @@ namespace App.Fragments
             builder.e();
             if (!asDecoration)
                 return builder.A(document, true, (TFlex.Model.Model3D.LCS) null, name, true, StringTable.GetString0());
-            builder.arG = GetEdgeKindCode(name);
+            builder.edgeKind = GetEdgeKindCode(name);
             DecorationStyle style = new DecorationStyle();
             style.A(false);
             style.A(mainColor);
