@@ -2,7 +2,7 @@ namespace g
 {
     /// <summary>
     /// The railing's anchor-plate configurations (J.BendOperation = 004's AnchorPlateData), as the railing code names
-    /// them: A(model) one read from XML taken over, a(configuration) the caption of its kind, its base form (AnchorPlate.FirstChoiceKind, by name: the kind
+    /// them: A(model) one read from XML taken over, GetKindName(configuration) the caption of its kind, its base form (AnchorPlate.FirstChoiceKind, by name: the kind
     /// list's captions are hidden).
     /// </summary>
     public static class ModelFactory
@@ -15,7 +15,7 @@ namespace g
 
         public const string ParentFragmentAttribute = nameof(ParentFragmentAttribute);
 
-        public static string a(J.BendOperation operation) => GetKindName(operation.A());
+        public static string GetKindName(J.BendOperation operation) => GetKindName(operation.A());
 
         /// <summary>A configuration read from XML taken over as a railing setting's own (a copy).</summary>
         public static J.BendOperation A(J.LoadedBendOperation model) => J.BendOperation.From(model);

@@ -102,7 +102,7 @@ namespace App.Naming
       string text = Localization.Resources2.by();
       if (m != null)
       {
-        string prefix = ModelFactory.a(m) + StringTable.GetString894();
+        string prefix = ModelFactory.GetKindName(m) + StringTable.GetString894();
         // An empty name still keeps the prefix, with a placeholder in its place.
         text = (string.IsNullOrEmpty(str) ? prefix + Localization.Resources2.bY() : prefix + str) + StringTable.GetString465();
       }
