@@ -25,14 +25,14 @@ namespace g
         /// <summary>The configuration of the plate part a fragment places: the sizes and material its variables hold
         /// (004's LinkedFragment reads a plate in the document so), as a railing configuration (the bend builder's
         /// post offset and span read a post's plate part so).</summary>
-        public static J.BendOperation A(TFlex.Model.Model3D.Fragment3D fragment)
+        public static J.BendOperation ReadPlate(TFlex.Model.Model3D.Fragment3D fragment)
             => J.BendOperation.From(new AnchorPlate.LinkedFragment(fragment, AnchorPlate.LoadMode.Existing).GetData());
 
-        public static J.BendOperation a(TFlex.Model.Model3D.Fragment3D fragment) => A(fragment);
+        public static J.BendOperation a(TFlex.Model.Model3D.Fragment3D fragment) => ReadPlate(fragment);
 
         /// <summary>The configuration a plate part's own document holds in its variables (the names the part's
         /// fragment variables have).</summary>
-        public static J.BendOperation A(TFlex.Model.Document document) => Read(new J.BendOperation(), document);
+        public static J.BendOperation ReadPlate(TFlex.Model.Document document) => Read(new J.BendOperation(), document);
 
         /// <summary>The plate's sizes set from the document's number variables of their names; the material from its
         /// text variable; what the document lacks keeps its value.</summary>

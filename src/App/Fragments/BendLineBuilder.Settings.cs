@@ -645,7 +645,7 @@ namespace App.Fragments
 
 		public static BendOperation BuildDocumentOffset(Document d, double e)
 		{
-			BendOperation jM = ModelFactory.A(d);
+			BendOperation jM = ModelFactory.ReadPlate(d);
 			string text = StringTable.GetString766();
 			jM.A(DocumentHelper.GetVariableText(d, StringTable.GetString767() + text));
 			e = DocumentHelper.C(d, StringTable.GetString768() + text);
@@ -654,7 +654,7 @@ namespace App.Fragments
 
 		public static BendOperation BuildFragmentSpan(Fragment3D d, double e)
 		{
-			BendOperation jM = ModelFactory.A(d);
+			BendOperation jM = ModelFactory.ReadPlate(d);
 			string text = StringTable.GetString766();
 			jM.A(FragmentOps.GetText(d, StringTable.GetString767() + text));
 			e = FragmentOps.GetNumber(d, StringTable.GetString768() + text, defaultValueIfParametersNotExist: false, StringTable.GetString769() + text, ConnectorConstants.rT + text);
