@@ -663,7 +663,7 @@ namespace App.Fragments
 
 		public static BendOperation BuildDocumentSpan(Document d, double e)
 		{
-			BendOperation jM = ModelFactory.A(DocumentWrapper.A(d));
+			BendOperation jM = ModelFactory.A(DocumentWrapper.ReadPlate(d));
 			string text = StringTable.GetString766();
 			jM.A(DocumentHelper.GetVariableText(d, StringTable.GetString767() + text));
 			e = DocumentHelper.C(d, StringTable.GetString768() + text);
