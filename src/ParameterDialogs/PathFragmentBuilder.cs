@@ -775,7 +775,7 @@ namespace ParameterDialogs
             outObjParams.A(objColor);
 
             var dec = new i.BentCornerDecoration(obj, exportData3D, p1, p2, basePnt, location, angle);
-            ret.AddRange(dec.A(outObjParams));
+            ret.AddRange(dec.CreateColoredDecorations(outObjParams));
             return ret;
         }
 

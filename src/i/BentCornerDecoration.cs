@@ -18,7 +18,7 @@ namespace i
         {
         }
 
-        public List<Decoration> A(I.DecorationStyle style)
+        public List<Decoration> CreateColoredDecorations(I.DecorationStyle style)
         {
             var drawn = new Dimensioning.DecorationStyle();
             drawn.SetLineColor(style.GetPrimaryColor());
