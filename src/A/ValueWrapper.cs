@@ -1,12 +1,12 @@
 namespace A
 {
-    /// <summary>An entry of the fill command's object selector: the object it holds (A(); null while none is picked).</summary>
+    /// <summary>An entry of the fill command's object selector: the object it holds (GetValue(); null while none is picked).</summary>
     public class ValueWrapper<T>
     {
         private T value;
 
-        public T A() => value;
+        public T GetValue() => value;
 
-        public void A(T newValue) => value = newValue;
+        public void SetValue(T newValue) => value = newValue;
     }
 }

@@ -31,8 +31,8 @@ namespace N
 
             internal void Set(ModelObject firstObject, ModelObject secondObject)
             {
-                first.A(firstObject);
-                second.A(secondObject);
+                first.SetValue(firstObject);
+                second.SetValue(secondObject);
             }
         }
 
@@ -77,13 +77,13 @@ namespace N
 
         public void A(ModelObject item)
         {
-            nodes.Set(item, ((A.ValueWrapper<ModelObject>)nodes.a()).A());
+            nodes.Set(item, ((A.ValueWrapper<ModelObject>)nodes.a()).GetValue());
             Show();
         }
 
         public void a(ModelObject item)
         {
-            nodes.Set(((A.ValueWrapper<ModelObject>)nodes.A()).A(), item);
+            nodes.Set(((A.ValueWrapper<ModelObject>)nodes.A()).GetValue(), item);
             Show();
         }
 
@@ -98,7 +98,7 @@ namespace N
             picked.Objects.Clear();
             foreach (var holder in new[] { nodes.A(), nodes.a(), edge.A() })
             {
-                var item = ((A.ValueWrapper<ModelObject>)holder).A();
+                var item = ((A.ValueWrapper<ModelObject>)holder).GetValue();
                 if (item != null)
                     picked.Objects.Add(item);
             }
