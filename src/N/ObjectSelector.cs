@@ -7,7 +7,7 @@ namespace N
     /// <summary>
     /// The fill command's direction picker: the source of the rods'
     /// direction (two nodes or an edge) as a choice, and the objects picked for it. A(node) puts the first node, a(node)
-    /// the second, B(edge) the edge; A() gives the nodes (A() the first, a() the second), a() the edge (A()).
+    /// the second, B(edge) the edge; A() gives the nodes (GetFirst() the first, GetSecond() the second), a() the edge (GetFirst()).
     /// </summary>
     public class ObjectSelector : m.IObjectSelector
     {
@@ -25,9 +25,9 @@ namespace N
             private readonly A.ValueWrapper<ModelObject> first = new A.ValueWrapper<ModelObject>();
             private readonly A.ValueWrapper<ModelObject> second = new A.ValueWrapper<ModelObject>();
 
-            public object A() => first;
+            public object GetFirst() => first;
 
-            public object a() => second;
+            public object GetSecond() => second;
 
             internal void Set(ModelObject firstObject, ModelObject secondObject)
             {
@@ -77,13 +77,13 @@ namespace N
 
         public void A(ModelObject item)
         {
-            nodes.Set(item, ((A.ValueWrapper<ModelObject>)nodes.a()).GetValue());
+            nodes.Set(item, ((A.ValueWrapper<ModelObject>)nodes.GetSecond()).GetValue());
             Show();
         }
 
         public void a(ModelObject item)
         {
-            nodes.Set(((A.ValueWrapper<ModelObject>)nodes.A()).GetValue(), item);
+            nodes.Set(((A.ValueWrapper<ModelObject>)nodes.GetFirst()).GetValue(), item);
             Show();
         }
 
@@ -96,7 +96,7 @@ namespace N
         private void Show()
         {
             picked.Objects.Clear();
-            foreach (var holder in new[] { nodes.A(), nodes.a(), edge.A() })
+            foreach (var holder in new[] { nodes.GetFirst(), nodes.GetSecond(), edge.GetFirst() })
             {
                 var item = ((A.ValueWrapper<ModelObject>)holder).GetValue();
                 if (item != null)

@@ -537,7 +537,7 @@ namespace App.Codes
             // The first entry of the selection must be a ValueWrapper of ModelObject. Any other
             // type makes the cast throw InvalidCastException, and a null entry makes the call on
             // it throw NullReferenceException.
-            return ((A.ValueWrapper<ModelObject>)this.objectSelector.A().A()).GetValue();
+            return ((A.ValueWrapper<ModelObject>)this.objectSelector.A().GetFirst()).GetValue();
         }
 
         /// <summary>
@@ -548,7 +548,7 @@ namespace App.Codes
         {
             // The same preconditions as GetPrimaryModel apply here, but to the second entry of the
             // same selection group.
-            return ((A.ValueWrapper<ModelObject>)this.objectSelector.A().a()).GetValue();
+            return ((A.ValueWrapper<ModelObject>)this.objectSelector.A().GetSecond()).GetValue();
         }
 
         /// <summary>
@@ -559,7 +559,7 @@ namespace App.Codes
         {
             // This reads from a different selection group than the first two getters, so the three
             // objects are not three positions of one list.
-            return ((A.ValueWrapper<ModelObject>)this.objectSelector.a().A()).GetValue();
+            return ((A.ValueWrapper<ModelObject>)this.objectSelector.a().GetFirst()).GetValue();
         }
 
         /// <summary>
