@@ -6,8 +6,8 @@ namespace N
 {
     /// <summary>
     /// The fill command's direction picker: the source of the rods'
-    /// direction (two nodes or an edge) as a choice, and the objects picked for it. A(node) puts the first node, a(node)
-    /// the second, B(edge) the edge; A() gives the nodes (GetFirst() the first, GetSecond() the second), a() the edge (GetFirst()).
+    /// direction (two nodes or an edge) as a choice, and the objects picked for it. SetFirstNode(node) puts the first node, SetSecondNode(node)
+    /// the second, SetEdge(edge) the edge; GetNodes() gives the nodes (GetFirst() the first, GetSecond() the second), GetEdge() the edge (GetFirst()).
     /// </summary>
     public class ObjectSelector : m.IObjectSelector
     {
@@ -71,23 +71,23 @@ namespace N
             Show();
         }
 
-        public PickedObjects A() => nodes;
+        public PickedObjects GetNodes() => nodes;
 
-        public PickedObjects a() => edge;
+        public PickedObjects GetEdge() => edge;
 
-        public void A(ModelObject item)
+        public void SetFirstNode(ModelObject item)
         {
             nodes.Set(item, ((A.ValueWrapper<ModelObject>)nodes.GetSecond()).GetValue());
             Show();
         }
 
-        public void a(ModelObject item)
+        public void SetSecondNode(ModelObject item)
         {
             nodes.Set(((A.ValueWrapper<ModelObject>)nodes.GetFirst()).GetValue(), item);
             Show();
         }
 
-        public void B(ModelObject item)
+        public void SetEdge(ModelObject item)
         {
             edge.Set(item, null);
             Show();

@@ -481,7 +481,7 @@ namespace App.Codes
         /// <param name="item"> Предоставляет объект модели.</param>
         public void AddToSelection(ModelObject item)
         {
-            this.objectSelector.A(item);
+            this.objectSelector.SetFirstNode(item);
         }
 
         /// <summary>
@@ -490,7 +490,7 @@ namespace App.Codes
         /// <param name="item"> Предоставляет объект модели.</param>
         public void RemoveFromSelection(ModelObject item)
         {
-            this.objectSelector.a(item);
+            this.objectSelector.SetSecondNode(item);
         }
 
         /// <summary>
@@ -499,7 +499,7 @@ namespace App.Codes
         /// <param name="item"> Предоставляет объект модели.</param>
         public void ToggleSelection(ModelObject item)
         {
-            this.objectSelector.B(item);
+            this.objectSelector.SetEdge(item);
         }
 
         /// <summary>
@@ -537,7 +537,7 @@ namespace App.Codes
             // The first entry of the selection must be a ValueWrapper of ModelObject. Any other
             // type makes the cast throw InvalidCastException, and a null entry makes the call on
             // it throw NullReferenceException.
-            return ((A.ValueWrapper<ModelObject>)this.objectSelector.A().GetFirst()).GetValue();
+            return ((A.ValueWrapper<ModelObject>)this.objectSelector.GetNodes().GetFirst()).GetValue();
         }
 
         /// <summary>
@@ -548,7 +548,7 @@ namespace App.Codes
         {
             // The same preconditions as GetPrimaryModel apply here, but to the second entry of the
             // same selection group.
-            return ((A.ValueWrapper<ModelObject>)this.objectSelector.A().GetSecond()).GetValue();
+            return ((A.ValueWrapper<ModelObject>)this.objectSelector.GetNodes().GetSecond()).GetValue();
         }
 
         /// <summary>
@@ -559,7 +559,7 @@ namespace App.Codes
         {
             // This reads from a different selection group than the first two getters, so the three
             // objects are not three positions of one list.
-            return ((A.ValueWrapper<ModelObject>)this.objectSelector.a().GetFirst()).GetValue();
+            return ((A.ValueWrapper<ModelObject>)this.objectSelector.GetEdge().GetFirst()).GetValue();
         }
 
         /// <summary>
