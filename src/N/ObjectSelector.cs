@@ -51,20 +51,20 @@ namespace N
             };
         }
 
-        void m.IObjectSelector.A(EventHandler<m.ModelArgs> handler) => changed += handler;
+        void m.IObjectSelector.AddSourceChanged(EventHandler<m.ModelArgs> handler) => changed += handler;
 
-        BaseControl m.IObjectSelector.a() => grid;
+        BaseControl m.IObjectSelector.GetControl() => grid;
 
-        I.TargetKinds.Selection m.IObjectSelector.A() => (I.TargetKinds.Selection)sources.SelectedItem.Tag;
+        I.TargetKinds.Selection m.IObjectSelector.GetSource() => (I.TargetKinds.Selection)sources.SelectedItem.Tag;
 
-        void m.IObjectSelector.a(I.TargetKinds.Selection selection)
+        void m.IObjectSelector.SetSource(I.TargetKinds.Selection selection)
         {
             isUpdatingUi = true;
             sources.SelectedIndex = (int)selection;
             isUpdatingUi = false;
         }
 
-        void m.IObjectSelector.B()
+        void m.IObjectSelector.ClearPicked()
         {
             nodes.Set(null, null);
             edge.Set(null, null);

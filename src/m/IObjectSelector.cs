@@ -5,19 +5,19 @@ namespace m
 {
     /// <summary>
     /// The fill command's object selector as its properties panel sees it:
-    /// A(handler) follows the direction source chosen, a() is its control, A() the source chosen, a(source) shows one
-    /// chosen, B() clears the picked objects.
+    /// AddSourceChanged(handler) follows the direction source chosen, GetControl() is its control, GetSource() the source chosen, SetSource(source) shows one
+    /// chosen, ClearPicked() clears the picked objects.
     /// </summary>
     public interface IObjectSelector
     {
-        void A(EventHandler<ModelArgs> handler);
+        void AddSourceChanged(EventHandler<ModelArgs> handler);
 
-        BaseControl a();
+        BaseControl GetControl();
 
-        I.TargetKinds.Selection A();
+        I.TargetKinds.Selection GetSource();
 
-        void a(I.TargetKinds.Selection selection);
+        void SetSource(I.TargetKinds.Selection selection);
 
-        void B();
+        void ClearPicked();
     }
 }

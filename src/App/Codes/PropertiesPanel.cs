@@ -187,10 +187,10 @@ namespace App.Codes
             mainForm.Controls.Add(layoutFrame);
 
             this.objectSelector = new N.ObjectSelector();
-            ((m.IObjectSelector)this.objectSelector).A(new System.EventHandler<m.ModelArgs>(this.OnModelArgsChanged));
+            ((m.IObjectSelector)this.objectSelector).AddSourceChanged(new System.EventHandler<m.ModelArgs>(this.OnModelArgsChanged));
 
             var selectorFrame = N.LayoutFactory.CreateFrame(ResourceStrings.GetResourceText8(),
-             new TFlex.Dialogs.BaseControl[] { ((m.IObjectSelector)this.objectSelector).a() });
+             new TFlex.Dialogs.BaseControl[] { ((m.IObjectSelector)this.objectSelector).GetControl() });
 
             mainForm.Controls.Add(selectorFrame);
 
@@ -428,7 +428,7 @@ namespace App.Codes
         {
             // The selection comes from the object selector on each call, so it reflects adds,
             // removes and toggles made since.
-            return ((m.IObjectSelector)this.objectSelector).A();
+            return ((m.IObjectSelector)this.objectSelector).GetSource();
         }
 
         /// <summary>
@@ -436,7 +436,7 @@ namespace App.Codes
         /// </summary>
         public void ResetSelection()
         {
-            ((m.IObjectSelector)this.objectSelector).B();
+            ((m.IObjectSelector)this.objectSelector).ClearPicked();
         }
 
         /// <summary>
@@ -508,7 +508,7 @@ namespace App.Codes
         /// <param name="item"> Предоставляет выбор.</param>
         public void SetDimension(I.TargetKinds.Selection item)
         {
-            ((m.IObjectSelector)this.objectSelector).a(item);
+            ((m.IObjectSelector)this.objectSelector).SetSource(item);
         }
 
         #endregion
