@@ -5,17 +5,17 @@ namespace N
 {
     /// <summary>
     /// The fill command's layout panel as its properties panel sees it:
-    /// A(handler) follows the frame source chosen or a request to read the frame's geometry again, A() is its control,
-    /// A(item) shows a frame source as chosen.
+    /// AddPickModeChanged(handler) follows the frame source chosen, AddGeometryChanged(handler) a request to read the frame's geometry again,
+    /// GetControl() is its control, SetSource(item) shows a frame source as chosen.
     /// </summary>
     public interface ILayoutControl
     {
-        void A(EventHandler<m.PickModeArgs> handler);
+        void AddPickModeChanged(EventHandler<m.PickModeArgs> handler);
 
-        void A(EventHandler<a.GeometryChangedArgs> handler);
+        void AddGeometryChanged(EventHandler<a.GeometryChangedArgs> handler);
 
-        BaseControl A();
+        BaseControl GetControl();
 
-        void A(LayoutItem item);
+        void SetSource(LayoutItem item);
     }
 }

@@ -35,13 +35,13 @@ namespace N
             update.Clicked += (sender, args) => geometryChanged?.Invoke(this, new a.GeometryChangedArgs());
         }
 
-        void ILayoutControl.A(EventHandler<m.PickModeArgs> handler) => pickModeChanged += handler;
+        void ILayoutControl.AddPickModeChanged(EventHandler<m.PickModeArgs> handler) => pickModeChanged += handler;
 
-        void ILayoutControl.A(EventHandler<a.GeometryChangedArgs> handler) => geometryChanged += handler;
+        void ILayoutControl.AddGeometryChanged(EventHandler<a.GeometryChangedArgs> handler) => geometryChanged += handler;
 
-        BaseControl ILayoutControl.A() => grid;
+        BaseControl ILayoutControl.GetControl() => grid;
 
-        void ILayoutControl.A(LayoutItem item)
+        void ILayoutControl.SetSource(LayoutItem item)
         {
             isUpdatingUi = true;
             sources.SelectedIndex = (int)item;
@@ -57,7 +57,7 @@ namespace N
         private void Show(ModelObject item, LayoutItem source)
         {
             frame.SetSingleObject(item);
-            ((ILayoutControl)this).A(source);
+            ((ILayoutControl)this).SetSource(source);
         }
     }
 }

@@ -175,14 +175,14 @@ namespace App.Codes
             // Each sub-control is created, subscribed and only then wrapped in a frame and added,
             // so its notifications reach the panel from the moment it is shown.
             this.layoutPanel = new N.LayoutPanel();
-            ((N.ILayoutControl)this.layoutPanel).A(new System.EventHandler<m.PickModeArgs>(this.OnPickModeChanged));
-            ((N.ILayoutControl)this.layoutPanel).A(new System.EventHandler<a.GeometryChangedArgs>(this.OnGeometryChanged));
+            ((N.ILayoutControl)this.layoutPanel).AddPickModeChanged(new System.EventHandler<m.PickModeArgs>(this.OnPickModeChanged));
+            ((N.ILayoutControl)this.layoutPanel).AddGeometryChanged(new System.EventHandler<a.GeometryChangedArgs>(this.OnGeometryChanged));
 
             // The frame takes the control that the layout panel exposes, so the panel object
             // itself stays owned by this class and reachable for the AddToLayout, RemoveFromLayout
             // and SelectInLayout calls.
             var layoutFrame = N.LayoutFactory.CreateFrame(ResourceStrings.GetResourceText1(),
-             new TFlex.Dialogs.BaseControl[] { ((N.ILayoutControl)this.layoutPanel).A() });
+             new TFlex.Dialogs.BaseControl[] { ((N.ILayoutControl)this.layoutPanel).GetControl() });
 
             mainForm.Controls.Add(layoutFrame);
 
@@ -472,7 +472,7 @@ namespace App.Codes
         /// <param name="item"> Предоставляет элемент размещения.</param>
         public void AddLayoutItem(N.LayoutItem item)
         {
-            ((N.ILayoutControl)this.layoutPanel).A(item);
+            ((N.ILayoutControl)this.layoutPanel).SetSource(item);
         }
 
         /// <summary>
