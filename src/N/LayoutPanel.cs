@@ -7,7 +7,7 @@ namespace N
     /// <summary>
     /// The fill command's layout panel: the frame sources (profile, path,
     /// loop) as a choice, the picked frame object, and a button that asks for the frame's geometry to be read again.
-    /// The command puts the picked frame in by its source: A a profile, a a path, B a loop.
+    /// The command puts the picked frame in by its source: ShowProfile a profile, ShowPath a path, ShowLoop a loop.
     /// </summary>
     public class LayoutPanel : ILayoutControl
     {
@@ -48,11 +48,11 @@ namespace N
             isUpdatingUi = false;
         }
 
-        public void A(ModelObject item) => Show(item, LayoutItem.Profile);
+        public void ShowProfile(ModelObject item) => Show(item, LayoutItem.Profile);
 
-        public void a(ModelObject item) => Show(item, LayoutItem.Path);
+        public void ShowPath(ModelObject item) => Show(item, LayoutItem.Path);
 
-        public void B(ModelObject item) => Show(item, LayoutItem.Loop);
+        public void ShowLoop(ModelObject item) => Show(item, LayoutItem.Loop);
 
         private void Show(ModelObject item, LayoutItem source)
         {

@@ -445,7 +445,7 @@ namespace App.Codes
         /// <param name="item"> Предоставляет объект модели.</param>
         public void AddToLayout(ModelObject item)
         {
-            this.layoutPanel.A(item);
+            this.layoutPanel.ShowProfile(item);
         }
 
         /// <summary>
@@ -454,7 +454,7 @@ namespace App.Codes
         /// <param name="item"> Предоставляет объект модели.</param>
         public void RemoveFromLayout(ModelObject item)
         {
-            this.layoutPanel.a(item);
+            this.layoutPanel.ShowPath(item);
         }
 
         /// <summary>
@@ -463,7 +463,7 @@ namespace App.Codes
         /// <param name="item"> Предоставляет объект модели.</param>
         public void SelectInLayout(ModelObject item)
         {
-            this.layoutPanel.B(item);
+            this.layoutPanel.ShowLoop(item);
         }
 
         /// <summary>
