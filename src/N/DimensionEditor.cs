@@ -5,7 +5,7 @@ namespace N
 {
     /// <summary>
     /// The fill command's dimension editor: the dimension kind of the step
-    /// as a choice (set by the command through d(), or chosen by the user, which is reported), with its sizes and the
+    /// as a choice (set by the command through GetKindSlot(), or chosen by the user, which is reported), with its sizes and the
     /// document kind it is shown on; it belongs to the command's document context.
     /// </summary>
     public class DimensionEditor : IDimensionControl
@@ -34,16 +34,16 @@ namespace N
             };
         }
 
-        void IDimensionControl.A(EventHandler<I.DirectionKinds.DimensionArgs> handler) => changed += handler;
+        void IDimensionControl.AddDimensionChanged(EventHandler<I.DirectionKinds.DimensionArgs> handler) => changed += handler;
 
-        BaseControl IDimensionControl.c() => kinds;
+        BaseControl IDimensionControl.GetControl() => kinds;
 
-        I.DirectionKinds.DimensionArgs IDimensionControl.a() => (I.DirectionKinds.DimensionArgs)kind.Kind;
+        I.DirectionKinds.DimensionArgs IDimensionControl.GetDimension() => (I.DirectionKinds.DimensionArgs)kind.Kind;
 
-        DimensionSettings.ValueSlot IDimensionControl.d() => kind;
+        DimensionSettings.ValueSlot IDimensionControl.GetKindSlot() => kind;
 
-        DimensionSettings IDimensionControl.E() => settings;
+        DimensionSettings IDimensionControl.GetSettings() => settings;
 
-        DimensionSettings.ValueSlot IDimensionControl.e() => document;
+        DimensionSettings.ValueSlot IDimensionControl.GetDocumentSlot() => document;
     }
 }

@@ -5,21 +5,21 @@ namespace N
 {
     /// <summary>
     /// The fill command's dimension editor as its properties panel sees it:
-    /// A(handler) follows the dimension kind chosen, c() is its control, a() the kind chosen, d() its kind's slot, E() its
-    /// sizes, e() the document kind it is shown on.
+    /// AddDimensionChanged(handler) follows the dimension kind chosen, GetControl() is its control, GetDimension() the kind chosen,
+    /// GetKindSlot() its kind's slot, GetSettings() its sizes, GetDocumentSlot() the document kind it is shown on.
     /// </summary>
     public interface IDimensionControl
     {
-        void A(EventHandler<I.DirectionKinds.DimensionArgs> handler);
+        void AddDimensionChanged(EventHandler<I.DirectionKinds.DimensionArgs> handler);
 
-        BaseControl c();
+        BaseControl GetControl();
 
-        I.DirectionKinds.DimensionArgs a();
+        I.DirectionKinds.DimensionArgs GetDimension();
 
-        DimensionSettings.ValueSlot d();
+        DimensionSettings.ValueSlot GetKindSlot();
 
-        DimensionSettings E();
+        DimensionSettings GetSettings();
 
-        DimensionSettings.ValueSlot e();
+        DimensionSettings.ValueSlot GetDocumentSlot();
     }
 }

@@ -265,16 +265,16 @@ namespace App.Codes
             // The dimension editor needs the document context, which is why that context is stored
             // before this point.
             this.dimensionEditor = new N.DimensionEditor(this.documentContext);
-            ((N.IDimensionControl)this.dimensionEditor).A(new System.EventHandler<I.DirectionKinds.DimensionArgs>(this.OnDimensionChanged));
+            ((N.IDimensionControl)this.dimensionEditor).AddDimensionChanged(new System.EventHandler<I.DirectionKinds.DimensionArgs>(this.OnDimensionChanged));
 
-            dimensionForm.Controls.Add(((N.IDimensionControl)this.dimensionEditor).c());
+            dimensionForm.Controls.Add(((N.IDimensionControl)this.dimensionEditor).GetControl());
 
-            ((N.IDimensionControl)this.dimensionEditor).E().C().a(300d);
-            ((N.IDimensionControl)this.dimensionEditor).E().c().A(300d);
-            ((N.IDimensionControl)this.dimensionEditor).E().b().A(10);
+            ((N.IDimensionControl)this.dimensionEditor).GetSettings().C().a(300d);
+            ((N.IDimensionControl)this.dimensionEditor).GetSettings().c().A(300d);
+            ((N.IDimensionControl)this.dimensionEditor).GetSettings().b().A(10);
 
-            ((N.IDimensionControl)this.dimensionEditor).e().A(E.DocumentContext.DocumentKind.Drawing);
-            ((N.IDimensionControl)this.dimensionEditor).E().c().A(E.DocumentContext.ViewKind.Section);
+            ((N.IDimensionControl)this.dimensionEditor).GetDocumentSlot().A(E.DocumentContext.DocumentKind.Drawing);
+            ((N.IDimensionControl)this.dimensionEditor).GetSettings().c().A(E.DocumentContext.ViewKind.Section);
 
             // All three profile parameters start at zero. This overwrites whatever defaults the
             // beam dialog had, so every command run begins from the same state.
@@ -416,7 +416,7 @@ namespace App.Codes
         public I.DirectionKinds.DimensionArgs GetDimension()
         {
             // The dimension settings are read from the editor on each call, not cached.
-            return ((N.IDimensionControl)this.dimensionEditor).a();
+            return ((N.IDimensionControl)this.dimensionEditor).GetDimension();
         }
 
         /// <summary>
@@ -612,7 +612,7 @@ namespace App.Codes
         /// <param name="value"> Предоставляет настройки размера.</param>
         public void SetDimension(I.DirectionKinds.DimensionArgs value)
         {
-            ((N.IDimensionControl)this.dimensionEditor).d().A(value);
+            ((N.IDimensionControl)this.dimensionEditor).GetKindSlot().A(value);
         }
 
         #endregion
