@@ -1,8 +1,8 @@
 namespace N
 {
     /// <summary>
-    /// The sizes of the fill command's dimension editor: C() its width,
-    /// c() its height and the view kind it is shown in, b() its text size.
+    /// The sizes of the fill command's dimension editor: GetWidth() its width,
+    /// GetHeight() its height and the view kind it is shown in, GetTextSize() its text size.
     /// </summary>
     public class DimensionSettings
     {
@@ -10,11 +10,11 @@ namespace N
         private readonly ValueSlot height = new ValueSlot();
         private readonly ValueSlot textSize = new ValueSlot();
 
-        public ValueSlot C() => width;
+        public ValueSlot GetWidth() => width;
 
-        public ValueSlot c() => height;
+        public ValueSlot GetHeight() => height;
 
-        public ValueSlot b() => textSize;
+        public ValueSlot GetTextSize() => textSize;
 
         /// <summary>One setting: a number (A), its limit (a) and a kind (A of an enum).</summary>
         public class ValueSlot

@@ -269,12 +269,12 @@ namespace App.Codes
 
             dimensionForm.Controls.Add(((N.IDimensionControl)this.dimensionEditor).GetControl());
 
-            ((N.IDimensionControl)this.dimensionEditor).GetSettings().C().a(300d);
-            ((N.IDimensionControl)this.dimensionEditor).GetSettings().c().A(300d);
-            ((N.IDimensionControl)this.dimensionEditor).GetSettings().b().A(10);
+            ((N.IDimensionControl)this.dimensionEditor).GetSettings().GetWidth().a(300d);
+            ((N.IDimensionControl)this.dimensionEditor).GetSettings().GetHeight().A(300d);
+            ((N.IDimensionControl)this.dimensionEditor).GetSettings().GetTextSize().A(10);
 
             ((N.IDimensionControl)this.dimensionEditor).GetDocumentSlot().A(E.DocumentContext.DocumentKind.Drawing);
-            ((N.IDimensionControl)this.dimensionEditor).GetSettings().c().A(E.DocumentContext.ViewKind.Section);
+            ((N.IDimensionControl)this.dimensionEditor).GetSettings().GetHeight().A(E.DocumentContext.ViewKind.Section);
 
             // All three profile parameters start at zero. This overwrites whatever defaults the
             // beam dialog had, so every command run begins from the same state.
