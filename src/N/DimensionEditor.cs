@@ -23,12 +23,12 @@ namespace N
             foreach (I.DirectionKinds.DimensionArgs item in Enum.GetValues(typeof(I.DirectionKinds.DimensionArgs)))
                 kinds.Items.Add(new SelectControlItem(item.ToString(), item.ToString()) { Tag = item });
             kinds.SelectedIndex = 0;
-            kind.A(I.DirectionKinds.DimensionArgs.Default);
+            kind.SetKind(I.DirectionKinds.DimensionArgs.Default);
             kinds.SelectedItemChanged += (sender, args) =>
             {
                 if (kinds.SelectedItem?.Tag is I.DirectionKinds.DimensionArgs value && !Equals(kind.Kind, value))
                 {
-                    kind.A(value);
+                    kind.SetKind(value);
                     changed?.Invoke(this, value);
                 }
             };

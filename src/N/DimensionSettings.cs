@@ -16,7 +16,7 @@ namespace N
 
         public ValueSlot GetTextSize() => textSize;
 
-        /// <summary>One setting: a number (A), its limit (a) and a kind (A of an enum).</summary>
+        /// <summary>One setting: a number (SetNumber), its limit (SetLimit) and a kind (SetKind of an enum).</summary>
         public class ValueSlot
         {
             public double Number { get; private set; }
@@ -25,17 +25,17 @@ namespace N
 
             public object Kind { get; private set; }
 
-            public void A(double value) => Number = value;
+            public void SetNumber(double value) => Number = value;
 
-            public void A(int value) => Number = value;
+            public void SetNumber(int value) => Number = value;
 
-            public void a(double value) => Limit = value;
+            public void SetLimit(double value) => Limit = value;
 
-            public void A(E.DocumentContext.ViewKind value) => Kind = value;
+            public void SetKind(E.DocumentContext.ViewKind value) => Kind = value;
 
-            public void A(E.DocumentContext.DocumentKind value) => Kind = value;
+            public void SetKind(E.DocumentContext.DocumentKind value) => Kind = value;
 
-            public void A(I.DirectionKinds.DimensionArgs value) => Kind = value;
+            public void SetKind(I.DirectionKinds.DimensionArgs value) => Kind = value;
         }
     }
 }

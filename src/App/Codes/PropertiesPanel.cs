@@ -269,12 +269,12 @@ namespace App.Codes
 
             dimensionForm.Controls.Add(((N.IDimensionControl)this.dimensionEditor).GetControl());
 
-            ((N.IDimensionControl)this.dimensionEditor).GetSettings().GetWidth().a(300d);
-            ((N.IDimensionControl)this.dimensionEditor).GetSettings().GetHeight().A(300d);
-            ((N.IDimensionControl)this.dimensionEditor).GetSettings().GetTextSize().A(10);
+            ((N.IDimensionControl)this.dimensionEditor).GetSettings().GetWidth().SetLimit(300d);
+            ((N.IDimensionControl)this.dimensionEditor).GetSettings().GetHeight().SetNumber(300d);
+            ((N.IDimensionControl)this.dimensionEditor).GetSettings().GetTextSize().SetNumber(10);
 
-            ((N.IDimensionControl)this.dimensionEditor).GetDocumentSlot().A(E.DocumentContext.DocumentKind.Drawing);
-            ((N.IDimensionControl)this.dimensionEditor).GetSettings().GetHeight().A(E.DocumentContext.ViewKind.Section);
+            ((N.IDimensionControl)this.dimensionEditor).GetDocumentSlot().SetKind(E.DocumentContext.DocumentKind.Drawing);
+            ((N.IDimensionControl)this.dimensionEditor).GetSettings().GetHeight().SetKind(E.DocumentContext.ViewKind.Section);
 
             // All three profile parameters start at zero. This overwrites whatever defaults the
             // beam dialog had, so every command run begins from the same state.
@@ -612,7 +612,7 @@ namespace App.Codes
         /// <param name="value"> Предоставляет настройки размера.</param>
         public void SetDimension(I.DirectionKinds.DimensionArgs value)
         {
-            ((N.IDimensionControl)this.dimensionEditor).GetKindSlot().A(value);
+            ((N.IDimensionControl)this.dimensionEditor).GetKindSlot().SetKind(value);
         }
 
         #endregion
