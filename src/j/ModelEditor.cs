@@ -7,8 +7,8 @@ namespace j
     /// <summary>
     /// The fill command's element editor: the rods' profile, chosen from
     /// the profile catalogue, and their material; and a button that lets the user pick an operation in the model to take
-    /// them from. A(handler of SourceArgs) follows a change of the element, A(handler) the button; A() is its control,
-    /// a() the element shown, A(model, profile) shows another element with that profile.
+    /// them from. AddSourceChanged(handler) follows a change of the element, AddPickClicked(handler) the button; GetControl() is its control,
+    /// GetModel() the element shown, ShowModel(model, profile) shows another element with that profile.
     /// </summary>
     public class ModelEditor
     {
@@ -42,16 +42,16 @@ namespace j
             pick.Clicked += (sender, args) => activated?.Invoke(this, EventArgs.Empty);
         }
 
-        public void A(EventHandler<K.SourceArgs> handler) => sourceChanged += handler;
+        public void AddSourceChanged(EventHandler<K.SourceArgs> handler) => sourceChanged += handler;
 
-        public void A(EventHandler handler) => activated += handler;
+        public void AddPickClicked(EventHandler handler) => activated += handler;
 
-        public BaseControl A() => grid;
+        public BaseControl GetControl() => grid;
 
-        public D.CommitArgs a() => model;
+        public D.CommitArgs GetModel() => model;
 
         /// <summary>Shows the element (an operation's, picked in the model) with that profile.</summary>
-        public void A(D.CommitArgs newModel, Status.SteelSection profile)
+        public void ShowModel(D.CommitArgs newModel, Status.SteelSection profile)
         {
             model = new D.CommitArgs(profile, newModel.Material);
             Show();

@@ -150,7 +150,7 @@ namespace App.Codes
         {
             // This asks the model editor on every call instead of caching a copy, so the result
             // always reflects the editor's current state.
-            return this.modelEditor.a();
+            return this.modelEditor.GetModel();
         }
 
         /// <summary>
@@ -240,10 +240,10 @@ namespace App.Codes
             this.modelEditor = new j.ModelEditor(commandContext, model);
             // Handlers are attached before the editor's control is placed on a form, so changes
             // made from the first display on are relayed.
-            this.modelEditor.A(new System.EventHandler<K.SourceArgs>(this.OnSourceChanged));
-            this.modelEditor.A(new System.EventHandler(this.OnActivated));
+            this.modelEditor.AddSourceChanged(new System.EventHandler<K.SourceArgs>(this.OnSourceChanged));
+            this.modelEditor.AddPickClicked(new System.EventHandler(this.OnActivated));
 
-            editorForm.Controls.Add(this.modelEditor.A());
+            editorForm.Controls.Add(this.modelEditor.GetControl());
 
             var gridForm = new TFlex.Dialogs.ControlsWindowForm
             {
@@ -312,7 +312,7 @@ namespace App.Codes
 
             // The same model is passed together with a value derived from it, so the editor
             // receives both from one consistent source.
-            this.modelEditor.A(model, model.a());
+            this.modelEditor.ShowModel(model, model.a());
         }
 
         /// <summary>
