@@ -2,7 +2,7 @@ using TFlex.Dialogs;
 
 namespace m
 {
-    /// <summary>The execution modes the fill command offers, as a choice: A() its control, A(mode) the mode chosen.</summary>
+    /// <summary>The execution modes the fill command offers, as a choice: GetControl() its control, SelectMode(mode) the mode chosen.</summary>
     public class SelectionKindSet
     {
         private readonly SelectControl control = new SelectControl();
@@ -13,9 +13,9 @@ namespace m
                 control.Items.Add(new SelectControlItem(mode.ToString(), mode.ToString()) { Tag = mode });
         }
 
-        public BaseControl A() => control;
+        public BaseControl GetControl() => control;
 
-        public void A(D.ExecutionMode mode)
+        public void SelectMode(D.ExecutionMode mode)
         {
             for (int index = 0; index < control.Items.Count; index++)
             {

@@ -199,11 +199,11 @@ namespace App.Codes
             this.selectionKinds = new m.SelectionKindSet(new D.ExecutionMode[] { D.ExecutionMode.Fill });
 
             var kindsFrame = N.LayoutFactory.CreateFrame(ResourceStrings.GetResourceText11(),
-              new TFlex.Dialogs.BaseControl[] { this.selectionKinds.A() });
+              new TFlex.Dialogs.BaseControl[] { this.selectionKinds.GetControl() });
 
             // Fill is made current explicitly after the frame is built, so the set starts with a
             // chosen mode rather than none.
-            this.selectionKinds.A(D.ExecutionMode.Fill);
+            this.selectionKinds.SelectMode(D.ExecutionMode.Fill);
 
             mainForm.Controls.Add(kindsFrame);
 
