@@ -1,6 +1,6 @@
 namespace m
 {
-    /// <summary>A change of the rods' profile (its footprint, A()).</summary>
+    /// <summary>A change of the rods' profile (its footprint, GetFootprint()).</summary>
     public class ModelChangeArgs : System.EventArgs
     {
         private readonly Status.SteelSection footprint;
@@ -10,6 +10,6 @@ namespace m
             this.footprint = footprint;
         }
 
-        public Status.SteelSection A() => footprint;
+        public Status.SteelSection GetFootprint() => footprint;
     }
 }

@@ -328,7 +328,7 @@ namespace App.Codes
         {
             // The footprint comes from the event arguments, not from the editor, so the value the
             // event carries is the one written back.
-            var footprint = args.A();
+            var footprint = args.GetFootprint();
 
             // The footprint is written into the model object before subscribers are told. Handlers
             // reading GetModel() therefore already see the new footprint. Swapping these two lines
