@@ -2,7 +2,7 @@ namespace D
 {
     /// <summary>
     /// The rods' element as the model editor shows it: the profile and
-    /// the material. a() is the profile; A(profile) puts another profile in (the footprint a model change carries).
+    /// the material. a() is the profile; SetProfile(profile) puts another profile in (the footprint a model change carries).
     /// </summary>
     public class CommitArgs
     {
@@ -18,6 +18,6 @@ namespace D
 
         public Status.SteelSection a() => Profile;
 
-        public void A(Status.SteelSection profile) => Profile = profile;
+        public void SetProfile(Status.SteelSection profile) => Profile = profile;
     }
 }

@@ -35,7 +35,7 @@ namespace j
             {
                 if (!isUpdatingUi && profiles.SelectedItem?.Tag is Status.SteelSection profile)
                 {
-                    this.model.A(profile);
+                    this.model.SetProfile(profile);
                     sourceChanged?.Invoke(this, new K.SourceArgs(this.model));
                 }
             };

@@ -333,7 +333,7 @@ namespace App.Codes
             // The footprint is written into the model object before subscribers are told. Handlers
             // reading GetModel() therefore already see the new footprint. Swapping these two lines
             // would hand them the old state.
-            this.GetModel().A(footprint);
+            this.GetModel().SetProfile(footprint);
             this.modelChanged?.Invoke(sender, args);
         }
 
