@@ -4,7 +4,7 @@ using TFlex.Model;
 namespace App.Codes
 {
     /// <summary>
-    /// The fill command's helpers (047's ModelConverter is their twin): U() the
+    /// The fill command's helpers (047's ModelConverter is their twin): GetModeDefault() the
     /// execution mode commands start with; GetElementType the rods' element from the editor's model; GetModel the element
     /// of an operation picked in the model (its fragment's catalogue profile and material); CheckAndRemoveParents
     /// detaches a made rod from parents that are not in its document.
@@ -18,10 +18,10 @@ namespace App.Codes
         {
             public D.ExecutionMode Mode { get; private set; } = D.ExecutionMode.Fill;
 
-            public void A(D.ExecutionMode mode) => Mode = mode;
+            public void SetMode(D.ExecutionMode mode) => Mode = mode;
         }
 
-        public static ModeDefault U() => modeDefault;
+        public static ModeDefault GetModeDefault() => modeDefault;
 
         /// <summary>A copy of the editor's element, so later edits of the panel do not change the rods being made.</summary>
         public static D.CommitArgs GetElementType(D.CommitArgs model) => model == null ? null : new D.CommitArgs(model.Profile, model.Material);

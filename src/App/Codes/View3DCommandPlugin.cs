@@ -77,7 +77,7 @@ namespace App.Codes
             {
                 // Switches the app service to hidden mode before the contour tool is built and run
                 // on the view.
-                AppServices.U().A(ExecutionMode.Hide);
+                AppServices.GetModeDefault().SetMode(ExecutionMode.Hide);
 
                 // The unit scale is taken from the document being edited, so contour input is
                 // measured in that document's units.
