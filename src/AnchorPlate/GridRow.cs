@@ -5,7 +5,7 @@ namespace AnchorPlate
 {
     /// <summary>
     /// A row of a table (ChoiceGroup): its cells' controls can be enabled or disabled together (Enable, Disable) and the
-    /// row shown or hidden (b shows, C hides: the panels' SetRowVisible and ShowRow/HideRows).
+    /// row shown or hidden (Show, Hide: the panels' SetRowVisible and ShowRow/HideRows).
     /// </summary>
     public abstract class GridRow
     {
@@ -19,9 +19,9 @@ namespace AnchorPlate
 
         public void Disable() => SetEnabled(false);
 
-        public void b() => SetVisible(true);
+        public void Show() => SetVisible(true);
 
-        public void C() => SetVisible(false);
+        public void Hide() => SetVisible(false);
 
         private void SetEnabled(bool value)
         {

@@ -466,14 +466,14 @@ namespace AnchorPlate
 
         private void HideRows()
         {
-            rowThree.C();
-            rowOne.C();
-            rowTwo.C();
-            rowFour.C();
-            rowFive.C();
-            rowSix.C();
-            rowSeven.C();
-            rowEight.C();
+            rowThree.Hide();
+            rowOne.Hide();
+            rowTwo.Hide();
+            rowFour.Hide();
+            rowFive.Hide();
+            rowSix.Hide();
+            rowSeven.Hide();
+            rowEight.Hide();
             // Always passes false, so ApplyMode can switch it back on only through its own mode
             // cases.
             ControlHelper.SetRowVisible(grid, 6, false);
@@ -493,20 +493,20 @@ namespace AnchorPlate
         /// </summary>
         private void ShowRow(ControlRow contol, int row, int column)
         {
-            contol.b();
+            contol.Show();
         }
 
         private void SetExtraRowsVisible(bool val)
         {
             if (val)
             {
-                rowSeven.b();
-                rowEight.b();
+                rowSeven.Show();
+                rowEight.Show();
             }
             else
             {
-                rowSeven.C();
-                rowEight.C();
+                rowSeven.Hide();
+                rowEight.Hide();
             }
         }
 

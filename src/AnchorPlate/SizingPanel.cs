@@ -383,11 +383,11 @@ namespace AnchorPlate
         {
             if (visible)
             {
-                row.b();
+                row.Show();
             }
             else
             {
-                row.C();
+                row.Hide();
             }
         }
 
