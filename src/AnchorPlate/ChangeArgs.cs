@@ -3,7 +3,7 @@ namespace AnchorPlate
     /// <summary>
     /// What the anchor-plate panels pass to their change callbacks: the id of the control (or parameter) that
     /// changed and an int that goes with it (a focus flag, a style, an execution state).
-    /// Its callers fill it through A(string) and A(int) in that order.
+    /// Its callers fill it through SetId and SetValue in that order.
     /// </summary>
     public class ChangeArgs
     {
@@ -11,8 +11,8 @@ namespace AnchorPlate
 
         public int Value { get; private set; }
 
-        public void A(string id) => Id = id;
+        public void SetId(string id) => Id = id;
 
-        public void A(int value) => Value = value;
+        public void SetValue(int value) => Value = value;
     }
 }

@@ -632,8 +632,8 @@ namespace AnchorPlate
             {
                 ParameterChangedHandler handler = this.ParameterChanged;
                 ChangeArgs args = new ChangeArgs();
-                args.A(name);
-                args.A(controlIndex);
+                args.SetId(name);
+                args.SetValue(controlIndex);
                 handler(args);
             }
         }

@@ -541,8 +541,8 @@ namespace AnchorPlate
             if (e != null)
             {
                 ChangeArgs args = new ChangeArgs();
-                args.A(name);
-                args.A(executionState);
+                args.SetId(name);
+                args.SetValue(executionState);
                 e(args);
             }
         }

@@ -934,7 +934,7 @@ namespace AnchorPlate
 
 		/// <summary>
 		/// ChangeArgs is built only when a handler exists, so no object is allocated when nothing
-		/// listens. The id and parameter are passed through ChangeArgs.A in that order.
+		/// listens. The id and parameter are passed through ChangeArgs.SetId and SetValue in that order.
 		/// </summary>
 		private void RaiseValueChanged(string cmdID, int cmdParam)
 		{
@@ -942,8 +942,8 @@ namespace AnchorPlate
 			if (handler != null)
 			{
 				ChangeArgs args = new ChangeArgs();
-				args.A(cmdID);
-				args.A(cmdParam);
+				args.SetId(cmdID);
+				args.SetValue(cmdParam);
 				handler(args);
 			}
 		}

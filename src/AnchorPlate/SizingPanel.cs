@@ -493,8 +493,8 @@ namespace AnchorPlate
             if (handler != null)
             {
                 ChangeArgs args = new ChangeArgs();
-                args.A(paramName);
-                args.A(Style);
+                args.SetId(paramName);
+                args.SetValue(Style);
                 handler(args);
             }
         }
