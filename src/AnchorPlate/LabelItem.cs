@@ -3,7 +3,7 @@ using TFlex.Dialogs;
 namespace AnchorPlate
 {
     /// <summary>
-    /// A text cell of a table row: a static text whose text can be changed (A).
+    /// A text cell of a table row: a static text whose text can be changed (SetText).
     /// </summary>
     public class LabelItem : CellItem
     {
@@ -14,7 +14,7 @@ namespace AnchorPlate
             control = new StaticTextControl(text, text);
         }
 
-        public void A(string text) => control.Text = text;
+        public void SetText(string text) => control.Text = text;
 
         public override BaseControl GetControl() => control;
     }

@@ -431,7 +431,7 @@ namespace AnchorPlate
 
         private void ApplyMode(Variant value)
         {
-            heightLabel.A(value == Variant.Four ? Strings2.Qp() : Strings2.QP());
+            heightLabel.SetText(value == Variant.Four ? Strings2.Qp() : Strings2.QP());
             SetRowVisible(LabelAndErrorMessageByParameterControl[HorizontalColumnDistanceControl].GetRow(), value != Variant.Three);
             GridRow heightRow = LabelAndErrorMessageByParameterControl[InternalSideWidthControl].GetRow();
             // Visibility per variant: the plate height row is hidden only for Three; the width 1
