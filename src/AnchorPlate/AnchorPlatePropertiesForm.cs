@@ -126,7 +126,7 @@ namespace AnchorPlate
         internal FavoriteSelection SelectedMaterial
         {
             get => (FavoriteSelection)ParameterPanel.GetItemSource().A();
-            set => ParameterPanel.GetItemSource().A(value.B());
+            set => ParameterPanel.GetItemSource().A(value.GetName());
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 namespace AnchorPlate
 {
     /// <summary>
-    /// The material chosen in the anchor-plate form's material row (ItemSource.A()): its name, read as text (B, or the
+    /// The material chosen in the anchor-plate form's material row (ItemSource.A()): its name, read as text (GetName, or the
     /// explicit conversion the form uses to store it in the plate).
     /// </summary>
     public class FavoriteSelection
@@ -13,7 +13,7 @@ namespace AnchorPlate
             this.name = name;
         }
 
-        public string B() => name;
+        public string GetName() => name;
 
         public static explicit operator string(FavoriteSelection selection) => selection?.name;
 
