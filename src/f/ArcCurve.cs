@@ -11,6 +11,6 @@ namespace f
         }
 
         /// <summary>Which way it runs.</summary>
-        public G.ArcKind c() => kind;
+        public G.ArcKind GetKind() => kind;
     }
 }

@@ -206,7 +206,7 @@ namespace SteelPlugin.Tests.Extrusion
             var middle = new Plane(new Point3D(0, -0.25, 0), new Direction(0, 1, 0), new Direction(1, 0, 0));
             Assert.Equal(30, B.AngleConverter.a(arc.CreateArcFromPlane(up, G.ArcKind.Forward, 0).GetSweep()), 6);
             Assert.Equal(210, B.AngleConverter.a(arc.CreateArcFromPlane(up, G.ArcKind.Backward, 0).GetSweep()), 6);
-            Assert.Equal(G.ArcKind.Forward, arc.CreateArcFromPlane(up, G.ArcKind.Any, 0).c());
+            Assert.Equal(G.ArcKind.Forward, arc.CreateArcFromPlane(up, G.ArcKind.Any, 0).GetKind());
             Assert.Equal(60, B.AngleConverter.a(arc.CreateArcFromPlane(middle, G.ArcKind.Forward, 0).GetSweep()), 6);
             Assert.Same(up, arc.CreateArcsFromPlanes(new BasePlane[] { middle, up }, 0, G.ArcKind.Forward).GetEndPlane());
 

@@ -1521,7 +1521,7 @@ namespace App.Extrusion
                 var tangent = new Direction(((global::C.CircularCurve)curve).GetStart().GetTangent().GetDirection());
                 var normal = new Direction(((global::C.CircularCurve)curve).GetStart().GetNormal().GetDirection());
 
-                if (curve.c() == global::G.ArcKind.Forward)
+                if (curve.GetKind() == global::G.ArcKind.Forward)
                 {
                     tangent = tangent * -1d;
                     while (startAngle < 0d)
@@ -1541,7 +1541,7 @@ namespace App.Extrusion
                     var solution = global::G.ArcSolver.A((BasePoint3D)((global::C.CircularCurve)curve).GetStart().GetPoint(), tangent, normal, plane, source, offset, true);
                     if (solution != null)
                     {
-                        if (curve.c() == global::G.ArcKind.Backward)
+                        if (curve.GetKind() == global::G.ArcKind.Backward)
                         {
                             var sweepParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.Tc, true, false, true);
                             var offsetXParameter = global::A.FeatureFactory.GetVariable(fragment, global::e.AttributeCodes.sg, true, false, true);
