@@ -91,15 +91,15 @@ namespace C
         }
 
         /// <summary>The circle's normal.</summary>
-        public Direction c() => Circle?.Normal;
+        public Direction GetNormal() => Circle?.Normal;
 
         /// <summary>The circle's radius.</summary>
-        public double d() => Circle?.Radius ?? 0.0;
+        public double GetRadius() => Circle?.Radius ?? 0.0;
 
         /// <summary>The circle's centre.</summary>
         public Point3D C() => Circle?.Center;
 
         /// <summary>The circle's semi-axis (where its angle is 0).</summary>
-        public Direction D() => Circle?.XDirection;
+        public Direction GetXDirection() => Circle?.XDirection;
     }
 }

@@ -26,11 +26,11 @@ namespace c
             var hits = new List<C.CurveHit>();
             if (first == null || second == null)
                 return hits;
-            double low = Math.Min(first.d(), second.d()) - 1e-9, high = Math.Max(first.d(), second.d()) + 1e-9;
+            double low = Math.Min(first.GetRadius(), second.GetRadius()) - 1e-9, high = Math.Max(first.GetRadius(), second.GetRadius()) + 1e-9;
             foreach (BasePlane plane in b())
                 foreach (C.CurveHit hit in curve.A(plane))
                 {
-                    double radius = (hit.GetPoint() - first.C()).CrossProduct(first.c()).Length;
+                    double radius = (hit.GetPoint() - first.C()).CrossProduct(first.GetNormal()).Length;
                     if (radius >= low && radius <= high)
                         hits.Add(hit);
                 }
@@ -50,7 +50,7 @@ namespace c
         {
             CircleCurveWrapper nearest = point.Distance(first.A(point)) <= point.Distance(second.A(point)) ? first : second;
             BasePoint3D on = nearest.A(point);
-            return new C.CurveHit(on, nearest.a(new Point3D(on)), nearest.c(), nearest.a(new Point3D(on)));
+            return new C.CurveHit(on, nearest.a(new Point3D(on)), nearest.GetNormal(), nearest.a(new Point3D(on)));
         }
 
         /// <summary>The planes of the band's two circles.</summary>
@@ -59,7 +59,7 @@ namespace c
             var planes = new List<Plane>();
             foreach (CircleCurveWrapper circle in new[] { first, second })
                 if (circle != null)
-                    planes.Add(new Plane(circle.C(), circle.c(), circle.D()));
+                    planes.Add(new Plane(circle.C(), circle.GetNormal(), circle.GetXDirection()));
             return planes;
         }
     }

@@ -163,9 +163,9 @@ namespace i
             sweep = B.AngleConverter.A(arc.GetSweepParameter().Value);
             C.CircleCurveHelper circle = arc.GetArcCircle();
             BasePoint3D end = arc.GetSecondPoint();
-            if (circle == null || (end == null ? arc.GetReversedParameter().IntValue != 1 : System.Math.Abs(Around(circle.a(end)) - sweep) * circle.d() <= Tolerance))
+            if (circle == null || (end == null ? arc.GetReversedParameter().IntValue != 1 : System.Math.Abs(Around(circle.a(end)) - sweep) * circle.GetRadius() <= Tolerance))
                 return circle;
-            return new c.CircleCurveWrapper(new CircleCurve(circle.d(), circle.C(), circle.c() * -1d, circle.D()));
+            return new c.CircleCurveWrapper(new CircleCurve(circle.GetRadius(), circle.C(), circle.GetNormal() * -1d, circle.GetXDirection()));
         }
 
         /// <summary>The angle taken into 0 to a full turn.</summary>
@@ -180,9 +180,9 @@ namespace i
         private List<double> GetArcSplits(C.CircleCurveHelper axis, double sweep)
         {
             var splits = new List<double>();
-            if (axis == null || axis.d() <= Tolerance)
+            if (axis == null || axis.GetRadius() <= Tolerance)
                 return splits;
-            double radius = axis.d();
+            double radius = axis.GetRadius();
             foreach (ModelObject modelObject in objects)
             {
                 foreach (BasePoint3D point in GetArcCutPoints(axis, modelObject))
@@ -211,7 +211,7 @@ namespace i
             D.FeatureHandle otherRod = other == fragment ? null : ReadRod(other);
             if (otherRod?.Start == null || otherRod.End == null || otherRod.Start.Distance(otherRod.End) <= Tolerance)
                 return Enumerable.Empty<BasePoint3D>();
-            Direction across = otherRod.Axis.Direction.CrossProduct(axis.c());
+            Direction across = otherRod.Axis.Direction.CrossProduct(axis.GetNormal());
             IEnumerable<BasePoint3D> points = across.Length > Tolerance
                 ? axis.A(new Plane(otherRod.Start, across, otherRod.Axis.Direction)).Select(hit => (BasePoint3D)hit.GetPoint())
                 : new BasePoint3D[] { axis.GetPlane().LineIntersection(otherRod.Axis) };

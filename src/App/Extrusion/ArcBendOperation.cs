@@ -1706,7 +1706,7 @@ namespace App.Extrusion
                 var axis = ((global::C.CircleCurveHelper)circle).A(closestHit.GetPoint());
                 var tangent = ((global::C.CircleCurveHelper)circle).a(closestHit.GetPoint());
                 var solution = global::G.ArcSolver.A((BasePoint3D)closestHit.GetPoint(), new Direction(axis.Direction), new Direction((BaseDirection)tangent), plane, source, 0d, false);
-                var startHit = new global::C.CurveHit((BasePoint3D)closestHit.GetPoint(), (BaseDirection)tangent, circle.c(), axis.Direction);
+                var startHit = new global::C.CurveHit((BasePoint3D)closestHit.GetPoint(), (BaseDirection)tangent, circle.GetNormal(), axis.Direction);
                 candidate = new global::J.ArcCandidate(solution, global::G.ArcKind.Forward, (global::C.CircleCurveHelper)circle, startHit, plane);
             }
             return candidate;
@@ -1730,7 +1730,7 @@ namespace App.Extrusion
 
             // The backward search uses the same circle with its normal flipped, so the angles run
             // the other way.
-            var reversed = new global::c.CircleCurveWrapper(new CircleCurve(circle.d(), new Point3D(circle.C()), circle.c() * -1d, new Direction(circle.D())));
+            var reversed = new global::c.CircleCurveWrapper(new CircleCurve(circle.GetRadius(), new Point3D(circle.C()), circle.GetNormal() * -1d, new Direction(circle.GetXDirection())));
             foreach (global::C.CurveHit hit in ((global::C.CircleCurveHelper)reversed).A(plane))
             {
                 if (hit.GetCurveType() != global::C.CurveType.Tangent)
@@ -1752,7 +1752,7 @@ namespace App.Extrusion
                 var axis = ((global::C.CircleCurveHelper)reversed).A(closestHit.GetPoint());
                 var tangent = ((global::C.CircleCurveHelper)reversed).a(closestHit.GetPoint());
                 var solution = global::G.ArcSolver.A((BasePoint3D)closestHit.GetPoint(), new Direction(axis.Direction), new Direction((BaseDirection)tangent), plane, source, 0d, false);
-                var startHit = new global::C.CurveHit((BasePoint3D)closestHit.GetPoint(), (BaseDirection)tangent, reversed.c(), axis.Direction);
+                var startHit = new global::C.CurveHit((BasePoint3D)closestHit.GetPoint(), (BaseDirection)tangent, reversed.GetNormal(), axis.Direction);
                 candidate = new global::J.ArcCandidate(solution, global::G.ArcKind.Backward, (global::C.CircleCurveHelper)reversed, startHit, plane);
             }
             return candidate;
