@@ -15,9 +15,9 @@ namespace a
         /// <summary>The options for a section's dimensions: its outline only.</summary>
         public static ProfileOptions Dimension() => new ProfileOptions();
 
-        public void A(bool hidden) => includeHidden = hidden;
+        public void SetIncludeHidden(bool hidden) => includeHidden = hidden;
 
-        public void A(double value) => tolerance = value;
+        public void SetTolerance(double value) => tolerance = value;
 
     }
 }

@@ -1795,8 +1795,8 @@ namespace App.Extrusion
             if (this.GetLcsBuilder() != null && lcs != null && constraintSource != null)
             {
                 var options = global::a.ProfileOptions.G();
-                options.A(includeHidden);
-                options.A(0.01);
+                options.SetIncludeHidden(includeHidden);
+                options.SetTolerance(0.01);
                 foreach (Point3D point in constraintSource.GetPoints(options))
                     points.Add(((global::C.CircleCurveHelper)circle).A((BasePoint3D)point, false));
             }
