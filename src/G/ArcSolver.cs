@@ -16,11 +16,11 @@ namespace G
         }
 
         /// <summary>The section at the context's point (its coordinate system's X axis as the run, Z as up) against the plane.</summary>
-        public static ArcSolution A(J.PlacementContext context, BasePlane plane, BasePlane other, double offset, double otherOffset)
+        public static ArcSolution SolveAgainstPlane(J.PlacementContext context, BasePlane plane, BasePlane other, double offset, double otherOffset)
         {
             if (context == null || plane == null)
                 return null;
-            return A(context.GetPoint(), context.GetRun(), context.GetUp(), plane, context.GetSource(), offset, true);
+            return SolveAgainstPlane(context.GetPoint(), context.GetRun(), context.GetUp(), plane, context.GetSource(), offset, true);
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace G
         /// the plane's point (moved the offset along its normal) in the up and side directions, less the source's anchor
         /// when asked, and the plane's normal there.
         /// </summary>
-        public static ArcSolution A(BasePoint3D point, Direction run, Direction up, BasePlane plane, J.FragmentSource source, double offset, bool withAnchor)
+        public static ArcSolution SolveAgainstPlane(BasePoint3D point, Direction run, Direction up, BasePlane plane, J.FragmentSource source, double offset, bool withAnchor)
         {
             if (point == null || run == null || up == null || plane == null)
                 return null;

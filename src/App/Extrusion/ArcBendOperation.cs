@@ -1495,7 +1495,7 @@ namespace App.Extrusion
 
         public global::G.ArcResult CreateArcOnPlane(BasePlane plane, double offset = 0d)
         {
-            global::G.ArcSolver.A(this.GetPlacementContext(), plane, (BasePlane)null, 0d, 0d);
+            global::G.ArcSolver.SolveAgainstPlane(this.GetPlacementContext(), plane, (BasePlane)null, 0d, 0d);
             return global::G.ArcResult.Completed;
         }
 
@@ -1538,7 +1538,7 @@ namespace App.Extrusion
                 {
                     var plane = ((global::C.CircularCurve)curve).GetEndPlane();
                     var source = global::G.FragmentHelper.a(fragment);
-                    var solution = global::G.ArcSolver.A((BasePoint3D)((global::C.CircularCurve)curve).GetStart().GetPoint(), tangent, normal, plane, source, offset, true);
+                    var solution = global::G.ArcSolver.SolveAgainstPlane((BasePoint3D)((global::C.CircularCurve)curve).GetStart().GetPoint(), tangent, normal, plane, source, offset, true);
                     if (solution != null)
                     {
                         if (curve.GetKind() == global::G.ArcKind.Backward)
@@ -1705,7 +1705,7 @@ namespace App.Extrusion
                 global::J.FragmentSource source = new global::j.FragmentBuilder();
                 var axis = ((global::C.CircleCurveHelper)circle).A(closestHit.GetPoint());
                 var tangent = ((global::C.CircleCurveHelper)circle).a(closestHit.GetPoint());
-                var solution = global::G.ArcSolver.A((BasePoint3D)closestHit.GetPoint(), new Direction(axis.Direction), new Direction((BaseDirection)tangent), plane, source, 0d, false);
+                var solution = global::G.ArcSolver.SolveAgainstPlane((BasePoint3D)closestHit.GetPoint(), new Direction(axis.Direction), new Direction((BaseDirection)tangent), plane, source, 0d, false);
                 var startHit = new global::C.CurveHit((BasePoint3D)closestHit.GetPoint(), (BaseDirection)tangent, circle.GetNormal(), axis.Direction);
                 candidate = new global::J.ArcCandidate(solution, global::G.ArcKind.Forward, (global::C.CircleCurveHelper)circle, startHit, plane);
             }
@@ -1751,7 +1751,7 @@ namespace App.Extrusion
                 global::J.FragmentSource source = new global::j.FragmentBuilder();
                 var axis = ((global::C.CircleCurveHelper)reversed).A(closestHit.GetPoint());
                 var tangent = ((global::C.CircleCurveHelper)reversed).a(closestHit.GetPoint());
-                var solution = global::G.ArcSolver.A((BasePoint3D)closestHit.GetPoint(), new Direction(axis.Direction), new Direction((BaseDirection)tangent), plane, source, 0d, false);
+                var solution = global::G.ArcSolver.SolveAgainstPlane((BasePoint3D)closestHit.GetPoint(), new Direction(axis.Direction), new Direction((BaseDirection)tangent), plane, source, 0d, false);
                 var startHit = new global::C.CurveHit((BasePoint3D)closestHit.GetPoint(), (BaseDirection)tangent, reversed.GetNormal(), axis.Direction);
                 candidate = new global::J.ArcCandidate(solution, global::G.ArcKind.Backward, (global::C.CircleCurveHelper)reversed, startHit, plane);
             }
