@@ -41,7 +41,7 @@ namespace G
         }
 
         /// <summary>Of the arcs the provider finds to each plane, the one with the shortest sweep; null when it finds none.</summary>
-        public static f.ArcCurve A(f.IBendProvider provider, IReadOnlyCollection<BasePlane> planes, double offset, ArcKind kind)
+        public static f.ArcCurve FindShortestArc(f.IBendProvider provider, IReadOnlyCollection<BasePlane> planes, double offset, ArcKind kind)
         {
             f.ArcCurve best = null;
             foreach (BasePlane plane in planes)

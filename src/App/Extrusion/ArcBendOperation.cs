@@ -1594,7 +1594,7 @@ namespace App.Extrusion
 
         public global::f.ArcCurve CreateArcsFromPlanes(IReadOnlyCollection<BasePlane> planes, double offset, global::G.ArcKind kind)
         {
-            return global::G.ArcSolver.A((global::f.IBendProvider)this, planes, offset, kind);
+            return global::G.ArcSolver.FindShortestArc((global::f.IBendProvider)this, planes, offset, kind);
         }
 
         /// <summary>
