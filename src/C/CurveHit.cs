@@ -41,7 +41,7 @@ namespace C
         public DirectedPoint GetNormal() => new DirectedPoint(point, normal);
 
         /// <summary>Where the first helper curve meets the planes the second one lies in (the second's circle plane).</summary>
-        public static List<CurveHit> A(CircleCurveHelper curve, CircleCurveHelper other)
+        public static List<CurveHit> IntersectWithPlaneOf(CircleCurveHelper curve, CircleCurveHelper other)
         {
             var hits = new List<CurveHit>();
             BasePlane plane = other.GetPlane();

@@ -1886,7 +1886,7 @@ namespace App.Extrusion
             foreach (var edge in this.GetBoundaryEdges())
             {
                 var pair = new global::c.BoundaryPair(edge.Key as global::c.CircleCurveWrapper, edge.Value as global::c.CircleCurveWrapper);
-                global::C.CurveHit.A(curve, edge.Key);
+                global::C.CurveHit.IntersectWithPlaneOf(curve, edge.Key);
                 var curveSet = pair.A(curve);
                 hits.AddRange(curveSet);
             }
