@@ -28,10 +28,10 @@ namespace G
         public static void Register(App.Extrusion.IFragmentProvider provider) => FragmentProvider = provider;
 
         /// <summary>The placement of a profile fragment at a point, with the catalogue it came from.</summary>
-        public static J.PlacementContext a(TFlex.Model.Model3D.Operation fragment, D.ModelContext context, TFlex.Model.Model3D.Geometry.BasePoint3D point) => new J.PlacementContext(fragment as TFlex.Model.Model3D.Fragment3D, context, point);
+        public static J.PlacementContext CreatePlacementContext(TFlex.Model.Model3D.Operation fragment, D.ModelContext context, TFlex.Model.Model3D.Geometry.BasePoint3D point) => new J.PlacementContext(fragment as TFlex.Model.Model3D.Fragment3D, context, point);
 
         /// <summary>The section source of a placed profile fragment (its anchor offsets are its variables).</summary>
-        public static J.FragmentSource a(TFlex.Model.Model3D.Fragment3D fragment) => new J.FragmentVariablesSource(fragment);
+        public static J.FragmentSource CreateFragmentSource(TFlex.Model.Model3D.Fragment3D fragment) => new J.FragmentVariablesSource(fragment);
 
         /// <summary>The names an extrusion may carry; the first names a new one.</summary>
         public static List<string> GetOperationNames() => operationNames;

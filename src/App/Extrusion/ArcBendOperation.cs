@@ -1537,7 +1537,7 @@ namespace App.Extrusion
                 if (fragment != null)
                 {
                     var plane = ((global::C.CircularCurve)curve).GetEndPlane();
-                    var source = global::G.FragmentHelper.a(fragment);
+                    var source = global::G.FragmentHelper.CreateFragmentSource(fragment);
                     var solution = global::G.ArcSolver.SolveAgainstPlane((BasePoint3D)((global::C.CircularCurve)curve).GetStart().GetPoint(), tangent, normal, plane, source, offset, true);
                     if (solution != null)
                     {
@@ -1660,7 +1660,7 @@ namespace App.Extrusion
             {
                 var fragment = this.Operation.Document.GetObjectById((ObjectId)this.i_AssemblyID) as M.Fragment3D;
                 if (fragment != null)
-                    context = global::G.FragmentHelper.a((M.Operation)fragment, this.i_ProfileSettings, this.i_PlacementPoint);
+                    context = global::G.FragmentHelper.CreatePlacementContext((M.Operation)fragment, this.i_ProfileSettings, this.i_PlacementPoint);
             }
             return context;
         }
