@@ -8,7 +8,7 @@ namespace D
     /// <summary>
     /// A 3D profile as the source of an extrusion: its key, its name, its contours as chains of curve segments and its
     /// surface (049's ProfileExtrusionOperation builds its wires from GetCurveChains(), compares
-    /// GetKey() to know whether the profile changed, names itself after GetName() and keeps GetSurfaceData(); G.FragmentHelper.A makes it).
+    /// GetKey() to know whether the profile changed, names itself after GetName() and keeps GetSurfaceData(); G.FragmentHelper.CreateProfileSource makes it).
     /// </summary>
     public class ConstraintSource
     {

@@ -37,6 +37,6 @@ namespace G
         public static List<string> GetOperationNames() => operationNames;
 
         /// <summary>The profile as the source of an extrusion.</summary>
-        public static D.ConstraintSource A(TFlex.Model.Model3D.Profile profile) => new D.ConstraintSource(profile);
+        public static D.ConstraintSource CreateProfileSource(TFlex.Model.Model3D.Profile profile) => new D.ConstraintSource(profile);
     }
 }

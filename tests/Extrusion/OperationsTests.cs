@@ -77,7 +77,7 @@ namespace SteelPlugin.Tests.Extrusion
             var document = Application.NewDocument();
             Profile profile = ProfileExtrusionTests.Rectangle(document);
             var provider = (D.IOperationProvider2<H.IParameterized>)G.FragmentHelper.OperationProvider;
-            var extrusion = provider.CreateOperation(G.FragmentHelper.A(profile), document);
+            var extrusion = provider.CreateOperation(G.FragmentHelper.CreateProfileSource(profile), document);
             ExternalOperation operation = ((ProxyOperation)extrusion).Operation;
             Assert.Equal(1001, operation.TypeID);
             var slots = (H.IReferenceSlot<G.ReferenceKind>)extrusion;
@@ -360,7 +360,7 @@ namespace SteelPlugin.Tests.Extrusion
             var document = Application.NewDocument();
             var profile = new Fragment3D("profile.grb", document);
             var provider = (D.IOperationProvider2<H.IParameterized>)G.FragmentHelper.OperationProvider;
-            var extrusion = ((ProxyOperation)provider.CreateOperation(G.FragmentHelper.A(ProfileExtrusionTests.Rectangle(document)), document)).Operation;
+            var extrusion = ((ProxyOperation)provider.CreateOperation(G.FragmentHelper.CreateProfileSource(ProfileExtrusionTests.Rectangle(document)), document)).Operation;
             ((H.IReferenceSlot<G.ReferenceKind>)extrusion.ConstObject).SetObjectReference(profile, G.ReferenceKind.Profile);
             var handrail = (ExternalOperation)J.SketchProviderRegistry.Provider.CreateVolatileObject(document).GetOperation();
             handrail.SetReference(3, profile);

@@ -53,7 +53,7 @@ namespace SteelPlugin.Tests.Extrusion
         public void ExtrusionBuildsTheProfilePrismOfItsThicknessAndOffsets()
         {
             var document = new Document();
-            ExternalOperation operation = Extrusion(document, G.FragmentHelper.A(Rectangle(document)));
+            ExternalOperation operation = Extrusion(document, G.FragmentHelper.CreateProfileSource(Rectangle(document)));
             var slots = (H.IReferenceSlot<G.ReferenceKind>)operation.ConstObject;
             slots.SetParameterValue(G.ReferenceKind.Thickness, 10);
             slots.SetParameterValue(G.ReferenceKind.UpperOffset, 2);
@@ -76,7 +76,7 @@ namespace SteelPlugin.Tests.Extrusion
         public void ThicknessFollowsAReferencedVariableAndACoordinateSystemsParameter()
         {
             var document = new Document();
-            ExternalOperation operation = Extrusion(document, G.FragmentHelper.A(Rectangle(document)));
+            ExternalOperation operation = Extrusion(document, G.FragmentHelper.CreateProfileSource(Rectangle(document)));
             var slots = (H.IReferenceSlot<G.ReferenceKind>)operation.ConstObject;
             var proxy = (ProxyOperation)operation.ConstObject;
 
@@ -99,7 +99,7 @@ namespace SteelPlugin.Tests.Extrusion
         public void ATiltedUpperEndCutsThePrismByItsTiltedPlane()
         {
             var document = new Document();
-            ExternalOperation operation = Extrusion(document, G.FragmentHelper.A(Rectangle(document)));
+            ExternalOperation operation = Extrusion(document, G.FragmentHelper.CreateProfileSource(Rectangle(document)));
             var slots = (H.IReferenceSlot<G.ReferenceKind>)operation.ConstObject;
             slots.SetParameterValue(G.ReferenceKind.Thickness, 10);
             slots.SetParameterValue(G.ReferenceKind.UpperTilt, 45);
@@ -116,7 +116,7 @@ namespace SteelPlugin.Tests.Extrusion
         public void AValueOfAnotherTypeThanANumberIsIgnoredAndAnExtrusionWithoutProfileIsRefused()
         {
             var document = new Document();
-            ExternalOperation operation = Extrusion(document, G.FragmentHelper.A(Rectangle(document)));
+            ExternalOperation operation = Extrusion(document, G.FragmentHelper.CreateProfileSource(Rectangle(document)));
             var slots = (H.IReferenceSlot<G.ReferenceKind>)operation.ConstObject;
             slots.SetReferenceValue(G.ReferenceKind.Thickness, 10.0);
             slots.SetReferenceValue(G.ReferenceKind.Thickness, 5);

@@ -837,7 +837,7 @@ namespace App.Extrusion
                     D.ConstraintSource profile = null;
                     if (profileReference is TFlex.Model.Model3D.Profile)
                     {
-                        profile = G.FragmentHelper.A(profileReference as TFlex.Model.Model3D.Profile);
+                        profile = G.FragmentHelper.CreateProfileSource(profileReference as TFlex.Model.Model3D.Profile);
                     }
                     else if (profileReference is TFlex.Model.Model3D.Fragment3D)
                     {
@@ -858,7 +858,7 @@ namespace App.Extrusion
                             }
                         }
                         if (fragmentProfile != null)
-                            profile = G.FragmentHelper.A(fragmentProfile);
+                            profile = G.FragmentHelper.CreateProfileSource(fragmentProfile);
                     }
                     // The profile is only replaced when its key differs, which avoids rebuilding
                     // the surface data on each refresh; an operation the host made anew (on a document
