@@ -13,7 +13,7 @@ namespace B
         /// The circle of the radius through both points in the plane, its centre to the left of the chord (about the
         /// plane's normal); null when the points are more than a diameter apart or coincide.
         /// </summary>
-        public static CircleCurve A(BasePoint3D start, BasePoint3D end, double radius, BasePlane plane)
+        public static CircleCurve CreateFromRadius(BasePoint3D start, BasePoint3D end, double radius, BasePlane plane)
         {
             Direction chord = end - start;
             double length = chord.Length;
@@ -27,7 +27,7 @@ namespace B
         }
 
         /// <summary>The circle through the three points (normal of the plane they span, oriented like the given plane's); null when they lie on a line.</summary>
-        public static CircleCurve A(BasePoint3D first, BasePoint3D second, BasePoint3D third, BasePlane plane)
+        public static CircleCurve CreateThroughPoints(BasePoint3D first, BasePoint3D second, BasePoint3D third, BasePlane plane)
         {
             Direction a = second - first, b = third - first;
             Direction normal = a.CrossProduct(b);

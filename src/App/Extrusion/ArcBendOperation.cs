@@ -1220,7 +1220,7 @@ namespace App.Extrusion
             var rotatedAnchor = this.RotatePoint(anchor, -this.i_Offset);
             double arcRadius = radius + rotatedAnchor.A();
 
-            var circle = global::B.ArcFactory.A(startPoint, endPoint, arcRadius * unit.Scale, plane);
+            var circle = global::B.ArcFactory.CreateFromRadius(startPoint, endPoint, arcRadius * unit.Scale, plane);
             if (circle == null)
                 return;
 
@@ -1318,7 +1318,7 @@ namespace App.Extrusion
             var normal = chordDirection.CrossProduct(thirdDirection).NormalizedVector();
             Direction inPlane = normal.CrossProduct(chordDirection);
 
-            var circle = global::B.ArcFactory.A(this.i_BasePoint, this.i_SecondPoint, this.i_ThirdPoint, new Plane(startPoint, normal, chordDirection));
+            var circle = global::B.ArcFactory.CreateThroughPoints(this.i_BasePoint, this.i_SecondPoint, this.i_ThirdPoint, new Plane(startPoint, normal, chordDirection));
             if (circle == null)
                 return;
 
