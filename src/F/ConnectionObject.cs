@@ -4,7 +4,7 @@ namespace F
 {
     /// <summary>
     /// The connection of two segment ends (FragmentBuilder's ConnectSegments turns it
-    /// on with a(true) before the ends are joined).
+    /// on with SetEnabled(true) before the ends are joined).
     /// </summary>
     public class ConnectionObject
     {
@@ -20,6 +20,6 @@ namespace F
 
         public bool IsEnabled { get; private set; }
 
-        public void a(bool enabled) => IsEnabled = enabled;
+        public void SetEnabled(bool enabled) => IsEnabled = enabled;
     }
 }

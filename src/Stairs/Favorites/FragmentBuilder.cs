@@ -714,7 +714,7 @@ namespace Stairs.Favorites
                     F.ConnectionObject connection = global::e.ConnectionFactory.CreateConnection(first.GetConnector(), second.GetConnector());
                     if (connection != null)
                     {
-                        connection.a(true);
+                        connection.SetEnabled(true);
                         global::e.SegmentHelper.Connect(first, second, connection, true, null, false, null, true, 0);
                         segments[i].Item1.Regenerate(true);
                         segments[i + 1].Item1.Regenerate(true);
