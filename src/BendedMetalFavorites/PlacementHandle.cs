@@ -86,7 +86,7 @@ namespace BendedMetalFavorites
         {
             if (state.GetProfile() == null)
                 return;
-            LcsBuilder builder = arc.GetLcsBuilder()?.S() ?? LcsBuilder.U().S();
+            LcsBuilder builder = arc.GetLcsBuilder()?.S() ?? LcsBuilder.GetCurrent().S();
             builder.SetProfile(state.GetProfile(), state.GetMaterial());
             builder.A(global::D.RectCorner.Center);
             arc.SetLcsBuilder(builder);

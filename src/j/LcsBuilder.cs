@@ -22,7 +22,7 @@ namespace j
         private string code = string.Empty;
 
         /// <summary>The settings new bends start from.</summary>
-        public static LcsBuilder U() => current;
+        public static LcsBuilder GetCurrent() => current;
 
         /// <summary>A copy of the settings.</summary>
         public LcsBuilder S()

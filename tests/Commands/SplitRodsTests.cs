@@ -339,7 +339,7 @@ namespace SteelPlugin.Tests.Commands
             // 500 mm, 90 degrees: its centre 0.5 m below the start (-Y), the arc turning about X from Y towards Z
             var document = Document3D();
             var arc = (App.Extrusion.ArcBendOperation)G.FragmentHelper.ShapeProvider.CreateVolatileObject(document);
-            var profile = j.LcsBuilder.U().S();
+            var profile = j.LcsBuilder.GetCurrent().S();
             profile.SetProfile(started.Profiles[0], "S235");
             arc.SetLcsBuilder(profile);
             arc.CreateLcsFragment();

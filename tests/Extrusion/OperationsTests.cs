@@ -180,7 +180,7 @@ namespace SteelPlugin.Tests.Extrusion
             Assert.Equal(1005, operation.TypeID);
             Assert.Equal(G.OperationStatus.Arc, arc.GetOperationKind());
             // the profile it bends: the catalogue's first, placed by its centre
-            var settings = j.LcsBuilder.U().S();
+            var settings = j.LcsBuilder.GetCurrent().S();
             settings.SetProfile(started.Container.Resolve<D.ModelContext>().GetProfiles()[0], "S235");
             arc.SetLcsBuilder(settings);
             arc.SetReferenceDirection(new Direction(1, 0, 0));
@@ -225,7 +225,7 @@ namespace SteelPlugin.Tests.Extrusion
             var document = Application.NewDocument();
             var arc = (App.Extrusion.ArcBendOperation)G.FragmentHelper.ShapeProvider.CreateVolatileObject(document);
             var operation = (ExternalOperation)arc.GetOperation();
-            var settings = j.LcsBuilder.U().S();
+            var settings = j.LcsBuilder.GetCurrent().S();
             settings.SetProfile(started.Container.Resolve<D.ModelContext>().GetProfiles()[0], "S235");
             arc.SetLcsBuilder(settings);
             arc.ConfigureCenterRadius(new BasePoint3D(0, 0, 0), 300, 45);
@@ -243,7 +243,7 @@ namespace SteelPlugin.Tests.Extrusion
             var document = Application.NewDocument();
             var arc = (App.Extrusion.ArcBendOperation)G.FragmentHelper.ShapeProvider.CreateVolatileObject(document);
             var operation = (ExternalOperation)arc.GetOperation();
-            var settings = j.LcsBuilder.U().S();
+            var settings = j.LcsBuilder.GetCurrent().S();
             settings.SetProfile(started.Container.Resolve<D.ModelContext>().GetProfiles()[0], "S235");
             arc.SetLcsBuilder(settings);
             arc.SetReferenceDirection(new Direction(1, 0, 0));

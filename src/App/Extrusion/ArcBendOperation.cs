@@ -323,7 +323,7 @@ namespace App.Extrusion
         /// </summary>
         public ArcBendOperation()
         {
-            this.i_CornerParameters = global::j.LcsBuilder.U().S();
+            this.i_CornerParameters = global::j.LcsBuilder.GetCurrent().S();
             this.i_CornerParameters.A(global::D.RectCorner.Center);
             this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text42(), 1000d);
             this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text43(), 90d);
@@ -332,7 +332,7 @@ namespace App.Extrusion
 
         public ArcBendOperation(System.IntPtr Handle) : base(Handle)
         {
-            this.i_CornerParameters = global::j.LcsBuilder.U().S();
+            this.i_CornerParameters = global::j.LcsBuilder.GetCurrent().S();
             this.i_CornerParameters.A(global::D.RectCorner.Center);
             this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text42(), 1000d);
             this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text43(), 90d);
@@ -371,7 +371,7 @@ namespace App.Extrusion
             __pi.i_Offset = this.i_Offset;
             __pi.i_PlacementPoint = this.i_PlacementPoint;
             __pi.SetLocked(this.IsLockedState());
-            __pi.i_CornerParameters = this.i_CornerParameters == null ? global::j.LcsBuilder.U().S() : this.i_CornerParameters.S();
+            __pi.i_CornerParameters = this.i_CornerParameters == null ? global::j.LcsBuilder.GetCurrent().S() : this.i_CornerParameters.S();
             if (this.i_AxisRadius is Direction)
                 __pi.i_AxisRadius = new Direction(this.i_AxisRadius);
 

@@ -10,7 +10,7 @@ namespace App.Extrusion
         private void CreateHandrailSettings()
         {
             if (GetRailSettings() == null)
-                SetRailSettings(j.LcsBuilder.U().S());
+                SetRailSettings(j.LcsBuilder.GetCurrent().S());
             GetSegmentData()[nameof(GetSegmentIndex)] = GetSegmentIndex();
         }
     }
