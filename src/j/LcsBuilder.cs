@@ -81,7 +81,7 @@ namespace j
         }
 
         /// <summary>The name of the profile fragment's connector for the placement corner.</summary>
-        public string u() => GetPlacement(corner);
+        public string GetConnectorName() => GetPlacement(corner);
 
         /// <summary>The name of a profile fragment's connector for a corner.</summary>
         public static string GetPlacement(global::D.RectCorner placement) => placement.ToString();

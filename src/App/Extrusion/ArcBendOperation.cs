@@ -750,7 +750,7 @@ namespace App.Extrusion
             var __lcs = this.BuildPointsLcs();
             __lcs.Regenerate(false);
             this.Operation.Document.ApplyChanges(true);
-            var __3D = this.i_CornerParameters.A(this.Operation.Document, (M.LCS)__lcs, this.i_CornerParameters.u());
+            var __3D = this.i_CornerParameters.A(this.Operation.Document, (M.LCS)__lcs, this.i_CornerParameters.GetConnectorName());
 
             this.i_AssemblyID = (uint)__3D.ObjectId;
 
@@ -817,7 +817,7 @@ namespace App.Extrusion
             this.SetProfileProperty(global::e.AttributeCodes.sU, this.i_CornerParameters.V().Description.Standard);
             this.SetProfileProperty(global::e.AttributeCodes.sv, this.i_CornerParameters.A().ToString());
             this.SetProfileProperty(global::e.AttributeCodes.sW, System.Enum.GetName(typeof(global::A.MaterialSort), this.i_CornerParameters.l()));
-            this.SetProfileProperty(global::e.AttributeCodes.sw, this.i_CornerParameters.u());
+            this.SetProfileProperty(global::e.AttributeCodes.sw, this.i_CornerParameters.GetConnectorName());
             this.SetProfileProperty(global::e.AttributeCodes.sX, (double)(int)this.i_CornerParameters.a());
             this.SetProfileProperty(global::e.AttributeCodes.sV, (double)this.i_CornerParameters.L());
             this.SetProfileProperty(global::e.AttributeCodes.sJ, this.i_CornerParameters.e());
@@ -828,7 +828,7 @@ namespace App.Extrusion
             this.SetProfileProperty(global::e.AttributeCodes.sq, this.i_CornerParameters.j());
             this.SetProfileProperty(global::e.AttributeCodes.sN, this.i_CornerParameters.F());
             this.SetProfileProperty(global::e.AttributeCodes.sn, this.i_CornerParameters.f());
-            this.SetProfileProperty(global::e.AttributeCodes.sw, this.i_CornerParameters.u());
+            this.SetProfileProperty(global::e.AttributeCodes.sw, this.i_CornerParameters.GetConnectorName());
         }
 
         /// <summary>
