@@ -88,7 +88,7 @@ namespace BendedMetalFavorites
                 return;
             LcsBuilder builder = arc.GetLcsBuilder()?.S() ?? LcsBuilder.GetCurrent().S();
             builder.SetProfile(state.GetProfile(), state.GetMaterial());
-            builder.A(global::D.RectCorner.Center);
+            builder.SetCorner(global::D.RectCorner.Center);
             arc.SetLcsBuilder(builder);
             MakeFragment();
         }

@@ -49,7 +49,7 @@ namespace h
             writer.Write(profile != null);
             if (profile != null)
                 WriteProfile(writer, profile);
-            writer.Write((int)settings.a());
+            writer.Write((int)settings.GetCorner());
             writer.Write(settings.K());
             writer.Write(settings.GetCode());
         }
@@ -76,7 +76,7 @@ namespace h
             var settings = new j.LcsBuilder();
             var corner = (D.RectCorner)reader.ReadInt32();
             settings.SetProfile(profile, reader.ReadString());
-            settings.A(corner);
+            settings.SetCorner(corner);
             settings.a(reader.ReadString());
             return settings;
         }

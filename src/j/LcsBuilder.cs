@@ -42,9 +42,9 @@ namespace j
         }
 
         /// <summary>The corner the profile is placed by.</summary>
-        public void A(global::D.RectCorner value) => corner = value;
+        public void SetCorner(global::D.RectCorner value) => corner = value;
 
-        public global::D.RectCorner a() => corner;
+        public global::D.RectCorner GetCorner() => corner;
 
         /// <summary>The code the placed fragment is marked with.</summary>
         public void a(string value) => code = value ?? string.Empty;

@@ -324,7 +324,7 @@ namespace App.Extrusion
         public ArcBendOperation()
         {
             this.i_CornerParameters = global::j.LcsBuilder.GetCurrent().S();
-            this.i_CornerParameters.A(global::D.RectCorner.Center);
+            this.i_CornerParameters.SetCorner(global::D.RectCorner.Center);
             this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text42(), 1000d);
             this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text43(), 90d);
             this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text44(), 0d);
@@ -333,7 +333,7 @@ namespace App.Extrusion
         public ArcBendOperation(System.IntPtr Handle) : base(Handle)
         {
             this.i_CornerParameters = global::j.LcsBuilder.GetCurrent().S();
-            this.i_CornerParameters.A(global::D.RectCorner.Center);
+            this.i_CornerParameters.SetCorner(global::D.RectCorner.Center);
             this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text42(), 1000d);
             this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text43(), 90d);
             this.SetRealProp(global::App.Extrusion.Strings.StringTable.Text44(), 0d);
@@ -818,7 +818,7 @@ namespace App.Extrusion
             this.SetProfileProperty(global::e.AttributeCodes.sv, this.i_CornerParameters.A().ToString());
             this.SetProfileProperty(global::e.AttributeCodes.sW, System.Enum.GetName(typeof(global::A.MaterialSort), this.i_CornerParameters.l()));
             this.SetProfileProperty(global::e.AttributeCodes.sw, this.i_CornerParameters.GetConnectorName());
-            this.SetProfileProperty(global::e.AttributeCodes.sX, (double)(int)this.i_CornerParameters.a());
+            this.SetProfileProperty(global::e.AttributeCodes.sX, (double)(int)this.i_CornerParameters.GetCorner());
             this.SetProfileProperty(global::e.AttributeCodes.sV, (double)this.i_CornerParameters.L());
             this.SetProfileProperty(global::e.AttributeCodes.sJ, this.i_CornerParameters.e());
             this.SetProfileProperty(global::e.AttributeCodes.si, this.i_CornerParameters.E());
@@ -1813,13 +1813,13 @@ namespace App.Extrusion
             var edges = new List<KeyValuePair<global::C.CircleCurveHelper, global::C.CircleCurveHelper>>();
 
             var builder = this.i_CornerParameters.S();
-            builder.A(global::D.RectCorner.BottomLeft);
+            builder.SetCorner(global::D.RectCorner.BottomLeft);
             var bottomLeft = builder.W();
-            builder.A(global::D.RectCorner.BottomRight);
+            builder.SetCorner(global::D.RectCorner.BottomRight);
             var bottomRight = builder.W();
-            builder.A(global::D.RectCorner.TopLeft);
+            builder.SetCorner(global::D.RectCorner.TopLeft);
             var topLeft = builder.W();
-            builder.A(global::D.RectCorner.TopRight);
+            builder.SetCorner(global::D.RectCorner.TopRight);
             var topRight = builder.W();
 
             if (this.i_Offset != 0d)
