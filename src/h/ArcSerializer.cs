@@ -77,7 +77,7 @@ namespace h
             var corner = (D.RectCorner)reader.ReadInt32();
             settings.SetProfile(profile, reader.ReadString());
             settings.SetCorner(corner);
-            settings.a(reader.ReadString());
+            settings.SetCode(reader.ReadString());
             return settings;
         }
 

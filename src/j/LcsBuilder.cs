@@ -47,7 +47,7 @@ namespace j
         public global::D.RectCorner GetCorner() => corner;
 
         /// <summary>The code the placed fragment is marked with.</summary>
-        public void a(string value) => code = value ?? string.Empty;
+        public void SetCode(string value) => code = value ?? string.Empty;
 
         public string GetCode() => code;
 

@@ -745,7 +745,7 @@ namespace App.Extrusion
                 return;
 
             this.Operation.Regenerate(true);
-            this.i_CornerParameters.a(global::e.AttributeCodes.TA);
+            this.i_CornerParameters.SetCode(global::e.AttributeCodes.TA);
             this.RefreshProfileProperties();
             var __lcs = this.BuildPointsLcs();
             __lcs.Regenerate(false);

@@ -32,7 +32,7 @@ namespace App.Extrusion
         public string GetName() => name;
 
         /// <summary>The code the next placed fragment is marked with.</summary>
-        public void SetOperationName(string operationName) => builder.a(operationName);
+        public void SetOperationName(string operationName) => builder.SetCode(operationName);
 
         public j.LcsBuilder GetBuilder() => builder;
 
