@@ -1067,7 +1067,7 @@ namespace App.Codes
         private void EdgeSelected(TopolReference topolReference)
         {
             TopolReference reference = topolReference.Topol.CreateReference();
-            _propertiesWindow.ToggleSelection(reference);
+            _propertiesWindow.SetEdge(reference);
             // A fresh reference is resolved for the edge, and the reference that was picked is
             // stored.
             _edge = topolReference.Topol.CreateReference().Topol as ModelEdge;
@@ -1085,7 +1085,7 @@ namespace App.Codes
         /// </summary>
         private void SelectingSecondNode(CursorArgs args)
         {
-            _propertiesWindow.RemoveFromSelection(args.GetCursorArgs().SelectedObject);
+            _propertiesWindow.SetSecondNode(args.GetCursorArgs().SelectedObject);
             if (_propertiesWindow.GetPrimaryModel() == null)
             {
                 _state = ResultCode.Code508;
@@ -1100,7 +1100,7 @@ namespace App.Codes
         /// </summary>
         private void SelectingFirstNode(CursorArgs args)
         {
-            _propertiesWindow.AddToSelection(args.GetCursorArgs().SelectedObject);
+            _propertiesWindow.SetFirstNode(args.GetCursorArgs().SelectedObject);
             if (_propertiesWindow.GetSecondaryModel() == null)
             {
                 _state = ResultCode.Code509;

@@ -479,7 +479,7 @@ namespace App.Codes
         /// Добавляет объект в выбор.
         /// </summary>
         /// <param name="item"> Предоставляет объект модели.</param>
-        public void AddToSelection(ModelObject item)
+        public void SetFirstNode(ModelObject item)
         {
             this.objectSelector.SetFirstNode(item);
         }
@@ -488,7 +488,7 @@ namespace App.Codes
         /// Удаляет объект из выбора.
         /// </summary>
         /// <param name="item"> Предоставляет объект модели.</param>
-        public void RemoveFromSelection(ModelObject item)
+        public void SetSecondNode(ModelObject item)
         {
             this.objectSelector.SetSecondNode(item);
         }
@@ -497,7 +497,7 @@ namespace App.Codes
         /// Переключает объект в выборе.
         /// </summary>
         /// <param name="item"> Предоставляет объект модели.</param>
-        public void ToggleSelection(ModelObject item)
+        public void SetEdge(ModelObject item)
         {
             this.objectSelector.SetEdge(item);
         }
