@@ -518,7 +518,7 @@ namespace App.Codes
             // With no bodies the contour is rejected. The editor and the phase stay unchanged.
             if (allEdges.Count > 0)
             {
-                _propertiesWindow.AddToLayout(sender);
+                _propertiesWindow.ShowProfile(sender);
                 if (_fillingBeam == null)
                 {
                     // The working unit is passed in as the editor's length scale.
@@ -1151,7 +1151,7 @@ namespace App.Codes
                 // an editor.
                 if (allEdges.Count > 0)
                 {
-                    _propertiesWindow.SelectInLayout(args.GetCursorArgs().SelectedObject);
+                    _propertiesWindow.ShowLoop(args.GetCursorArgs().SelectedObject);
                     if (_fillingBeam == null)
                     {
                         double length = UnitScale.GetWorkingUnit(GetWorkingModel());
@@ -1210,7 +1210,7 @@ namespace App.Codes
                     // This is true here because Length > 0 was checked above.
                     if (allEdges.Count > 0)
                     {
-                        _propertiesWindow.RemoveFromLayout(args.GetCursorArgs().SelectedObject);
+                        _propertiesWindow.ShowPath(args.GetCursorArgs().SelectedObject);
 
                         if (_fillingBeam == null)
                         {

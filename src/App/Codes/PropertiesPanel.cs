@@ -179,8 +179,8 @@ namespace App.Codes
             ((N.ILayoutControl)this.layoutPanel).AddGeometryChanged(new System.EventHandler<a.GeometryChangedArgs>(this.OnGeometryChanged));
 
             // The frame takes the control that the layout panel exposes, so the panel object
-            // itself stays owned by this class and reachable for the AddToLayout, RemoveFromLayout
-            // and SelectInLayout calls.
+            // itself stays owned by this class and reachable for the ShowProfile, ShowPath
+            // and ShowLoop calls.
             var layoutFrame = N.LayoutFactory.CreateFrame(ResourceStrings.GetResourceText1(),
              new TFlex.Dialogs.BaseControl[] { ((N.ILayoutControl)this.layoutPanel).GetControl() });
 
@@ -443,7 +443,7 @@ namespace App.Codes
         /// Добавляет объект в панель размещения.
         /// </summary>
         /// <param name="item"> Предоставляет объект модели.</param>
-        public void AddToLayout(ModelObject item)
+        public void ShowProfile(ModelObject item)
         {
             this.layoutPanel.ShowProfile(item);
         }
@@ -452,7 +452,7 @@ namespace App.Codes
         /// Удаляет объект из панели размещения.
         /// </summary>
         /// <param name="item"> Предоставляет объект модели.</param>
-        public void RemoveFromLayout(ModelObject item)
+        public void ShowPath(ModelObject item)
         {
             this.layoutPanel.ShowPath(item);
         }
@@ -461,7 +461,7 @@ namespace App.Codes
         /// Выделяет объект в панели размещения.
         /// </summary>
         /// <param name="item"> Предоставляет объект модели.</param>
-        public void SelectInLayout(ModelObject item)
+        public void ShowLoop(ModelObject item)
         {
             this.layoutPanel.ShowLoop(item);
         }
