@@ -788,7 +788,7 @@ namespace App.Codes
             // keeps its previous direction.
             if (_propertiesWindow.GetSelection() == TargetKinds.Selection.Edge)
             {
-                var reference = _propertiesWindow.GetTertiaryModel() as TopolReference;
+                var reference = _propertiesWindow.GetEdge() as TopolReference;
                 if (reference != null && reference.Topol is ModelEdge)
                 {
                     // The line runs from the edge's start to its end. Its interval length equals
@@ -807,8 +807,8 @@ namespace App.Codes
             }
             else if (_propertiesWindow.GetSelection() == TargetKinds.Selection.Points)
             {
-                ModelObject firstObject = _propertiesWindow.GetPrimaryModel();
-                ModelObject secondObject = _propertiesWindow.GetSecondaryModel();
+                ModelObject firstObject = _propertiesWindow.GetFirstNode();
+                ModelObject secondObject = _propertiesWindow.GetSecondNode();
                 var firstNode = firstObject as Node3D;
                 if (firstNode != null)
                 {
@@ -1086,7 +1086,7 @@ namespace App.Codes
         private void SelectingSecondNode(CursorArgs args)
         {
             _propertiesWindow.SetSecondNode(args.GetCursorArgs().SelectedObject);
-            if (_propertiesWindow.GetPrimaryModel() == null)
+            if (_propertiesWindow.GetFirstNode() == null)
             {
                 _state = ResultCode.Code508;
                 return;
@@ -1101,7 +1101,7 @@ namespace App.Codes
         private void SelectingFirstNode(CursorArgs args)
         {
             _propertiesWindow.SetFirstNode(args.GetCursorArgs().SelectedObject);
-            if (_propertiesWindow.GetSecondaryModel() == null)
+            if (_propertiesWindow.GetSecondNode() == null)
             {
                 _state = ResultCode.Code509;
                 return;

@@ -532,7 +532,7 @@ namespace App.Codes
         /// Предоставляет первый выбранный объект.
         /// </summary>
         /// <returns> Возвращает объект модели.</returns>
-        public ModelObject GetPrimaryModel()
+        public ModelObject GetFirstNode()
         {
             // The first entry of the selection must be a ValueWrapper of ModelObject. Any other
             // type makes the cast throw InvalidCastException, and a null entry makes the call on
@@ -544,9 +544,9 @@ namespace App.Codes
         /// Предоставляет второй выбранный объект.
         /// </summary>
         /// <returns> Возвращает объект модели.</returns>
-        public ModelObject GetSecondaryModel()
+        public ModelObject GetSecondNode()
         {
-            // The same preconditions as GetPrimaryModel apply here, but to the second entry of the
+            // The same preconditions as GetFirstNode apply here, but to the second entry of the
             // same selection group.
             return ((A.ValueWrapper<ModelObject>)this.objectSelector.GetNodes().GetSecond()).GetValue();
         }
@@ -555,7 +555,7 @@ namespace App.Codes
         /// Предоставляет третий выбранный объект.
         /// </summary>
         /// <returns> Возвращает объект модели.</returns>
-        public ModelObject GetTertiaryModel()
+        public ModelObject GetEdge()
         {
             // This reads from a different selection group than the first two getters, so the three
             // objects are not three positions of one list.
