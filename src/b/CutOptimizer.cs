@@ -19,7 +19,7 @@ namespace b
         /// <summary>The most layouts the optimal mode tries; past them the fewest bars found stand.</summary>
         private const int MaxSteps = 200000;
 
-        public IEnumerable<CutResult> A(IEnumerable<CutPiece> pieces, CutRequest request)
+        public IEnumerable<CutResult> Optimize(IEnumerable<CutPiece> pieces, CutRequest request)
         {
             if (pieces == null || request == null)
                 return Enumerable.Empty<CutResult>();

@@ -152,7 +152,7 @@ public class CutStockOptimizer
                 // A non-positive setting falls back to 99.
                 blank.b(cutParameters.d() > 0 ? cutParameters.d() : 99);
 
-                var patternList = optimizer.A(workpieces, blank).ToList();
+                var patternList = optimizer.Optimize(workpieces, blank).ToList();
                 if (patternList.Count == 0)
                 {
                     MessageBox.Show(E.BomFieldNames.CJ(), E.BomFieldNames.CD());
