@@ -7,7 +7,7 @@ namespace b
     /// Brings end-cut angles (radians) into (-pi/2, pi/2] and makes those within the tolerance of a square cut exactly 0.</summary>
     public static class EndCutAngles
     {
-        public static void A(ref double angle1, ref double angle2, ref double angle3, ref double angle4, double tolerance)
+        public static void NormalizeAngles(ref double angle1, ref double angle2, ref double angle3, ref double angle4, double tolerance)
         {
             angle1 = Normalize(angle1, tolerance);
             angle2 = Normalize(angle2, tolerance);

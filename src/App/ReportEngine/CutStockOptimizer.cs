@@ -277,7 +277,7 @@ public class CutStockOptimizer
             double angle2 = geometry.J().J() * (Math.PI / 180.0);
             double angle3 = geometry.J().G() * (Math.PI / 180.0);
             double angle4 = geometry.J().i() * (Math.PI / 180.0);
-            b.EndCutAngles.A(ref angle1, ref angle2, ref angle3, ref angle4, 0.001);
+            b.EndCutAngles.NormalizeAngles(ref angle1, ref angle2, ref angle3, ref angle4, 0.001);
             // A non-numeric Title leaves pieceIndex at 0.
             int.TryParse(item.Title, out int pieceIndex);
             b.CutPiece piece = new b.CutPiece();
