@@ -299,7 +299,7 @@ namespace App.Settings
 					if (tmpDocPage != null)
 					{
 						tmpDoc.BeginChanges(StringTable.GetString3());
-						contour.A(tmpDoc, tmpDocPage, false);
+						contour.DrawOutline(tmpDoc, tmpDocPage, false);
 						tmpDoc.EndChanges();
 					}
 				}
