@@ -64,16 +64,16 @@ namespace App.Settings
 		public override IEnumerable<ButtonDefinition> GetButtons()
 		{
 			yield return new ButtonDefinition(CommandIds.Bze, ButtonTexts.i(),
-				ParameterBuilder.A(IconLoader.A(DocumentInfo.aO()), ParameterKind.Small),
-				ParameterBuilder.A(IconLoader.A(DocumentInfo.aO()), ParameterKind.Large));
+				ParameterBuilder.ResizeIcon(IconLoader.A(DocumentInfo.aO()), ParameterKind.Small),
+				ParameterBuilder.ResizeIcon(IconLoader.A(DocumentInfo.aO()), ParameterKind.Large));
 
 			yield return new ButtonDefinition(CommandIds.BzF, ButtonTexts.J(),
-				ParameterBuilder.A(CommandResources.aG(), ParameterKind.Small),
-				ParameterBuilder.A(CommandResources.aG(), ParameterKind.Large));
+				ParameterBuilder.ResizeIcon(CommandResources.aG(), ParameterKind.Small),
+				ParameterBuilder.ResizeIcon(CommandResources.aG(), ParameterKind.Large));
 
 			yield return new ButtonDefinition(CommandIds.Bzf, MenuCaptions.aMr,
-				ParameterBuilder.A(IconLoader.A(DocumentInfo.aO()), ParameterKind.Small),
-				ParameterBuilder.A(IconLoader.A(DocumentInfo.aO()), ParameterKind.Large));
+				ParameterBuilder.ResizeIcon(IconLoader.A(DocumentInfo.aO()), ParameterKind.Small),
+				ParameterBuilder.ResizeIcon(IconLoader.A(DocumentInfo.aO()), ParameterKind.Large));
 		}
 
 		public override void Dispose()
