@@ -3,8 +3,8 @@ using System;
 namespace J
 {
     /// <summary>
-    /// The sizes of a profile part: its axis (a(), whose A() is the length), the section height (b()) and width (q()),
-    /// and the section size a cut runs across (B(): the larger of the two).
+    /// The sizes of a profile part: its axis (GetAxis(), whose A() is the length), the section height (b()) and width (q()),
+    /// and the section size a cut runs across (GetSectionSize(): the larger of the two).
     /// </summary>
     public class SectionDimensions
     {
@@ -14,11 +14,11 @@ namespace J
 
         public double Width { get; set; }
 
-        public AxisSegment a() => new AxisSegment(Length);
+        public AxisSegment GetAxis() => new AxisSegment(Length);
 
         public double b() => Height;
 
-        public double B() => Math.Max(Height, Width);
+        public double GetSectionSize() => Math.Max(Height, Width);
 
         public double q() => Width;
     }

@@ -284,7 +284,7 @@ public class CutStockOptimizer
             piece.A(pieceIndex);
             // Lengths are divided by the document scale so they are in the same units as the stock
             // length.
-            piece.A(geometry.i().a().A() / scale);
+            piece.A(geometry.i().GetAxis().A() / scale);
             piece.a(((G.GeometryInfo)geometry).G().q());
             piece.B(angle3);
             piece.b(angle4);
@@ -312,7 +312,7 @@ public class CutStockOptimizer
 
             J.BaseGeometry geometry = G.GeometryHelper.a(item.Operations[0], profileProvider, null);
             if (geometry != null)
-                return geometry.i().B() / scale;
+                return geometry.i().GetSectionSize() / scale;
         }
 
         // Used when no item in the group yields geometry.
