@@ -32,9 +32,9 @@ namespace BendedMetalFavorites
 		public BendFavoriteLoader(Profiles.IRecordRepository modelData)
 		{
 			this.modelData = modelData;
-			// Starts from the state returned by BendState.U, so CurrentState is set before any
+			// Starts from the state returned by BendState.CreateEmpty, so CurrentState is set before any
 			// favourite is loaded.
-			CurrentState = BendState.U();
+			CurrentState = BendState.CreateEmpty();
 		}
 
 		/// <summary>

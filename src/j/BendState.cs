@@ -23,7 +23,7 @@ namespace j
         private double width;
 
         /// <summary>The state before any beam is chosen: no profile, no material, fixed at the centre.</summary>
-        public static BendState U() => new BendState { profileGuid = Guid.Empty, material = string.Empty, fixPoint = FixPointKind.Center };
+        public static BendState CreateEmpty() => new BendState { profileGuid = Guid.Empty, material = string.Empty, fixPoint = FixPointKind.Center };
 
         /// <summary>The state of the model's beam; a model without a profile gives an empty GUID.</summary>
         public static BendState a(BendModel model) => new BendState { profileGuid = model.Profile?.Guid ?? Guid.Empty, material = model.Material, fixPoint = model.FixPoint, profile = model.Profile };
