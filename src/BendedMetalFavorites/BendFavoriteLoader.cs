@@ -49,7 +49,7 @@ namespace BendedMetalFavorites
 			// The profile is found by matching its Guid against the payload.
 			Status.SteelSection profile = modelData.FindFirst((Status.SteelSection candidate) => candidate.Guid.Equals(payload.BeamProfileGuid));
 			CurrentModel.A(profile);
-			CurrentModel.a(payload.Material);
+			CurrentModel.SetMaterial(payload.Material);
 			CurrentModel.A(payload.FixPoint);
 			// The state is rebuilt from the model only after profile, material and fix point are
 			// all applied, so it reflects the whole favourite.

@@ -54,7 +54,7 @@ namespace BendedMetalFavorites
                 LcsBuilder builder = bend.GetLcsBuilder();
                 var model = new BendModel();
                 model.A(builder?.V());
-                model.a(builder?.K());
+                model.SetMaterial(builder?.K());
                 OnObjectChanged(operation, model);
                 return;
             }

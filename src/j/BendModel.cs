@@ -18,7 +18,7 @@ namespace j
         public void A(Status.SteelSection profile) => Profile = profile;
 
         /// <summary>Sets the material.</summary>
-        public void a(string material) => Material = material;
+        public void SetMaterial(string material) => Material = material;
 
         /// <summary>Sets the fix point.</summary>
         public void A(FixPointKind fixPoint) => FixPoint = fixPoint;

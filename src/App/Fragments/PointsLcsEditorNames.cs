@@ -13,7 +13,7 @@ namespace App.Fragments
                 return;
             var model = new j.BendModel();
             model.A(profile.Section);
-            model.a(profile.K());
+            model.SetMaterial(profile.K());
             model.A(D.FixPointKind.Center);
             editor.SetProfile(model.b());
         }
