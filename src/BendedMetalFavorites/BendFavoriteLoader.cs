@@ -119,7 +119,7 @@ namespace BendedMetalFavorites
 			get
 			{
 				// Read back from the model each time, so there is no separate field for it.
-				return BendState.c(CurrentModel.b());
+				return BendState.c(CurrentModel.GetState());
 			}
 			set
 			{

@@ -24,7 +24,7 @@ namespace j
         public void A(FixPointKind fixPoint) => FixPoint = fixPoint;
 
         /// <summary>The model's state as it is now.</summary>
-        public BendState b() => BendState.a(this);
+        public BendState GetState() => BendState.a(this);
 
         public Status.SteelSection GetProfile() => Profile;
 

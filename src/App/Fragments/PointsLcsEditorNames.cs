@@ -15,7 +15,7 @@ namespace App.Fragments
             model.A(profile.Section);
             model.SetMaterial(profile.K());
             model.A(D.FixPointKind.Center);
-            editor.SetProfile(model.b());
+            editor.SetProfile(model.GetState());
         }
     }
 }
