@@ -13,7 +13,7 @@ namespace BendedMetalFavorites
     /// ModelCommandBase does it): Title is the command's name, d() its document, A(step) the step
     /// whose selection filters are on, A(step, type/filter, caption, on) a filter of a step, a(object) an object of the
     /// command's own that is not to be picked, A(args) whether a pick passes the filters, A(document) ends the document's
-    /// changes, F() forgets the command's own objects, G() its marks, A(operation) takes a picked operation: a bent beam
+    /// changes, F() forgets the command's own objects, G() its marks, TakePickedOperation(operation) takes a picked operation: a bent beam
     /// hands its beam (profile, material, fix point) to OnObjectChanged, another beam its fragment's profile. A key the user presses comes to OnCommandKey, a
     /// pick to OnCursorClick. BZe is the container.
     /// </summary>
@@ -47,7 +47,7 @@ namespace BendedMetalFavorites
 
         protected void G() => ClearMarks();
 
-        protected void A(Operation operation)
+        protected void TakePickedOperation(Operation operation)
         {
             if ((operation as ExternalOperation)?.ConstObject is App.Extrusion.ArcBendOperation bend)
             {

@@ -640,7 +640,7 @@ namespace BendedMetalFavorites
                 TFlex.Model.Model3D.Operation selectedOperation = ((CursorEventArgs) c.A()).SelectedObject as TFlex.Model.Model3D.Operation;
                 if (selectedOperation != null)
                 {
-                    base.A(selectedOperation);
+                    base.TakePickedOperation(selectedOperation);
                 }
             }
             this.UpdateAutomenu();
