@@ -27,7 +27,7 @@ namespace a
         }
 
         /// <summary>True when the fragment gives a value to each of the named variables (looked up for change when forChange is set).</summary>
-        public static bool A(Fragment3D fragment, string[] names, bool forChange)
+        public static bool HasAllAttributes(Fragment3D fragment, string[] names, bool forChange)
         {
             return fragment != null && names.All(name => fragment.GetVariableValue(name, forChange) != null);
         }

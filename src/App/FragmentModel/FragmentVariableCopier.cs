@@ -90,7 +90,7 @@ namespace App.FragmentModel
         {
             // The false argument and the forbidden names decide suitability. The meaning of the
             // check lies with AttributeReader.
-            return AttributeReader.A(Fragment, ForbiddenParameters, false);
+            return AttributeReader.HasAllAttributes(Fragment, ForbiddenParameters, false);
         }
         /// <summary>
         /// Перенести значения параметров.
