@@ -150,5 +150,30 @@ namespace SteelPlugin.Tests.Railings
 
             Assert.Equal(new[] { BendConstants.StartMarker, BendConstants.SecondMarker, "plain" }, fragments.Select(f => f.TargetLCS.Name));
         }
+
+        // A path's normal in the document plane is Z crossed with its first segment's tangent: a line's run, an arc's
+        // tangent at its end (a quarter turn about Z from (1, 0, 0) to (0, 1, 0) ends running along -X).
+        [Fact]
+        public void APathsNormalIsZCrossedWithItsFirstLinesRunOrItsFirstArcsEndTangent()
+        {
+            Document document = Application.NewDocument();
+            BaseDirection line = BendLineBuilder.GetPathNormalDirection(Path(document, new Point3D(0, 0, 0), new Point3D(2, 0, 0)), document, true, true);
+            Assert.Equal(new[] { 0.0, 1.0, 0.0 }, new[] { line.X, line.Y, line.Z });
+
+            Point3D start = new Point3D(1, 0, 0), end = new Point3D(0, 1, 0);
+            var edge = new ModelEdge
+            {
+                Curve = new CircleCurve(1, new Point3D(0, 0, 0), new Direction(0, 0, 1), new Direction(1, 0, 0)),
+                Interval = new BaseInterval(0, System.Math.PI / 2),
+                Vertices = new BaseVertex[] { new ModelVertex { Point = start }, new ModelVertex { Point = end } }
+            };
+            var arc = new Path3D(document)
+            {
+                Geometry = new PathGeometry(null) { Contour = new ModelBodies(new ModelBody { Edges = new[] { edge } }) },
+                Path3DSegments = new[] { new Path3D.Path3DSegment { Type = Path3D.Path3DSegmentType.Arc, Start = start, End = end } }
+            };
+            BaseDirection normal = BendLineBuilder.GetPathNormalDirection(arc, document, true, true);
+            Assert.Equal(new[] { 0.0, -1.0, 0.0 }, new[] { normal.X, normal.Y, normal.Z }.Select(v => System.Math.Round(v, 9)));
+        }
     }
 }

@@ -278,13 +278,13 @@ namespace App.Fragments
             // firstif replaces it with a tangent picked by firstch.
             BaseDirection path3DPointOfPipeStart = VectorMath.A(path.Path3DSegments[0].End - path.Path3DSegments[0].Start);
 
-            // Only a polyline first segment is accepted; any other type returns null even when
-            // firstif would supply an arc tangent.
-            if (path.Path3DSegments[0].Type != Path3D.Path3DSegmentType.Polyline)
+            // A polyline, line or arc first segment is accepted; any other type returns null.
+            Path3D.Path3DSegmentType firstType = path.Path3DSegments[0].Type;
+            if (firstType != Path3D.Path3DSegmentType.Polyline && firstType != Path3D.Path3DSegmentType.Line && firstType != Path3D.Path3DSegmentType.Arc)
             {
                 return null;
             }
-            if (firstif)
+            if (firstif && firstType == Path3D.Path3DSegmentType.Arc)
             {
                 CurveSegment arcEdge = new ArcEdge(path.Geometry.Contour[0].Edges[0], 0);
                 path3DPointOfPipeStart = firstch ? arcEdge.c() : arcEdge.C();
