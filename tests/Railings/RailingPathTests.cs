@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using App.Fragments;
 using TFlex.Model;
 using TFlex.Model.Model3D;
@@ -49,6 +50,38 @@ namespace SteelPlugin.Tests.Railings
                 source.Close();
                 File.Delete(file);
             }
+        }
+
+        // A connecting path along an arc between two parts (their points: nodes named by the prefix and the hidden name
+        // GetString0), moved sideways by 50 mm: both ends move to the same side, so the quarter turn of radius 1 m about Z
+        // from (1, 0, 0) to (0, 1, 0) runs from (1.05, 0, 0) to (0, 1.05, 0).
+        [Fact]
+        public void AnArcMovedSidewaysMovesBothEndsToTheSameSide()
+        {
+            Document document = Application.NewDocument();
+            var fragments = new Fragment3D[2];
+            var files = new string[2];
+            for (int i = 0; i < 2; i++)
+            {
+                files[i] = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".grb");
+                File.WriteAllBytes(files[i], new byte[0]);
+                var node = new CoordinateNode3D(Application.OpenDocument(files[i], new OpenDocumentOptions())) { Name = "sGetString0" };
+                node.Geometry.Point = new BasePoint3D(1 - i, i, 0);
+                fragments[i] = new Fragment3D(files[i], document);
+            }
+            var edge = new ModelEdge
+            {
+                Curve = new CircleCurve(1, new Point3D(0, 0, 0), new Direction(0, 0, 1), new Direction(1, 0, 0)),
+                Interval = new BaseInterval(0, System.Math.PI / 2),
+                Vertices = new BaseVertex[] { new BaseVertex { Point = new Point3D(1, 0, 0) }, new BaseVertex { Point = new Point3D(0, 1, 0) } }
+            };
+            Path3D arc = new Path3D(document) { Geometry = new PathGeometry(null) { Contour = new ModelBodies(new ModelBody { Edges = new[] { edge } }) } };
+
+            var path = (Path2DPath)EdgeDirectionHelper.BuildFilletPathByName(fragments[0], fragments[1], arc, 0, 0, 0, false, "s", 50);
+
+            var plane = (OnPointsWorkplane)path.Segments[0].Workplane;
+            foreach (var (point, expected) in new[] { (plane.FirstPointOnWorkplane, new[] { 1.05, 0, 0 }), (plane.ThirdPointOnWorkplane, new[] { 0, 1.05, 0 }) })
+                Assert.Equal(expected, new[] { point.X, point.Y, point.Z }.Select(v => System.Math.Round(v, 9)));
         }
     }
 }

@@ -1582,7 +1582,7 @@ namespace App.Fragments
           arcLine.A((BasePoint3D) pm1 + (hDir * -sharedOffset) *
               DocumentHelper.A(doc));
 
-          Direction shared2 = VectorMath.A(arcLine.B((BasePoint3D) pm2).CrossProduct(baseDir));
+          Direction shared2 = VectorMath.A(baseDir.CrossProduct(arcLine.B((BasePoint3D) pm2)));
           arcLine.a((BasePoint3D) pm2 + (shared2 * -sharedOffset) *
               DocumentHelper.A(doc));
         }
