@@ -414,8 +414,6 @@ namespace App.ExternalImport
                 }
             }
 
-            // Runs after settings.Flags.Shown was set from `shown`, so reading an attached
-            // fragment overwrites that value.
             if (startFragment != null)
             {
                 ApplyConnection(settings, startFragment, true);
@@ -432,13 +430,14 @@ namespace App.ExternalImport
         }
 
         /// <summary>
-        /// isStart is not used. Start and end read the same suffix into the same settings.Flags, so
-        /// when both are present the end fragment's values win.
+        /// Reads the attached fragment's flags into the flags of the connection's start or end,
+        /// as isStart says.
         /// </summary>
         private void ApplyConnection(LabelSettings settings, Fragment3D fragment, bool isStart)
         {
-            ReadFlagValues(fragment, settings.Flags, StringTable.StringAt60());
-            ReadFlagToggles(fragment, settings.Flags, StringTable.StringAt60());
+            LabelFlags flags = isStart ? settings.StartConnection.Flags : settings.EndConnection.Flags;
+            ReadFlagValues(fragment, flags, StringTable.StringAt60());
+            ReadFlagToggles(fragment, flags, StringTable.StringAt60());
         }
 
         /// <summary>

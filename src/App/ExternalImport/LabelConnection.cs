@@ -2,7 +2,7 @@ using TFlex.Model;
 
 namespace App.ExternalImport
 {
-    /// <summary>One end of a label's connection: its value, whether it is on, whether a fragment is attached there, that fragment's name.</summary>
+    /// <summary>One end of a label's connection: its value, whether it is on, whether a fragment is attached there, that fragment's name and flags.</summary>
     internal class LabelConnection
     {
         public Parameter Value { get; } = new Parameter(0.0);
@@ -13,5 +13,8 @@ namespace App.ExternalImport
         public bool IsAttached => IsEnabled;
 
         public string Name { get; set; }
+
+        /// <summary>The flags read from the fragment attached at this end.</summary>
+        public LabelFlags Flags { get; } = new LabelFlags();
     }
 }
