@@ -1,6 +1,7 @@
 using System.IO;
 using App.Commands;
 using App.Controls;
+using App.Model.Processing;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using WELBETOR.RalreRio.CAD.Ui.Controls.DocumentPreview;
@@ -54,6 +55,24 @@ namespace SteelPlugin.Tests.Dialogs
 
             Assert.Equal(55, connector.ConnectorParameters.GetRealValue(connector.ConnectorParameters.Find("width")));
             Assert.Equal(100, fragment.GetVariableValue("width", false).RealValue.Value);
+        }
+
+        [Fact]
+        public void ReadingTheVariableKeepsTheConnectorValueAndAttachingOneDetachesIt()
+        {
+            string sourcePath = TempFile(new byte[0]);
+            new Variable(Application.OpenDocument(sourcePath, new OpenDocumentOptions()), "width", "100");
+            Document assembly = Application.NewDocument();
+            var fragment = new Fragment3D(sourcePath, assembly);
+            fragment.MarkFromConnector(new[] { "width" });
+            FragmentVariableValue value = fragment.GetVariableValue("width", false);
+            Binding binding = BindingFactory.Create(fragment, "width", true);
+
+            Assert.Null(binding.GetVariable());
+            Assert.True(value.IsValueFromConnector);
+
+            binding.SetVariable(new Variable(assembly, "w", "70"));
+            Assert.False(value.IsValueFromConnector);
         }
 
         [Fact]

@@ -95,21 +95,21 @@ namespace App.Controls
             this.variableValue.RealValue = parameter;
         }
 
-        /// <summary>
-        /// Reading also clears the connector flag, so just asking for the variable detaches the
-        /// value from the connector.
-        /// </summary>
         private TFlex.Model.Variable ReadVariable()
+        {
+            return this.variableValue.AttachedVariable;
+        }
+
+        /// <summary>
+        /// Writing first clears the flag that takes the value from the connector, so the attached
+        /// variable is not overridden by the connector afterwards.
+        /// </summary>
+        private void WriteVariable(TFlex.Model.Variable variable)
         {
             if (this.variableValue.IsValueFromConnector)
             {
                 this.variableValue.IsValueFromConnector = false;
             }
-            return this.variableValue.AttachedVariable;
-        }
-
-        private void WriteVariable(TFlex.Model.Variable variable)
-        {
             this.variableValue.AttachedVariable = variable;
         }
 
