@@ -257,14 +257,14 @@ public class ProfileCatalogView : DependencyObject {
         get
             => this._catalogSettings;
 
-        // The predicate is assigned before the command is created, so the refilter it triggers
-        // runs against the previous command, or returns early on the first assignment.
+        // The command is created before the predicate is assigned, so the refilter it triggers
+        // runs against the new catalogue.
         set {
             this._catalogSettings = value;
+            this._filterCommand = new(value);
             // The repository gives no predicate of its own: the catalogue starts unfiltered until the
             // view model pushes its material filter.
             this.StandardFilterPredicate = null;
-            this._filterCommand = new(value);
         }
     }
 
