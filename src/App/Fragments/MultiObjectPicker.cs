@@ -23,6 +23,7 @@ namespace App.Fragments
                 held.AddRange(e.GetObjects());
                 ModelObjectChanged?.Invoke(this, new a.ItemEventArgs(e.GetObjects().LastOrDefault()));
             };
+            SelectedObjectsRemoved += (sender, e) => held.RemoveAll(e.GetObjects().Contains);
             FocusGained += (sender, e) => ModelObjectSelected?.Invoke(this, EventArgs.Empty);
         }
 

@@ -61,6 +61,8 @@ namespace App.Fragments
             ModelObjectChooser = new MultiObjectPicker(ParameterDialogs.Railings.ResourceStrings.TextThirteen, null, true, 0d);
             ModelObjectChooser.ModelObjectChanged += OnModelObjectWasChanged;
             ModelObjectChooser.ModelObjectSelected += OnModelObjectWasSelected;
+            ModelObjectChooser.SelectedObjectsChanged += (sender, e) => OnListWasChanged(sender, ModelObjectChooser.ModelObjects().ToList());
+            ModelObjectChooser.SelectedObjectsRemoved += (sender, e) => OnListWasChanged(sender, ModelObjectChooser.ModelObjects().ToList());
             
             NamedObjectViewer = new NameObjectViewer();
             NamedObjectViewer.Manipulated += OnManipulated;
