@@ -662,18 +662,14 @@ namespace ParameterDialogs
 			selectorPanel.ApplySettings(state);
 		}
 
-		/// <summary>
-		/// AddPanelObject calls RemoveItem on the selector, and RemovePanelObject calls AddItem.
-		/// Callers depend on this mapping as it stands.
-		/// </summary>
 		internal void AddPanelObject(ModelObject modelObject)
 		{
-			selectorPanel.RemoveItem(modelObject);
+			selectorPanel.AddItem(modelObject);
 		}
 
 		internal void RemovePanelObject(ModelObject modelObject)
 		{
-			selectorPanel.AddItem(modelObject);
+			selectorPanel.RemoveItem(modelObject);
 		}
 
 		internal void HighlightPanelObject(ModelObject modelObject)

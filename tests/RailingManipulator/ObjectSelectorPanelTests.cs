@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using App.Fragments;
 using TFlex;
 using TFlex.Dialogs;
@@ -11,7 +12,7 @@ using Xunit;
 namespace SteelPlugin.Tests.RailingManipulator
 {
     // The manipulator's object panel (ObjectSelectorPanel, in the properties window PartPropertiesWindow): the list the
-    // user picks into and clears.
+    // user picks into and clears, and the named objects the window adds and removes.
     [Collection("AppPaths")]
     public class ObjectSelectorPanelTests
     {
@@ -40,6 +41,23 @@ namespace SteelPlugin.Tests.RailingManipulator
             Assert.Equal(2, reported.Count);
             Assert.Empty(reported[1]);
             Assert.Null(panel.GetFirstSelected());
+        }
+
+        [Fact]
+        public void AnObjectTheWindowAddsIsTheOneItRemovesAgain()
+        {
+            var node = new Node3D(Application.NewDocument());
+            var panel = new ObjectSelectorPanel();
+            int removed = 0;
+            panel.Deleted += (sender, e) => removed++;
+            var type = typeof(App.Commands.MainPlugin).Assembly.GetType("ParameterDialogs.PartPropertiesWindow");
+            var window = FormatterServices.GetUninitializedObject(type);
+            type.GetField("selectorPanel", Hidden).SetValue(window, panel);
+
+            type.GetMethod("AddPanelObject", Hidden).Invoke(window, new object[] { node });
+            type.GetMethod("RemovePanelObject", Hidden).Invoke(window, new object[] { node });
+
+            Assert.Equal(1, removed);
         }
     }
 }
