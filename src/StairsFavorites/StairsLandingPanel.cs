@@ -201,13 +201,10 @@ namespace StairsFavorites
         }
 
         /// <summary>
-        /// Messages go out before copying, so listeners react to the first entry's values.
+        /// Messages go out after copying, so listeners see every segment with the first entry's values.
         /// </summary>
         private void OnParametersPageChanged(object sender, EventArgs e)
         {
-            eventBus.Publish(this, new RefreshMessage());
-            eventBus.Publish(this, new RecalcEvent());
-
             if (selectionState.IsSet())
             {
                 var first = favorites.Entries.First();
@@ -215,6 +212,9 @@ namespace StairsFavorites
                 foreach (var entry in favorites.Entries.Skip(1))
                     entry.CopyFrom(first);
             }
+
+            eventBus.Publish(this, new RefreshMessage());
+            eventBus.Publish(this, new RecalcEvent());
         }
 
         private void OnStepPageChanged(object sender, ChangeEventArgs e)

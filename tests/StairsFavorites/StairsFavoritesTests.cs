@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using AppBootstrap;
 using FavoriteContracts;
 using L;
@@ -106,6 +109,31 @@ namespace SteelPlugin.Tests.StairsFavorites
             // the step asked whether it applies to no store refuses, as its code checks
             var step = started.Container.ResolveAll<IFavoriteDescriptor>().Single(d => d.ItemType == typeof(StraightStairsFavoriteItemPayloadV1));
             Assert.Throws<ArgumentNullException>(() => step.Matches(null));
+        }
+
+        // The landing tab with all segments selected (its fresh selection state): an edit of the parameters page gives
+        // every segment the first one's values before the refresh goes out on the bus.
+        [Fact]
+        public void AnEditWithAllSegmentsSelectedIsCopiedBeforeTheRefreshIsSent()
+        {
+            global::SteelPlugin.Tests.Stairs.StraightStairsBuildTests.WriteStairCatalogue();
+            var bus = new A.EventBus();
+            var model = new FavoriteCollection(started.Container.Resolve<D.ModelContext>(), bus);
+            model.ConstructionHeight = new TFlex.Model.Parameter(2);
+            model.Entries.First().SetStairsHeightAndSteps(2700, 15);
+            var plugin = typeof(App.Commands.MainPlugin).Assembly;
+            var type = plugin.GetType("StairsFavorites.StairsLandingPanel");
+            var panel = FormatterServices.GetUninitializedObject(type);
+            void Set(string name, object value) => type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, value);
+            Set("favorites", model);
+            Set("eventBus", bus);
+            Set("selectionState", Activator.CreateInstance(plugin.GetType("App.Bindings.SelectionState"), true));
+            var heightsSeen = new List<double>();
+            bus.Subscribe((sender, e) => heightsSeen.Add(model.Entries.Last().StairsHeight().Value));
+
+            type.GetMethod("OnParametersPageChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { null, EventArgs.Empty });
+
+            Assert.Equal(new[] { 2700.0, 2700.0 }, heightsSeen);
         }
     }
 }
