@@ -18,6 +18,7 @@ namespace McpIntegration
             Bind<IMcpTool>().To<CadStandardLookup.StandardSearchTool>().InTransientScope();
             Bind<IMcpTool>().To<CadStandardLookup.McpPointLcsTool>().InTransientScope();
             Bind<IMcpTool>().To<CadStandardLookup.McpPathEditTool>().InTransientScope();
+            Bind<IMcpTool>().To<McpStatusTool>().InTransientScope();
         }
     }
 }

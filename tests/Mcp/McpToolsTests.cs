@@ -71,12 +71,20 @@ namespace SteelPlugin.Tests.Mcp
         [Fact]
         public void TheStartRegistersTheThreeTools()
         {
-            // the registrar is one of the start's hosts; its start registers the three tools with the core
+            // the registrar is one of the start's hosts; its start registers the tools with the core
             Assert.Single(started.Container.ResolveAll<App.Commands.IDocumentHost>().OfType<McpIntegration.McpContributionRegistrar>());
             var tools = Tools();
             Assert.Contains("GetString92", tools.Keys);
             Assert.Contains("GetString70", tools.Keys);
             Assert.Contains("GetString13", tools.Keys);
+        }
+
+        [Fact]
+        public void TheStatusToolIsListedAndAnswersWithItsFixedReplyWhateverTheArguments()
+        {
+            var answer = Call("GetString1", new Dictionary<string, object> { ["GetString94"] = "IPE 100" });
+            Assert.Equal("GetString10", answer["GetString9"]);
+            Assert.Equal("GetString12", answer["GetString11"]);
         }
 
         [Fact]
