@@ -432,6 +432,10 @@ namespace Geometry2
         /// </summary>
         public CurveRange ConvertFromGeometry(Curve2D curve, double factor = 1d)
         {
+            // The builders map drawing coordinates with scale 1; the shared scale is given back
+            // afterwards, so ToWorldPoint and ToPlanePoint keep it.
+            double previousScale = scale;
+            scale = 1;
             CurveRange range = null;
             if (curve.Owner.Kind() == CurveKind.Line)
             {
@@ -449,6 +453,7 @@ namespace Geometry2
                     this.BuildEllipse(curve as BoundedCurve, factor);
             }
 
+            scale = previousScale;
             return range;
         }
 
@@ -838,10 +843,6 @@ namespace Geometry2
             double factor = 1d
             )
         {
-            // Sets the shared scale field to 1 for good, so ToWorldPoint and ToPlanePoint stop
-            // using 0.001 from now on for this instance.
-            scale = 1;
-
             LineCurve2 geometry =
                     line.Curve as LineCurve2;
             var interval = new CurveRange();

@@ -166,5 +166,18 @@ namespace SteelPlugin.Tests.Geometry
             Assert.Equal(1.0, hits[1].X, Digits);
             Assert.Equal(Math.Sqrt(3) / 2, hits[1].Y, Digits);
         }
+
+        [Fact]
+        public void ConvertingCurvesLeavesTheProjectorScale()
+        {
+            // XY plane, default scale 0.001: the arc about (10,0) of radius 5 becomes a circle about (10,0,0) of
+            // radius 5, and afterwards, a line converted too, (1000,500) still lies at (1, 0.5, 0).
+            var projector = new Geometry2.PlaneProjector(new Plane(new Point3D(0, 0, 0), new Direction(0, 0, 1), new Direction(1, 0, 0)));
+            var circle = (CircleCurve)projector.ConvertFromGeometry(global::Geometry.GeometryFactory.ArcFromCenterAndAngles(new global::Geometry.Point2D(10, 0), 5, 0, Math.PI)).Curve;
+            projector.ConvertFromGeometry(global::Geometry.GeometryFactory.LineFromPoints(new global::Geometry.Point2D(0, 0), new global::Geometry.Point2D(4, 0)));
+            Point3D p = projector.ToWorldPoint(1000, 500);
+            Assert.Equal(new[] { 10.0, 0.0, 0.0, 5.0 }, new[] { circle.Center.X, circle.Center.Y, circle.Center.Z, circle.Radius }.Select(v => Math.Round(v, Digits)));
+            Assert.Equal(new[] { 1.0, 0.5, 0.0 }, new[] { p.X, p.Y, p.Z }.Select(v => Math.Round(v, Digits)));
+        }
     }
 }
