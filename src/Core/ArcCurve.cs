@@ -9,7 +9,7 @@ namespace Core
 {
 	/// <summary>
 	/// Circular arc given as a parameter interval over a CircleCurve2. Start, End and Length are
-	/// computed once, at construction.
+	/// computed at construction; a move takes Start and End again.
 	/// </summary>
 	internal class ArcCurve : Curve2D
 	{
@@ -99,11 +99,13 @@ namespace Core
 		}
 
 		/// <summary>
-		/// Changes only Owner; Start, End, Length and Domain keep their values.
+		/// Moves Owner and takes Start and End again from it; Length and Domain keep their values.
 		/// </summary>
 		public void SetRange(double Value_Angle, double Value_Radius)
 		{
 			Owner.SetRange(Value_Angle, Value_Radius);
+			Start = Owner.PointAt(Domain.Start);
+			End = Owner.PointAt(Domain.End);
 		}
 
 		public Curve2D Clone()

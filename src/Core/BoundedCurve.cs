@@ -9,7 +9,7 @@ namespace Core
 {
 	/// <summary>
 	/// Elliptical arc given as a parameter interval over an EllipseCurve2. Start, End and Length
-	/// are fixed at construction.
+	/// are computed at construction; a move takes Start, End and Bounds again.
 	/// </summary>
 	internal class BoundedCurve : Curve2D
 	{
@@ -77,8 +77,12 @@ namespace Core
 
 		public void SetRange(double Value_Angle, double Value_Radius)
 		{
-			// Changes only Owner; Start, End, Length and Domain keep their values.
+			// Moves Owner and takes Start, End and Bounds again from it; Length and Domain keep
+			// their values.
 			Owner.SetRange(Value_Angle, Value_Radius);
+			Start = Owner.PointAt(Domain.Start);
+			End = Owner.PointAt(Domain.End);
+			Bounds = ComputeBounds();
 		}
 
 		public Curve2D Clone()

@@ -63,7 +63,7 @@ namespace Core
 
         /// <summary>
         /// Builds a spline through the given points in order, parameterized over [0,1], so start is
-        /// the first point and end the last. Endpoints and length are computed once here.
+        /// the first point and end the last. Endpoints and length are computed here.
         /// </summary>
         public PolylineEdge(Point2D[] point)
         {
@@ -132,11 +132,13 @@ namespace Core
         }
 
         /// <summary>
-        /// Only the spline is shifted; cached endpoints keep their old values.
+        /// Shifts the spline and takes the endpoints again from it.
         /// </summary>
         public void Move(double deltaX, double deltaY)
         {
             v_Main.SetRange(deltaX, deltaY);
+            v_Start = v_Main.PointAt(v_Param.Start);
+            v_End = v_Main.PointAt(v_Param.End);
         }
 
         public Curve2D Clone()

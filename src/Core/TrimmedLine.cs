@@ -115,12 +115,14 @@ namespace Core
         }
 
         /// <summary>
-        /// Only the line is shifted; the cached start and end points and the bounds built from them
-        /// keep their old values.
+        /// Shifts the line and takes the start and end points again from it, so the bounds built
+        /// from them move too.
         /// </summary>
         public void Move(double deltaX, double deltaY)
         {
             v_Main.SetRange(deltaX, deltaY);
+            v_Start = v_Main.PointAt(v_Param.Start);
+            v_End = v_Main.PointAt(v_Param.End);
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System.Linq;
 using Contours;
 using Geometry;
 using TFlex.Model.Model3D.Geometry;
@@ -47,6 +48,26 @@ namespace SteelPlugin.Tests.Geometry
             Assert.Equal(0.0, bounds.Bottom, 9);
             Assert.Equal(2.0, bounds.Right, 9);
             Assert.Equal(1.0, bounds.Top, 5);
+        }
+
+        // The half-ellipse loop above moved by (1,2): the closing line runs (-1,2) → (3,2), the arc starts at (3,2),
+        // and the loop's bounds are -1..3 by 2..3.
+        [Fact]
+        public void MovedLoopReportsItsSidesAndBoundsWhereTheyLie()
+        {
+            var builder = ContourConverter.CreateLoopBuilder(LoopType.Outer);
+            builder.AddSegment(GeometryFactory.CurveFromOriginAndVector(new Point2D(0, 0), new Vector2D(2, 0), 0.5, 0, System.Math.PI));
+            builder.AddSegment(GeometryFactory.LineFromPoints(new Point2D(-2, 0), new Point2D(2, 0)));
+            var contour = builder.BuildContour(true);
+
+            contour.Translate(1, 2);
+            var bounds = contour.Bounds();
+
+            Assert.Equal(new Point2D(-1, 2), contour.GetSegments()[1].Start);
+            Assert.Equal(new Point2D(3, 2), contour.GetSegments()[1].End);
+            Assert.Equal(3.0, contour.GetSegments()[0].Start.X, 9);
+            Assert.Equal(new[] { -1.0, 2.0, 3.0 }, new[] { bounds.Left, bounds.Bottom, bounds.Right }.Select(v => System.Math.Round(v, 9)));
+            Assert.Equal(3.0, bounds.Top, 5);
         }
 
         // A polyline (0,0) → (3,4) → (3,10) is 5 + 6 = 11 long and ends at (3,10), where the side that a closed
