@@ -166,7 +166,7 @@ namespace Shapes
             SnapPoint snap = new SnapPoint();
             double length = 2d * Math.PI * this.circle.Radius() * parameter;
             double angle = Geometry.AngleExtensions.ToDegrees(2d * Math.PI * parameter);
-            TFlex.Drawing.Point point = this.Tolerance(angle);
+            TFlex.Drawing.Point point = this.Tolerance(2d * Math.PI * parameter);
             snap.Position = (Vector2D)point;
             snap.IsTangent = false;
             snap.StartParameter = angle;

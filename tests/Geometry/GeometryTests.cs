@@ -179,5 +179,15 @@ namespace SteelPlugin.Tests.Geometry
             Assert.Equal(new[] { 10.0, 0.0, 0.0, 5.0 }, new[] { circle.Center.X, circle.Center.Y, circle.Center.Z, circle.Radius }.Select(v => Math.Round(v, Digits)));
             Assert.Equal(new[] { 1.0, 0.5, 0.0 }, new[] { p.X, p.Y, p.Z }.Select(v => Math.Round(v, Digits)));
         }
+
+        [Fact]
+        public void CircleSampledAtAQuarterTurnGivesItsTopPoint()
+        {
+            // Centre (1,1), radius 2: a quarter of the turn is the angle π/2, the point (1,3), 2π·2/4 = π along.
+            var snap = new Shapes.CircleSegment(new Point(1, 1), 2).SampleAt(0.25);
+            Assert.Equal(1.0, snap.Position.X, Digits);
+            Assert.Equal(3.0, snap.Position.Y, Digits);
+            Assert.Equal(Math.PI, snap.Parameter, Digits);
+        }
     }
 }
