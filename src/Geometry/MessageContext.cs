@@ -31,19 +31,19 @@ namespace Geometry
         }
 
         /// <summary>
-        /// Возвращает количество дочерних контекстов.
+        /// Возвращает количество сообщений.
         /// </summary>
         public int MessageCount()
         {
-            return this.children.Count;
+            return this.messages.Count;
         }
 
         /// <summary>
-        /// Возвращает количество сообщений.
+        /// Возвращает количество дочерних контекстов.
         /// </summary>
         public int ChildCount()
         {
-            return this.messages.Count;
+            return this.children.Count;
         }
 
         /// <summary>

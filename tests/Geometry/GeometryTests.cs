@@ -168,6 +168,23 @@ namespace SteelPlugin.Tests.Geometry
         }
 
         [Fact]
+        public void ContextCountsItsMessagesAndChildrenApart()
+        {
+            // Two messages stored and one child context made: 2 messages, 1 child.
+            var context = new LoggingContext();
+            context.Add("first");
+            context.Add("second");
+            context.CreateChild();
+            Assert.Equal(2, context.MessageCount());
+            Assert.Equal(1, context.ChildCount());
+        }
+
+        private sealed class LoggingContext : global::Geometry.MessageContext
+        {
+            public void Add(string text) => Log(this, text);
+        }
+
+        [Fact]
         public void ConvertingCurvesLeavesTheProjectorScale()
         {
             // XY plane, default scale 0.001: the arc about (10,0) of radius 5 becomes a circle about (10,0,0) of
