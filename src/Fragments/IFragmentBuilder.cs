@@ -141,7 +141,7 @@ namespace Fragments {
         
         C.Face[] Faces { get; }
         
-        C.Face[] Edges { get; }
+        C.Edge[] Edges { get; }
 
         string Tag { get; }
 
