@@ -387,7 +387,7 @@ internal class UpdateCheckViewModel : DependencyObject
 
                 UpdateStatusIconVisibility = Visibility.Visible;
                 UpdateStatusIcon = IconProvider.A(LocalizedStrings.RibbonLargeIcon);
-                UpdatesCheckMessageText = global::UpdateCenter.Ui.Resources2.GetUpToDateText();
+                UpdatesCheckMessageText = global::UpdateCenter.Ui.Resources2.GetUpdateAvailableText();
                 CheckForUpdatesButtonEnabled = true;
                 ShowCheckForUpdatesButton = false;
                 DownloadUpdatesButtonEnabled = true;
@@ -400,7 +400,7 @@ internal class UpdateCheckViewModel : DependencyObject
 
                 UpdateStatusIconVisibility = Visibility.Visible;
                 UpdateStatusIcon = IconProvider.A(LocalizedStrings.OverviewIconImage);
-                UpdatesCheckMessageText = global::UpdateCenter.Ui.Resources2.GetUpdateAvailableText();
+                UpdatesCheckMessageText = global::UpdateCenter.Ui.Resources2.GetUpToDateText();
                 CheckForUpdatesButtonEnabled = true;
                 ShowCheckForUpdatesButton = true;
             }

@@ -100,9 +100,7 @@ namespace UpdateCenter.Ui
         {
             var result = await _getApplicationUpdateCommand.CheckForUpdates();
 
-            // The message texts are chosen in the reverse order of their getter names, so which
-            // text appears follows the resources, not the names.
-            MessageText = result.IsUpdateAvailable ? Resources2.GetUpToDateText() : Resources2.GetUpdateAvailableText();
+            MessageText = result.IsUpdateAvailable ? Resources2.GetUpdateAvailableText() : Resources2.GetUpToDateText();
             if (result.IsUpdateAvailable)
             {
                 DownloadButtonVisibility = Visibility.Visible;

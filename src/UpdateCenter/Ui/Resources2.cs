@@ -54,7 +54,7 @@ namespace UpdateCenter.Ui
         }
 
 
-        public static string GetUpToDateText()
+        public static string GetUpdateAvailableText()
         {
             return ResourceManager.GetString(StringTable.GetString04(), _resourceCulture);
         }
@@ -66,7 +66,7 @@ namespace UpdateCenter.Ui
         }
 
 
-        public static string GetUpdateAvailableText()
+        public static string GetUpToDateText()
         {
             return ResourceManager.GetString(StringTable.GetString06(), _resourceCulture);
         }
