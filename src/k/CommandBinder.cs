@@ -32,7 +32,7 @@ namespace k
 
         public Dictionary<App.Controls.WrappedControlBase, BoundEntry> aX => Entries.ToDictionary(pair => pair.Key, pair => new BoundEntry(pair.Value));
 
-        public void A(BoundItem field, bool shown) => SetEnabledState(field, shown);
+        public void A(BoundItem field, bool shown) => SetVisibleState(field, shown);
 
         public static App.Commands.WeightCollection a() => CreateSkewedWeights();
 

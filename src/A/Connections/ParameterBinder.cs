@@ -69,17 +69,17 @@ namespace A.Connections
 
         public BindingEntry CreateChoice<T>(string label, string caption, IDictionary<string, T> items, int selectedIndex, object tag, ref a.ChoiceCell<T> choice) => A(label, caption, items, selectedIndex, tag, ref choice);
 
-        /// <summary>Shows or hides the field's row (ControlBindings' SetEnabledState).</summary>
-        public void A(WrappedControlBase field, bool state) => SetEnabledState(field, state);
+        /// <summary>Shows or hides the field's row (ControlBindings' SetVisibleState).</summary>
+        public void A(WrappedControlBase field, bool state) => SetVisibleState(field, state);
 
-        public void SetVisible(WrappedControlBase field, bool state) => SetEnabledState(field, state);
+        public void SetVisible(WrappedControlBase field, bool state) => SetVisibleState(field, state);
 
-        /// <summary>Enables or disables the field's row (ControlBindings' SetVisibleState).</summary>
-        public void a(WrappedControlBase field, bool state) => SetVisibleState(field, state);
+        /// <summary>Enables or disables the field's row (ControlBindings' SetEnabledState).</summary>
+        public void a(WrappedControlBase field, bool state) => SetEnabledState(field, state);
 
-        public void SetEnabled(WrappedControlBase field, bool state) => SetVisibleState(field, state);
+        public void SetEnabled(WrappedControlBase field, bool state) => SetEnabledState(field, state);
 
-        public void SetEditable(WrappedControlBase field, bool state) => SetVisibleState(field, state);
+        public void SetEditable(WrappedControlBase field, bool state) => SetEnabledState(field, state);
 
         /// <summary>The registered fields with their entries (the windows' name for ControlBindings' Entries).</summary>
         public Dictionary<WrappedControlBase, App.Commands.BindingEntry<WrappedControlBase, ItemBase>> aX => Entries;

@@ -264,7 +264,7 @@ namespace App.Commands
         /// <summary>
         /// Acts on the whole row of the control, not just the control.
         /// </summary>
-        public void SetEnabledState(WrappedControlBase control, bool state)
+        public void SetVisibleState(WrappedControlBase control, bool state)
         {
             IControlState group = this.Entries[control].GetGroup();
             if (state)
@@ -275,7 +275,7 @@ namespace App.Commands
             group.Hide();
         }
 
-        public void SetVisibleState(WrappedControlBase control, bool state)
+        public void SetEnabledState(WrappedControlBase control, bool state)
         {
             IControlState group = this.Entries[control].GetGroup();
             if (state)
