@@ -32,5 +32,18 @@ namespace SteelPlugin.Tests.App056
             Assert.Equal(12.0, read.GetInnerSettings().GetDepth().Value);
             Assert.Equal(stream.Length, stream.Position);
         }
+
+        [Fact]
+        public void ThePanelsTwoSpacingInputsEachSetTheirOwnSpacing()
+        {
+            // the panel's spacing input of the Y column and the one of the X column, typed one after the other
+            var settings = new LayoutSettings();
+            var panel = new App.Dialogs.ParameterPanel(settings);
+            panel.SpacingYInput.Value = 25.0;
+            panel.SecondSpacingYInput.Value = 40.0;
+
+            Assert.Equal(25.0, settings.GetSpacingY().Value);
+            Assert.Equal(40.0, settings.GetSpacingX().Value);
+        }
     }
 }

@@ -1625,15 +1625,12 @@ namespace App.Dialogs
 			// value.
 			if (!this.isSuppressed && !string.IsNullOrWhiteSpace(this.SecondSpacingYInput.Text))
 			{
-				this.settings.GetSpacingY().Value = this.SecondSpacingYInput.Value;
-				this.settings.GetSpacingY().Variable = this.SecondSpacingYInput.Variable;
+				this.settings.GetSpacingX().Value = this.SecondSpacingYInput.Value;
+				this.settings.GetSpacingX().Variable = this.SecondSpacingYInput.Variable;
 				this.RaisePropertyChanged(ResourceStrings.aco());
 			}
 		}
 
-		/// <summary>
-		/// Both spacing inputs write the same GetSpacingY value, so the last edit wins.
-		/// </summary>
 		private void OnSpacingYChanged(object sender, ValueChangedEventArgs e)
 		{
 			if (!this.isSuppressed && !string.IsNullOrWhiteSpace(this.SpacingYInput.Text))
