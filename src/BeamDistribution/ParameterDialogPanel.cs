@@ -77,9 +77,9 @@ namespace BeamDistribution {
         /// </summary>
         private void InitializeSecondToggle() { this.secondToggle = new ToggleControl() { Text = LocalizedStrings.UseCrystalLatticeParameterName(), CheckState = CheckState.Checked, Type = default(ToggleControlType) }; this.secondToggle.CheckedChanged += new EventHandler<CheckedChangedEventArgs>(this.OnSecondToggleCheckedChanged); this.GetOptionGrid().SetControl(3, 0, this.secondToggle); }
         /// <summary>
-        /// Starts unchecked and sits in row 2. Its caption comes from the PluginName resource.
+        /// Starts unchecked and sits in row 2. Its caption comes from the IsArrangedByElementsParameterName resource.
         /// </summary>
-        private void InitializeFirstToggle() { this.SetFirstToggle(new ToggleControl() { Text = LocalizedStrings.PluginName(), CheckState = CheckState.Unchecked, Type = default(ToggleControlType) }); this.GetFirstToggle().CheckedChanged += new EventHandler<CheckedChangedEventArgs>(this.OnFirstToggleCheckedChanged); this.GetOptionGrid().SetControl(2, 0, this.GetFirstToggle()); }
+        private void InitializeFirstToggle() { this.SetFirstToggle(new ToggleControl() { Text = LocalizedStrings.IsArrangedByElementsParameterName(), CheckState = CheckState.Unchecked, Type = default(ToggleControlType) }); this.GetFirstToggle().CheckedChanged += new EventHandler<CheckedChangedEventArgs>(this.OnFirstToggleCheckedChanged); this.GetOptionGrid().SetControl(2, 0, this.GetFirstToggle()); }
         private void InitializeCountControls() { this.countLabel = new StaticTextControl() { Text = LocalizedStrings.CountElementName() }; this.countInput = new NumericInputControl(); this.countInput.ValueChanged += new EventHandler<ValueChangedEventArgs>(this.OnCountValueChanged); this.GetOptionGrid().SetControl(0, 0, this.countLabel); this.GetOptionGrid().SetControl(1, 0, this.countInput); }
         /// <summary>
         /// Only NumericInputControl senders are handled. The shared Parameter is updated first, so

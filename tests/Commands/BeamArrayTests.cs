@@ -166,6 +166,16 @@ namespace SteelPlugin.Tests.Commands
         }
 
         [Fact]
+        public void TheOptionPanelsFirstToggleIsCaptionedByItsOptionNotByThePlugInsName()
+        {
+            // the panel of the count and the three toggles: the first toggle (row 2) shows its option's parameter name
+            var state = Send(Document3D());
+            var options = Controls(state).OfType<GridControl>().Single(g => (g.GetControl(0, 0) as StaticTextControl)?.Text == "CountElementName");
+            Assert.Equal("IsArrangedByElementsParameterName", ((ToggleControl)options.GetControl(2, 0)).Text);
+            Press(state, KeyCode.ESCAPE);
+        }
+
+        [Fact]
         public void LinearBeamArrayPresetIsReadBackFromTheFavourite()
         {
             var profile = started.Profiles[1];
