@@ -286,10 +286,11 @@ namespace BeamDialogs
 			CreateFillPropertiesControlBuilder();
 			CreateFillProfileProperties();
 			SetLayoutGrid(new GridControl());
-			// Three rows and one column. Row 0 holds the connection-type selector and row 2 holds
-			// the parameter rows. Row 1 is not filled here.
+			// Three rows and one column. Row 0 holds the connection-type selector, row 1 the
+			// retention label and toggle, and row 2 the parameter rows.
 			GetLayoutGrid().SetDimensions(3, 1);
 			GetLayoutGrid().SetControl(0, 0, GetProfileSelector().GetSelectorGrid());
+			GetLayoutGrid().SetControl(1, 0, CreateFillRetentionControls());
 			GetLayoutGrid().SetControl(2, 0, GetParameterPanel().GetRowGrid());
 		}
 
