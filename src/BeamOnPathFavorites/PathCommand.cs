@@ -493,10 +493,9 @@ namespace BeamOnPathFavorites
                 return;
             }
 
-            // Closing hides the panel and releases the beams before returning to the previous
-            // command state.
+            // Closing hides the panel and returns to the previous command state, whose exit
+            // releases the beams.
             _pathAutoMenu.HideClean();
-            _beams.ForEach(b => b.Dispose());
             Command.GoToPrevState();
         }
 
@@ -966,7 +965,6 @@ namespace BeamOnPathFavorites
             {
                 Document.CancelChanges();
             }
-            _beams.ForEach(b => b.Dispose());
 
             // When existing beams were edited and not applied, their operations and model objects
             // are regenerated so they show their stored state again.
@@ -985,6 +983,7 @@ namespace BeamOnPathFavorites
                     }
                 }
             }
+            _beams.ForEach(b => b.Dispose());
 
             // The remaining cleanup runs only if decorations were set up at least once.
             if (_decorationManager == null) return;
