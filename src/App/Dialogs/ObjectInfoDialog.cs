@@ -523,8 +523,13 @@ namespace App.Dialogs
 			{
 				CurrentObject = null;
 				// CurrentObject is cleared, and new control instances are created for the label
-				// and text properties.
+				// and text properties, subscribed, laid out and shown in the window in place of the
+				// old ones.
 				CreateControls();
+				SubscribeEvents();
+				BuildLayout();
+				Window.Controls.Clear();
+				Window.Controls.Add(RootGrid);
 			}
 		}
 
