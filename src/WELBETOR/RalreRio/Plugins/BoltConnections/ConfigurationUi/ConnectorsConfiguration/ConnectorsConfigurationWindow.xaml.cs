@@ -1495,7 +1495,7 @@ namespace WELBETOR.RalreRio.Plugins.BoltConnections.ConfigurationUi.ConnectorsCo
 
             FirstNutWasherPropertyControl.Model.IsActive = _connectionModel.IsFirstNutWasherUsed();
             FirstNutWasherPropertyControl.Model.SetOwner(_connectionModel.GetFirstNutWasher());
-            SecondNutWasherPropertyControl.Model.IsActive = _connectionModel.IsHeadSecondWasherUsed();
+            SecondNutWasherPropertyControl.Model.IsActive = _connectionModel.IsSecondNutWasherUsed();
             SecondNutWasherPropertyControl.Model.SetOwner(_connectionModel.GetSecondNutWasher());
             NutPropertyControl.Model.IsActive = _connectionModel.IsNutUsed();
             NutPropertyControl.Model.SetOwner(_connectionModel.GetNut());
