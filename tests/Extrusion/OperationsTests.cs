@@ -172,6 +172,24 @@ namespace SteelPlugin.Tests.Extrusion
         }
 
         [Fact]
+        public void AFragmentCountsAsABendOnlyWhenItsSourceIsABend()
+        {
+            var document = Application.NewDocument();
+            App.Extrusion.IFragmentProvider provider = G.FragmentHelper.FragmentProvider;
+            var bend = (ExternalOperation)((App.Extrusion.BendOperation)provider.CreateOperationObject(document, i.InitialBendData.FromFirstProfile(started.Container.Resolve<D.ModelContext>()))).GetOperation();
+            var pattern = (ExternalOperation)App.Extrusion.AssemblyProviderRegistry.Provider.CreateVolatileObject(document).GetOperationObject();
+            var ofBend = new Fragment3D("part.grb", document);
+            ofBend.GetAttributes().SetTextAttribute(Text("Text41"), bend.ObjectId.ToString());
+            var ofPattern = new Fragment3D("part.grb", document);
+            ofPattern.GetAttributes().SetTextAttribute(Text("Text41"), pattern.ObjectId.ToString());
+
+            Assert.True(provider.IsExternalOperation(ofBend));
+            Assert.NotNull(provider.FindConstObject(ofBend));
+            Assert.False(provider.IsExternalOperation(ofPattern));
+            Assert.Null(provider.FindConstObject(ofPattern));
+        }
+
+        [Fact]
         public void AnArcBendLaysItsArcByCentreAndRadiusAndKeepsItOverASaveAndLoad()
         {
             var document = Application.NewDocument();

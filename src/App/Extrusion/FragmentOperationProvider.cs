@@ -87,8 +87,8 @@ namespace App.Extrusion
             return c;
         }
         /// <summary>
-        /// A fragment counts as soon as its attribute resolves to any Operation, whatever its type
-        /// ID. FindConstObject may therefore still return null for it.
+        /// A fragment counts when its attribute resolves to a bend operation (type ID 1002), the
+        /// same one FindConstObject and FindVolatileObject resolve it to.
         /// </summary>
         public bool IsExternalOperation(TFlex.Model.Model3D.Operation b)
         {
@@ -108,7 +108,7 @@ namespace App.Extrusion
 
                     if (e != null && e is TFlex.Model.Model3D.Operation)
                     {
-                        return true;
+                        return IsExternalOperation(e as TFlex.Model.Model3D.Operation);
                     }
                 }
             }
