@@ -375,8 +375,8 @@ namespace RodConnections
 
 		/// <summary>
 		/// Routes the cut to the operation that matches the model category. A null result or model
-		/// returns null, not the input solid, so callers lose the solid in that case. Segment,
-		/// Surface and unknown categories also return null.
+		/// returns null, not the input solid, so callers lose the solid in that case. Segment and
+		/// unknown categories also return null.
 		/// </summary>
 		private ModelObject ApplyFeatureOperation(ModelObject result, Fragment3D fragment, RodViewModelBase model, List<Fragment3D> cutters, bool hole)
 		{
@@ -408,10 +408,8 @@ namespace RodConnections
 				return this.ApplyHole(result, fragment, model as SectionViewModel, cutters, hole);
 			case AlignMode.Dimension:
 				return this.ApplyDraft(result, fragment, model as ConnectionViewModel, cutters, hole);
-			// Surface returns null here even though ApplySurfacePattern exists and would return
-			// the solid unchanged.
 			case AlignMode.Surface:
-				return null;
+				return this.ApplySurfacePattern(result, fragment, model as RodConnectionModel, cutters, hole);
 			default:
 				Logger.Log(StringTable.GetString93());
 				return null;

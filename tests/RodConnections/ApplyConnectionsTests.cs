@@ -103,6 +103,21 @@ namespace SteelPlugin.Tests.RodConnections
             document.CancelChanges();
             Assert.DoesNotContain(document.GetObjects(), o => o is Fragment3D f && f.FilePath == connectionFile);
         }
+        [Fact]
+        public void ARodConnectionsLinkToItsSecondRod_HandsBackThatRod()
+        {
+            Document document = Application.NewDocument();
+            var model = new RodConnectionModel(new ServiceContainer(started.Container));
+            RodConnectionGroupedRecord second = Rod(document, RodFile(), 1000, 0, 1000, 1000);
+            ModelObject rod = second.STORED_POSITION_model_object;
+
+            var builder = new RodConnectionBuilder((App.Commands.MainPlugin)started.Plugin, new ServiceContainer(started.Container), document);
+            ModelObject result = builder.BuildConnection(model.Category(), null, second.STORED_POSITION, null, rod, null, null, model, "R1", false, false, false, true, 0);
+
+            Assert.NotNull(rod);
+            Assert.Same(rod, result);
+        }
+
             [Fact]
         public void AProfileConnection_WritesTheProfilesSizesAndRules_AndWithoutTheGroupFlag_JoinsOnlyTheFirstEnd()
         {
