@@ -670,7 +670,7 @@ namespace App.Placement {
                         TFlex.Model.Model3D.LCS fragLCS = global::App.Config.VectorMath.FindLcs((TFlex.Model.Model3D.Fragment3D) SourceOperation, ResourceStrings.aHZ());
                         if (fragLCS != null) {
                             // необходимо чуть-чуть сместить начало системы координат для совмещения с серединой профиля
-                            Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, data.Measure58 + width * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
+                            Origin = fragLCS.Geometry.Origin + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionX, (-thickness) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document)) + VectorExtensions.ScaleDirection(fragLCS.Geometry.DirectionY, (data.Measure58 + width) * 0.5 * global::a.UnitScale.GetUnitToMeter(SourceOperation.Document));
                             AxisX = fragLCS.Geometry.DirectionX;
                             AxisY = fragLCS.Geometry.DirectionZ;
                             AxisZ = fragLCS.Geometry.DirectionY;
