@@ -43,5 +43,15 @@ namespace SteelPlugin.Tests.App056
             Assert.All(loop.GetProfile(), item => Assert.IsType<LineSegment>(item.GetSegment()));
             Assert.Empty(loop.GetChildren());
         }
+
+        // A polyline is a curve kind the curve converter has no segment for: it gives no segment, as it does for no curve.
+        [Fact]
+        public void CurveConverterGivesNoSegmentForAPolylineOrForNothing()
+        {
+            var polyline = GeometryFactory.PolylineFromPoints(new[] { new Point2D(0, 0), new Point2D(10, 0), new Point2D(10, 4) });
+
+            Assert.Null(CurveConverter.Instance().Convert(polyline));
+            Assert.Null(CurveConverter.Instance().Convert(null));
+        }
     }
 }

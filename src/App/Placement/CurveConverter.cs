@@ -91,11 +91,15 @@ namespace App.Placement
 				}
 			}
 
-			// An unsupported curve kind or a null source leaves result null, and this call then
-			// throws.
-			result.Source = source;
-			// The source type name is stored as the segment's name.
-			result.Name = source.GetType().Name;
+			// An unsupported curve kind or a null source leaves result null, which is returned as
+			// it is.
+			if (result != null)
+			{
+				result.Source = source;
+				// The source type name is stored as the segment's name.
+				result.Name = source.GetType().Name;
+			}
+
 			return result;
 		}
 
