@@ -209,7 +209,7 @@ public static class AngleHelper
   /// <summary>
     /// Считает угол между векторами
     /// </summary>
-    public static double ElementAngle(App.Config.FragmentBinding aHookPlane1, App.Config.FragmentBinding aHookPlane2, ushort aFlag)
+    public static double ElementAngle(App.Config.FragmentBinding aHookPlane1, App.Config.FragmentBinding aHookPlane2, ref ushort aFlag)
     {
       // The flag is cleared before any early return, so on every path it reads 0 unless the face
       // normal check below sets it.
