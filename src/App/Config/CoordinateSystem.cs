@@ -338,12 +338,10 @@ namespace App.Config
             double length = Origin.Distance(pointX);
             double length1 = Origin.Distance(pointY);
 
-            // The base angle from VectorMath.AngleBetween is unsigned. The signs of the X and Y components
-            // pick the quadrant, so the result covers 0–360.
+            // The base angle from VectorMath.AngleBetween is folded into 0–90. The signs of the X and Y
+            // components pick the quadrant, so the result covers 0–360.
             double angle = VectorMath.AngleBetween(d, DirectionX);
-            // For example, with components (-1, 1) the base angle is 135 and the result is 180 -
-            // 135 = 45. The quadrant formulas assume the base angle is measured in a specific way,
-            // so check them against that before changing anything.
+            // For example, with components (-1, 1) the base angle is 45 and the result is 180 - 45 = 135.
             if (scalarX < 0 && scalarY >= 0)
             {
                 return 180 - angle;
