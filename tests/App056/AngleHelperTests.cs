@@ -17,5 +17,16 @@ namespace SteelPlugin.Tests.App056
             Assert.Equal(0.0, angle);
             Assert.Equal(0, outer);
         }
+
+        // Without plates the end angles take their defaults: 0 at the start and 45 at the finish of each plate.
+        [Fact]
+        public void ElementAnglesWithoutPlatesGiveTheCallerTheDefaultEndAngles()
+        {
+            double start1 = 10, start2 = 10, finish1 = 10, finish2 = 10;
+
+            AngleHelper.ComputeElementAngles(null, null, ref start1, ref start2, ref finish1, ref finish2);
+
+            Assert.Equal(new[] { 0.0, 0.0, 45.0, 45.0 }, new[] { start1, start2, finish1, finish2 });
+        }
     }
 }

@@ -431,8 +431,8 @@ public static class AngleHelper
     /// </summary>
     [Obsolete("Use method with IMetallRod instead of Stab")]
     public static void ComputeElementAngles(App.Config.FragmentBinding aPlaceOfHookParallel1, App.Config.FragmentBinding aPlaceOfHookParallel2,
-                      double aValAngleStart1, double aValAngleStart2,
-                      double aValAngleFinish1, double aValAngleFinish2)
+                      ref double aValAngleStart1, ref double aValAngleStart2,
+                      ref double aValAngleFinish1, ref double aValAngleFinish2)
     {
       if (aPlaceOfHookParallel1 == null || aPlaceOfHookParallel2 == null)
       {
