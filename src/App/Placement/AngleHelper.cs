@@ -472,7 +472,7 @@ public static class AngleHelper
             Start1 = aPlaceOfHookParallel2.GetBasePoint();
             if (Start1 == null)
             {
-                Start1 = aPlaceOfHookParallel1.GetAnchor().GetOriginPoint();
+                Start1 = aPlaceOfHookParallel2.GetAnchor().GetOriginPoint();
             }
 
             cosA1 = aPlaceOfHookParallel2.GetAnchor().FitToPlane(Vector.AnchorEdge.Plane(), Start1);
