@@ -145,6 +145,14 @@ namespace SteelPlugin.Tests.Reports
             Assert.Equal(new[] { "1", "2" }, parts.Select(p => p.Title));
             Assert.Equal(new[] { 2, 1 }, parts.Select(p => p.Count));
         }
+
+        [Fact]
+        public void EachLikePartListedUnderItsPositionCountsOne()
+        {
+            var document = BeamModel(Path.Combine(Path.GetTempPath(), "bom-" + Guid.NewGuid().ToString("N")), ("IPE 100", 2500), ("IPE 100", 2500));
+            var part = Parts(document).Single();
+            Assert.Equal(new[] { 1, 1 }, part.Children.Select(c => c.Count));
+        }
     
         [Fact]
         public void APartRowListedBeforeItsFragmentsRowStaysAmongTheParts()

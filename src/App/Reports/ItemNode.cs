@@ -103,11 +103,11 @@ namespace App.Reports
             get { return this._element; }
             internal set 
             { 
-                // Count follows the number of children at the moment Element is set. The
-                // constructor sets Element while _children is still empty, so a new node has Count
-                // 0 until Count is assigned, and children added later do not raise it.
+                // Count follows the number of children at the moment Element is set, and is 1
+                // while there are none. The constructor sets Element while _children is still
+                // empty, so a new node has Count 1, and children added later do not raise it.
                 this._element = value;
-                if(value != null)
+                if(value != null && this._children.Count != 0)
                     this._count = this._children.Count;
                 else
                     this._count = 1;
