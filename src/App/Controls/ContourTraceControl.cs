@@ -491,9 +491,7 @@ namespace App.Controls
             if (tab == ActiveTab.Third)
             {
                 currentTab = ActiveTab.Third;
-                // SelectedIndex is set first and SelectedTab second, so the page assigned to
-                // SelectedTab is the one left selected.
-                this.contourTraceTab.SelectedIndex = 0;
+                this.contourTraceTab.SelectedIndex = 2;
                 this.contourTraceTab.SelectedTab = ( (System.Windows.Forms.TabPage) ( this.partManagementTab ) );
                 return;
             }
@@ -509,7 +507,7 @@ namespace App.Controls
             if (tab == ActiveTab.First)
             {
                 currentTab = ActiveTab.First;
-                this.contourTraceTab.SelectedIndex = 2;
+                this.contourTraceTab.SelectedIndex = 0;
                 this.contourTraceTab.SelectedTab = ( (System.Windows.Forms.TabPage) ( this.reconstructTab ) );
                 return;
             }
