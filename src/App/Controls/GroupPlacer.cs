@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using TFlex.Model;
 using TFlex.Model.Model3D;
@@ -13,16 +14,15 @@ namespace App.Controls
         private static readonly string rootGroupName = ResourceStrings2.Message109();
 
         /// <summary>
-        /// Walks the path one name at a time, reusing an existing group by display name or creating
-        /// one. The first element always resolves to the root group, whatever its text, so callers
-        /// must prefix the root name.
+        /// Walks the path one name at a time, reusing the parent's group of that display name or
+        /// creating one. The first element always resolves to the root group, whatever its text, so
+        /// callers must prefix the root name.
         /// </summary>
         private static Model3DObjectGroup FindOrCreateGroup(string[] pathPart, Document document)
         {
             Model3DObjectGroup model3DObjectGroup = null;
             List<Model3DObjectGroup> list = new List<Model3DObjectGroup>();
-            // Snapshot of groups taken before the loop; groups created during this call are not in
-            // it, so a repeated name later in the same path creates a second group.
+            // Snapshot of groups taken before the loop, in which the root group is looked up.
             foreach (Model3DObjectGroup item in Document3D.GetModel3DObjectGroups(document))
             {
                 list.Add(item);
@@ -42,13 +42,12 @@ namespace App.Controls
                 }
                 else
                 {
-                    Model3DObjectGroup model3DObjectGroup3 = list.Find((Model3DObjectGroup obj) => obj.DisplayName == name);
+                    Model3DObjectGroup model3DObjectGroup3 = App.Modeling.GroupHelper.GetChildGroups(model3DObjectGroup).FirstOrDefault((Model3DObjectGroup obj) => obj.DisplayName == name);
                     if (model3DObjectGroup3 == null)
                     {
                         model3DObjectGroup3 = new Model3DObjectGroup(document, name);
                     }
-                    // Each found or created group is added under its parent, which also happens
-                    // when it already existed elsewhere.
+                    // Each found or created group is added under its parent.
                     model3DObjectGroup.Add(model3DObjectGroup3);
                     model3DObjectGroup = model3DObjectGroup3;
                 }
