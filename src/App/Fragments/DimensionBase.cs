@@ -180,13 +180,9 @@ namespace App.Fragments
             this.identifier = p;
         }
 
-        /// <summary>
-        /// Returns the locked field, and IsLocked below returns the hidden field, so the two
-        /// getters read each other's backing values.
-        /// </summary>
         public bool IsHidden()
         {
-            return this.locked;
+            return this.hidden;
         }
 
         protected void SetLocked(bool p)
@@ -196,7 +192,7 @@ namespace App.Fragments
 
         public bool IsLocked()
         {
-            return this.hidden;
+            return this.locked;
         }
 
         /// <summary>
