@@ -124,11 +124,13 @@ namespace App.Ranges
 			{
 				return;
 			}
-			// A change session is opened only if none is running, but it is always applied and
-			// ended below.
+			// A change session is opened only if none is running; it is applied in either case and
+			// ended below only when it was opened here.
+			bool beganChanges = false;
 			if (!base.ProfileDocument.IsChanging())
 			{
 				base.ProfileDocument.BeginChanges(ResourceStrings.aGR());
+				beganChanges = true;
 			}
 			KeyValuePair<string, object>[] array2 = array;
 			for (int i = 0; i < array2.Length; i++)
@@ -158,7 +160,10 @@ namespace App.Ranges
 				Full = true
 			});
 			base.ProfileDocument.ApplyChanges();
-			base.ProfileDocument.EndChanges();
+			if (beganChanges)
+			{
+				base.ProfileDocument.EndChanges();
+			}
 		}
 	}
 }
