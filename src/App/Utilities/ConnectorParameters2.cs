@@ -212,9 +212,8 @@ namespace App.Utilities {
 
         /// <summary>
         /// Every differing field sets the same Bit1 flag, so the result only says whether anything
-        /// differs, not which field. Parameters are compared with != as written; unless Parameter
-        /// overloads that operator, two separate but equal parameters, as made by CopyFrom or
-        /// LoadFromPayload, count as different.
+        /// differs, not which field. Parameters are compared by their numeric values, so two
+        /// separate but equal parameters, as made by CopyFrom or LoadFromPayload, count as equal.
         /// </summary>
         protected Options DiffersFrom( ConnectorParameters2 relative ) {
             var diff = Options.None;
@@ -223,35 +222,35 @@ namespace App.Utilities {
                 diff |= Options.Bit1;
             }
 
-            if( CollarDistanceValue != relative.CollarDistanceValue ) {
+            if( global::App.Controls.ParameterExtensions.GetDoubleValue( CollarDistanceValue ) != global::App.Controls.ParameterExtensions.GetDoubleValue( relative.CollarDistanceValue ) ) {
                 diff |= Options.Bit1;
             }
 
-            if( CollarLengthValue != relative.CollarLengthValue ) {
+            if( global::App.Controls.ParameterExtensions.GetDoubleValue( CollarLengthValue ) != global::App.Controls.ParameterExtensions.GetDoubleValue( relative.CollarLengthValue ) ) {
                 diff |= Options.Bit1;
             }
 
-            if( PlateDistanceValue != relative.PlateDistanceValue ) {
+            if( global::App.Controls.ParameterExtensions.GetDoubleValue( PlateDistanceValue ) != global::App.Controls.ParameterExtensions.GetDoubleValue( relative.PlateDistanceValue ) ) {
                 diff |= Options.Bit1;
             }
 
-            if( PlateAngleValue != relative.PlateAngleValue ) {
+            if( global::App.Controls.ParameterExtensions.GetDoubleValue( PlateAngleValue ) != global::App.Controls.ParameterExtensions.GetDoubleValue( relative.PlateAngleValue ) ) {
                 diff |= Options.Bit1;
             }
 
-            if( PlateHeightValue != relative.PlateHeightValue ) {
+            if( global::App.Controls.ParameterExtensions.GetDoubleValue( PlateHeightValue ) != global::App.Controls.ParameterExtensions.GetDoubleValue( relative.PlateHeightValue ) ) {
                 diff |= Options.Bit1;
             }
 
-            if( PlateHoleDistanceValue != relative.PlateHoleDistanceValue ) {
+            if( global::App.Controls.ParameterExtensions.GetDoubleValue( PlateHoleDistanceValue ) != global::App.Controls.ParameterExtensions.GetDoubleValue( relative.PlateHoleDistanceValue ) ) {
                 diff |= Options.Bit1;
             }
 
-            if( CollarThicknessValue != relative.CollarThicknessValue ) {
+            if( global::App.Controls.ParameterExtensions.GetDoubleValue( CollarThicknessValue ) != global::App.Controls.ParameterExtensions.GetDoubleValue( relative.CollarThicknessValue ) ) {
                 diff |= Options.Bit1;
             }
 
-            if( PlateThicknessValue != relative.PlateThicknessValue ) {
+            if( global::App.Controls.ParameterExtensions.GetDoubleValue( PlateThicknessValue ) != global::App.Controls.ParameterExtensions.GetDoubleValue( relative.PlateThicknessValue ) ) {
                 diff |= Options.Bit1;
             }
 

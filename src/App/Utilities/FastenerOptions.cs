@@ -87,7 +87,7 @@ namespace App.Utilities {
 
         /// <summary>
         /// As in ConnectorParameters2.DiffersFrom, any difference sets Bit1 alone. The strings are
-        /// compared by value, and the diameter by Parameter's != as written.
+        /// compared by value, and the diameter by its numeric value.
         /// </summary>
         public Options DiffersFrom( FastenerOptions relative ) {
             var diff = Options.None;
@@ -104,7 +104,7 @@ namespace App.Utilities {
                 diff |= Options.Bit1;
             }
 
-            if( StepHoleDiameter != relative.StepHoleDiameter ) {
+            if( global::App.Controls.ParameterExtensions.GetDoubleValue( StepHoleDiameter ) != global::App.Controls.ParameterExtensions.GetDoubleValue( relative.StepHoleDiameter ) ) {
                 diff |= Options.Bit1;
             }
 

@@ -75,9 +75,9 @@ namespace App.Utilities
         public Options GetChanges(StairConfig other)
         {
             Options options = Options.None;
-            // Parameters are compared by reference, not by value. Two instances that hold the same
-            // number still count as a change, and only the very same instance counts as unchanged.
-            if (!ReferenceEquals(this.height, other.height))
+            // Parameters are compared by their numeric values, so equal values held in different
+            // instances do not set Bit1.
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(this.height) != global::App.Controls.ParameterExtensions.GetDoubleValue(other.height))
             {
                 options |= Options.Bit1;
             }
@@ -89,7 +89,7 @@ namespace App.Utilities
             {
                 options |= Options.Bit1;
             }
-            if (!ReferenceEquals(this.depth, other.depth))
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(this.depth) != global::App.Controls.ParameterExtensions.GetDoubleValue(other.depth))
             {
                 options |= Options.Bit1;
             }
@@ -101,7 +101,7 @@ namespace App.Utilities
             {
                 options |= Options.Bit1;
             }
-            if (!ReferenceEquals(this.offset, other.offset))
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(this.offset) != global::App.Controls.ParameterExtensions.GetDoubleValue(other.offset))
             {
                 options |= Options.Bit1;
             }
@@ -113,7 +113,7 @@ namespace App.Utilities
             {
                 options |= Options.Bit1;
             }
-            if (!ReferenceEquals(this.thickness, other.thickness))
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(this.thickness) != global::App.Controls.ParameterExtensions.GetDoubleValue(other.thickness))
             {
                 options |= Options.Bit1;
             }

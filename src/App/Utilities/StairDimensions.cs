@@ -101,25 +101,25 @@ namespace App.Utilities
         }
 
         /// <summary>
-        /// Compares by reference like StairConfig does. A change to any of the four values reports
+        /// Compares by numeric value like StairConfig does. A change to any of the four values reports
         /// the same pair of flags, so callers cannot tell which one changed.
         /// </summary>
         public Options GetChanges(StairDimensions other)
         {
             Options options = Options.None;
-            if (!ReferenceEquals(this.rise, other.rise))
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(this.rise) != global::App.Controls.ParameterExtensions.GetDoubleValue(other.rise))
             {
                 options |= Options.Bit11 | Options.Bit12;
             }
-            if (!ReferenceEquals(this.run, other.run))
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(this.run) != global::App.Controls.ParameterExtensions.GetDoubleValue(other.run))
             {
                 options |= Options.Bit11 | Options.Bit12;
             }
-            if (!ReferenceEquals(this.landing, other.landing))
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(this.landing) != global::App.Controls.ParameterExtensions.GetDoubleValue(other.landing))
             {
                 options |= Options.Bit11 | Options.Bit12;
             }
-            if (!ReferenceEquals(this.margin, other.margin))
+            if (global::App.Controls.ParameterExtensions.GetDoubleValue(this.margin) != global::App.Controls.ParameterExtensions.GetDoubleValue(other.margin))
             {
                 options |= Options.Bit11 | Options.Bit12;
             }
