@@ -230,22 +230,30 @@ namespace Dialogs
                     document.BeginChanges(ResourceStrings.LookupString4436());
                     ownsChanging = true;
                 }
-                // A value that parses as a number makes a numeric variable, any other text is kept
-                // as an expression, and an empty value gives 0.0.
-                if (!string.IsNullOrEmpty(expression))
+                try
                 {
-                    double val = 0;
-                    // double.TryParse uses the current culture, so the decimal separator depends
-                    // on the user's locale.
-                    result = double.TryParse(expression, out val) ?
-                        new Variable(document, name, val):
-                        new Variable(document, name, expression);
+                    // A value that parses as a number makes a numeric variable, any other text is kept
+                    // as an expression, and an empty value gives 0.0.
+                    if (!string.IsNullOrEmpty(expression))
+                    {
+                        double val = 0;
+                        // double.TryParse uses the current culture, so the decimal separator depends
+                        // on the user's locale.
+                        result = double.TryParse(expression, out val) ?
+                            new Variable(document, name, val):
+                            new Variable(document, name, expression);
+                    }
+                    else
+                    {
+                        result = new Variable(document, name, 0.0);
+                    }
                 }
-                else
+                catch (Exception)
                 {
-                    result = new Variable(document, name, 0.0);
+                    // If a Variable constructor throws, a block this method opened is cancelled.
+                    if (ownsChanging) document.CancelChanges();
+                    throw;
                 }
-                // If a Variable constructor throws, a block this method opened is left open.
                 if (ownsChanging) document.EndChanges();
                 return result;
             }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Dialogs;
@@ -33,6 +34,18 @@ namespace SteelPlugin.Tests.App056
             Assert.Equal(250.0, created.RealValue);
             Assert.Contains(created, document.GetVariables());
             Assert.False(document.IsChanging());
+        }
+
+        [Fact]
+        public void EmptyNameTheHostRefusesLeavesNoChangeBlockOpen()
+        {
+            var document = new Document();
+
+            var source = Pick(document, "", "250");
+
+            Assert.Throws<ArgumentException>(() => source.CreateVariable(document));
+            Assert.False(document.IsChanging());
+            Assert.Empty(document.UndoSteps);
         }
 
         [Fact]

@@ -28,7 +28,7 @@ namespace TFlex.Model
                 expression = "\"\"";
         }
 
-        public Variable(Document document, string name, string expression) : this(document)
+        public Variable(Document document, string name, string expression) : this(Named(document, name))
         {
             Name = name;
             Expression = expression;
@@ -85,7 +85,15 @@ namespace TFlex.Model
             else if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double value))
                 realValue = value;
         }
-        public Variable(Document document, string name, double value) : this(document) { Name = name; RealValue = value; }
+        public Variable(Document document, string name, double value) : this(Named(document, name)) { Name = name; RealValue = value; }
+
+        /// <summary>The host makes no variable without a name: it refuses an empty one before the variable is made.</summary>
+        private static Document Named(Document document, string name)
+        {
+            if (string.IsNullOrEmpty(name))
+                throw new ArgumentException("A variable needs a name.", nameof(name));
+            return document;
+        }
 
         public Variable(Document document, string name, string expression, bool external) : this(document, name, expression) { External = external; }
 
