@@ -343,14 +343,10 @@ namespace AnchorPlate
             }
         }
 
-        /// <summary>
-        /// Here, unlike fields One to Five, listeners are told before ApplyChanges runs, so they
-        /// are called while the edit is still pending.
-        /// </summary>
         private void OnValueSevenLostFocus(object sender, BaseEventArgs args)
         {
-            this.OnParameterChanged(StringPool.LazyText88(), 0);
             this.ValueSeven.ApplyChanges();
+            this.OnParameterChanged(StringPool.LazyText88(), 0);
         }
 
         /// <summary>
@@ -387,13 +383,10 @@ namespace AnchorPlate
             this.OnParameterChanged(StringPool.LazyText93(), 0);
         }
 
-        /// <summary>
-        /// Listeners are notified before ApplyChanges runs, the same order as for ValueSeven.
-        /// </summary>
         private void OnValueSixLostFocus(object sender, BaseEventArgs args)
         {
-            this.OnParameterChanged(StringPool.LazyText94(), 0);
             this.ValueSix.ApplyChanges();
+            this.OnParameterChanged(StringPool.LazyText94(), 0);
         }
 
         /// <summary>

@@ -33,6 +33,12 @@ namespace TFlex.Dialogs
             GotFocus?.Invoke(this, new BaseEventArgs());
         }
 
+        /// <summary>Host side: the focus leaves the control (the user moves on to another one).</summary>
+        public void LoseFocus()
+        {
+            LostFocus?.Invoke(this, new BaseEventArgs());
+        }
+
         public bool IsDisposed { get; private set; }
 
         public void Dispose()
