@@ -45,6 +45,7 @@ namespace FaceDecoration
     {
       this.modeSelectorControl = new ModeSelectorControl();
       this.modeSelectorControl.viewModel.SelectionChanged += new EventHandler(this.OnPageModeChanged);
+      this.modeSelectorControl.viewModel.SetItems(this.list);
       return new NativeControl()
       {
         Window = new WPFWindow((System.Windows.FrameworkElement) this.modeSelectorControl)
