@@ -431,14 +431,14 @@ namespace App.Codes
         }
 
         /// <summary>
-        /// A handle drag updates the panel, the editor and the height field, then redraws. The
+        /// A handle drag updates the panel, the editor and the angle input, then redraws. The
         /// pending angle is read before the editor is changed.
         /// </summary>
         private void RotationManipulator_ModificationEnqueued(object sender, ModificationEnqueuedEventArgs e)
         {
             _propertiesWindow.SetPrimaryParameter(_depthDirectionManipulator.GetPendingAngle());
             _fillingBeam.SetAngle(_depthDirectionManipulator.GetPendingAngle());
-            _propertiesWindow.SetHeight(_fillingBeam.GetAngle());
+            _propertiesWindow.SetWidth(_fillingBeam.GetAngle());
             UpdateDecorations();
         }
 
@@ -473,7 +473,7 @@ namespace App.Codes
                 return;
             _propertiesWindow.SetSecondaryParameter(e.Offset);
             _fillingBeam.SetStep(e.Offset * UnitScale.GetWorkingUnit(GetWorkingModel()));
-            _propertiesWindow.SetWidth(e.Offset);
+            _propertiesWindow.SetHeight(e.Offset);
             UpdateDecorations();
         }
 
