@@ -840,6 +840,9 @@ namespace Fragments {
                 if (arcSegment != null)
                 {
                     List<ProfileSegment> parts = this.SplitArcSegment(arcSegment, null);
+                    // An arc of π or less stays whole; the chord back to its start closes it.
+                    if (parts.Count == 1)
+                        parts.Add(new LineSegment(arcSegment.GetEnd(), arcSegment.GetStart()));
                     list.AddRange(this.BuildLinearDimensions(parts));
                 }
             }
