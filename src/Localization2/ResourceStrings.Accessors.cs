@@ -1,7 +1,8 @@
 namespace Localization2 {
 	/// <summary>
 	/// The accessors that 056 calls, and the cache the present
-	/// LookupString accessors read. Each accessor returns its own name, so keys stay distinct.
+	/// LookupString accessors read. Each accessor returns its own name (a Guid made from it where the
+	/// value is parsed as a Guid), so keys stay distinct.
 	/// </summary>
 	internal partial class ResourceStrings {
 		internal static string[] CachedStrings = new string[4480];
@@ -2956,7 +2957,7 @@ namespace Localization2 {
 		public static string UniversalBeamDescriptionCode() => nameof(UniversalBeamDescriptionCode);
 		public static string UniversalBeamDescriptionName() => nameof(UniversalBeamDescriptionName);
 		public static string UniversalBeamDescriptionNote() => nameof(UniversalBeamDescriptionNote);
-		public static string UniversalBeamGuid() => nameof(UniversalBeamGuid);
+		public static string UniversalBeamGuid() => NameGuid(nameof(UniversalBeamGuid));
 		public static string UniversalBeamName() => nameof(UniversalBeamName);
 		public static string UniversalBeamSeries() => nameof(UniversalBeamSeries);
 		public static string UpdateValuesChangesName() => nameof(UpdateValuesChangesName);
@@ -4560,5 +4561,11 @@ namespace Localization2 {
 		public static string abn() => nameof(abn);
 		public static string abo() => nameof(abo);
 		public static string abp() => nameof(abp);
+
+		/// <summary>A Guid made from an accessor's name, for the accessors whose value is parsed as a Guid.</summary>
+		private static string NameGuid(string name) {
+			using (var md5 = System.Security.Cryptography.MD5.Create())
+				return new System.Guid(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(name))).ToString();
+		}
 	}
 }
