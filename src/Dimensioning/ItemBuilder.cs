@@ -63,12 +63,12 @@ namespace Dimensioning
 
         /// <summary>
         /// Looks up the catalogue entry whose Guid equals the builder's current Guid, falling back
-        /// to the built-in profile when none is found. Key text and display name come from the
-        /// builder's own label and code, not from the entry.
+        /// to the built-in profile when none is found or the builder has no catalogue. Key text and
+        /// display name come from the builder's own label and code, not from the entry.
         /// </summary>
         public FragmentBase BuildItem()
         {
-            var dbValue = _context.FindFirst(FindUniversalBeam);
+            var dbValue = _context?.FindFirst(FindUniversalBeam);
             if (dbValue == null) dbValue = GetModelDefaultValue();
             var param = FragmentBase.Wrap(dbValue);
             param.SetKeyText(GetLabel());
