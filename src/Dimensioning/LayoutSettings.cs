@@ -511,11 +511,18 @@ namespace Dimensioning
 											while (primaryEnumerator.MoveNext())
 											{
 												XmlNode valueNode = (XmlNode)primaryEnumerator.Current;
-												// Writes by index into the seven-entry list built by
-												// Initialize, so more than seven child values throws
-												// ArgumentOutOfRangeException. Values are matched by
-												// position, not by their numbered names.
-												this.GetPrimaryValues()[primaryIndex] = new Parameter(double.Parse(valueNode.InnerText, NumberStyles.Any, CultureInfo.InvariantCulture));
+												// Writes by index over the seven-entry list built by
+												// Initialize and adds each value past its end. Values
+												// are matched by position, not by their numbered names.
+												Parameter primaryValue = new Parameter(double.Parse(valueNode.InnerText, NumberStyles.Any, CultureInfo.InvariantCulture));
+												if (primaryIndex < this.GetPrimaryValues().Count)
+												{
+													this.GetPrimaryValues()[primaryIndex] = primaryValue;
+												}
+												else
+												{
+													this.GetPrimaryValues().Add(primaryValue);
+												}
 												primaryIndex++;
 											}
 										}
@@ -528,7 +535,15 @@ namespace Dimensioning
 											while (secondaryEnumerator.MoveNext())
 											{
 												XmlNode valueNode2 = (XmlNode)secondaryEnumerator.Current;
-												this.GetSecondaryValues()[secondaryIndex] = new Parameter(double.Parse(valueNode2.InnerText, NumberStyles.Any, CultureInfo.InvariantCulture));
+												Parameter secondaryValue = new Parameter(double.Parse(valueNode2.InnerText, NumberStyles.Any, CultureInfo.InvariantCulture));
+												if (secondaryIndex < this.GetSecondaryValues().Count)
+												{
+													this.GetSecondaryValues()[secondaryIndex] = secondaryValue;
+												}
+												else
+												{
+													this.GetSecondaryValues().Add(secondaryValue);
+												}
 												secondaryIndex++;
 											}
 										}
@@ -648,8 +663,8 @@ namespace Dimensioning
 			this.kind = (PatternKind)binaryReader.ReadInt32();
 			this.mode = (MarkerStyle)binaryReader.ReadInt32();
 			int primaryCount = binaryReader.ReadInt32();
-			// Unlike XML loading, the binary form replaces the lists with whatever count was
-			// stored, so the lists can end up with other than seven entries.
+			// Unlike XML loading, which keeps at least the seven defaults, the binary form replaces
+			// the lists with whatever count was stored, so the lists can end up with fewer entries.
 			this.primaryValues.Clear();
 			for (int i = 1; i <= primaryCount; i++)
 			{
