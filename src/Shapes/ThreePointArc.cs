@@ -118,10 +118,8 @@ namespace Shapes {
 			Geometry2.Vector2D startDirection = toStart.Normalized ();
 			Geometry2.Vector2D endDirection = toEnd.Normalized ();
 			angle = System.Math.Acos (startDirection.X*endDirection.X+startDirection.Y*endDirection.Y)*180/System.Math.PI;
-			// Radius is taken as the distance from the centre to the arc point; after
-			// FromStartEndCenter that point is unset, so the length depends on its default
-			// value.
-			double arcRadius = global::GeometryTools.GeometryMath.DistanceTo (center, arcPoint);
+			// Radius is taken as the distance from the centre to the start point.
+			double arcRadius = global::GeometryTools.GeometryMath.DistanceTo (center, startPoint);
 			// e.g. radius 10 and angle 90° give 10·π/2 ≈ 15.71.
 			arcLength = arcRadius*(System.Math.PI*angle/180);
 			return arcLength;

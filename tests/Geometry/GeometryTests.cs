@@ -206,5 +206,13 @@ namespace SteelPlugin.Tests.Geometry
             Assert.Equal(3.0, snap.Position.Y, Digits);
             Assert.Equal(Math.PI, snap.Parameter, Digits);
         }
+
+        [Fact]
+        public void ArcFromStartEndAndCentreHasTheLengthOfItsRadius()
+        {
+            // Centre (5,5), start (15,5), end (5,15): radius 10 over a quarter turn, 10·π/2 = 5π long.
+            var arc = Shapes.ThreePointArc.FromStartEndCenter(new Point(15, 5), new Point(5, 15), new Point(5, 5));
+            Assert.Equal(5 * Math.PI, arc.ArcLength(), Digits);
+        }
     }
 }
