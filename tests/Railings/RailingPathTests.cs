@@ -83,5 +83,23 @@ namespace SteelPlugin.Tests.Railings
             foreach (var (point, expected) in new[] { (plane.FirstPointOnWorkplane, new[] { 1.05, 0, 0 }), (plane.ThirdPointOnWorkplane, new[] { 0, 1.05, 0 }) })
                 Assert.Equal(expected, new[] { point.X, point.Y, point.Z }.Select(v => System.Math.Round(v, 9)));
         }
+
+        // A part without its point (no node named by the prefix and the hidden name) gives no connecting path.
+        [Fact]
+        public void APartWithoutItsPointGivesNoConnectingPath()
+        {
+            Document document = Application.NewDocument();
+            var fragments = new Fragment3D[2];
+            for (int i = 0; i < 2; i++)
+            {
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".grb");
+                File.WriteAllBytes(file, new byte[0]);
+                var node = new CoordinateNode3D(Application.OpenDocument(file, new OpenDocumentOptions())) { Name = i == 0 ? "sGetString0" : "other" };
+                node.Geometry.Point = new BasePoint3D(i, 0, 0);
+                fragments[i] = new Fragment3D(file, document);
+            }
+
+            Assert.Null(EdgeDirectionHelper.BuildFilletPathByName(fragments[0], fragments[1], null, 0, 0, 0, false, "s", 50));
+        }
     }
 }

@@ -1500,6 +1500,10 @@ namespace App.Fragments
 
       BasePoint3D pm1 = GetPoint3DPropS(p1, stepText, nameProp1);
       BasePoint3D pm2 = GetPoint3DPropS(p2, stepText, nameProp2);
+      if (pm1 == null || pm2 == null)
+      {
+        return null;
+      }
 
       Path3D path1 = null;
       Document doc = p1.Document;
