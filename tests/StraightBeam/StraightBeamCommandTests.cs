@@ -240,6 +240,27 @@ namespace SteelPlugin.Tests.StraightBeam
         }
 
         [Fact]
+        public void MovingOneBeam_DisablesItsSecondTile_AndLeavesTheFirstEnabled()
+        {
+            using (var beamProfile = new BeamProfile(started))
+            {
+                // one beam selected: the context menu offers its move, which edits it in the placement command
+                var document = Document3D();
+                Fragment3D beam = PlaceBeam(document, beamProfile.Profile, Node(document, 0, 0, 0), Node(document, 1, 0, 0));
+                document.Selection.Select(beam);
+                var menu = new TrackingContextPopupMenuEventArgs { Document = document };
+                Host.OnPopupMenuShowing(menu);
+                CommandState state = Send(document, CommandCodes.Code05);
+
+                // the object panel's tiles (its rows 0 and 1): the second is disabled, the first stays enabled
+                GridControl tiles = Controls(state).OfType<GridControl>().Single(g => g.RowCount == 5);
+                Assert.True(tiles.GetControl(0, 0).IsEnabled);
+                Assert.False(tiles.GetControl(1, 0).IsEnabled);
+                Press(state, KeyCode.Escape);
+            }
+        }
+
+        [Fact]
         public void EndBeforeAStartPointIsPassedOver_SoThePickStartsTheBeam()
         {
             using (var beamProfile = new BeamProfile(started))

@@ -207,6 +207,8 @@ namespace App.Fragments
 
     public void SetPrimaryEnabled(bool value) => ((IValueControl<ModelObject>)primaryTile).a().IsEnabled = value;
 
+    public void SetSecondaryEnabled(bool value) => ((IValueControl<ModelObject>)secondaryTile).a().IsEnabled = value;
+
     /// <summary>
     /// Only the kind selector is reloaded; the tiles keep whatever objects were last set on them.
     /// </summary>

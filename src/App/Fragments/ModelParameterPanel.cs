@@ -186,10 +186,7 @@ namespace App.Fragments
     /// </summary>
     public void SetPrimaryEnabled(bool value) => objectPanel.SetPrimaryVisible(value);
 
-    /// <summary>
-    /// Forwards to the primary tile's enabled state, not the secondary tile.
-    /// </summary>
-    public void SetSecondaryEnabled(bool value) => objectPanel.SetPrimaryEnabled(value);
+    public void SetSecondaryEnabled(bool value) => objectPanel.SetSecondaryEnabled(value);
 
     public void SetParameterActive(bool value) => parameterEditor.SetActive(value);
 
