@@ -111,6 +111,25 @@ namespace SteelPlugin.Tests.StairsFavorites
             Assert.Throws<ArgumentNullException>(() => step.Matches(null));
         }
 
+        // The flights' list of the straight-stairs preset (rows: summary, first, last): the summary row stands for all
+        // entries (-1), fresh and when picked together with the first row, which it then replaces; the first row alone
+        // is entry 0.
+        [Fact]
+        public void TheSummaryRowReadsAsAllEntries_AndTheFirstRowAsEntryZero()
+        {
+            var type = typeof(App.Commands.MainPlugin).Assembly.GetType("App.Bindings.SelectionListPanel");
+            var panel = Activator.CreateInstance(type, new object[] { null });
+            var list = (TFlex.Dialogs.SimpleListControl)((TFlex.Dialogs.GridControl)type.GetProperty("Grid").GetValue(panel)).GetControl(0, 0);
+            IReadOnlyList<int> Selected() => (IReadOnlyList<int>)type.GetProperty("SelectedRows").GetValue(panel);
+
+            Assert.Equal(new[] { -1 }, Selected());
+            list.RaiseSelectionChanged(0, 1);
+            Assert.Equal(new[] { -1 }, Selected());
+            Assert.Equal(new[] { 0 }, list.SelectedRows);
+            list.RaiseSelectionChanged(1);
+            Assert.Equal(new[] { 0 }, Selected());
+        }
+
         // The landing tab with all segments selected (its fresh selection state): an edit of the parameters page gives
         // every segment the first one's values before the refresh goes out on the bus.
         [Fact]

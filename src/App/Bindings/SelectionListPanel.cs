@@ -32,9 +32,9 @@ namespace App.Bindings
 
         public SelectionListPanel(IEnumerable<ListEntry> runs)
         {
-            // Starts with 0 selected so the summary row is the initial choice; SetItems restores
-            // the same state.
-            _selectedRunNumbers = new List<int>() {0};
+            // Starts with NoSelection (-1), which stands for the summary row; SetItems restores the
+            // same state.
+            _selectedRunNumbers = new List<int>() {NoSelection};
             _selectRunListControl = CreateSelectRunsControl(runs);
             _selectRunGridControl = CreateGridControl(_selectRunListControl);
             SubscribeToSelectionChanged();
@@ -52,8 +52,8 @@ namespace App.Bindings
         }
 
         /// <summary>
-        /// These values are list row indices minus one, not raw row indices; the summary row maps
-        /// to 0 only when it is forced, otherwise row 0 alone gives -1.
+        /// These values are list row indices minus one, not raw row indices; the summary row,
+        /// alone or forced, gives NoSelection (-1).
         /// </summary>
         public IReadOnlyList<int> SelectedRows
         {
@@ -119,7 +119,7 @@ namespace App.Bindings
             // Selection is reset to the summary row and no event is raised for it.
             _selectRunListControl.SelectedRows.Add(0);
             _selectedRunNumbers.Clear();
-            _selectedRunNumbers.Add(0);
+            _selectedRunNumbers.Add(NoSelection);
             _isSettingSelectedList = false;
         }
 
@@ -267,7 +267,7 @@ namespace App.Bindings
             _selectedRunNumbers.Clear();
             if (isSelectedFixedRow)
             {
-                _selectedRunNumbers.Add(0);
+                _selectedRunNumbers.Add(NoSelection);
             }
             else
             {

@@ -104,6 +104,14 @@ namespace TFlex.Dialogs
             SelectionChanged?.Invoke(this, new ListControlSelectionChangedEventArgs());
         }
 
+        /// <summary>The user selects these rows, several at once.</summary>
+        public void RaiseSelectionChanged(params int[] rows)
+        {
+            SelectedRows.Clear();
+            SelectedRows.AddRange(rows);
+            SelectionChanged?.Invoke(this, new ListControlSelectionChangedEventArgs());
+        }
+
         /// <summary>The user clicks the icon of a column of the selected row.</summary>
         public void ClickIcon(int column) => IconClicked?.Invoke(this, new ListControlIconClickedEventArgs(column));
     }
