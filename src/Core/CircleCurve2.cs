@@ -8,8 +8,8 @@ using Geometry;
 namespace Core
 {
     /// <summary>
-    /// A circle whose parameter is the angle in radians measured from the positive X axis.
-    /// PointAt(0) is the point at center plus radius along X.
+    /// A circle whose parameter is the angle in radians measured from the placement direction
+    /// (the positive X axis by default). PointAt(0) is the point at center plus radius along it.
     /// </summary>
     public class CircleCurve2 : CurveGeometry
     {
@@ -146,7 +146,8 @@ namespace Core
         {
             double x = Math.Cos(param) * Radius;
             double y = Math.Sin(param) * Radius;
-            return new Point2D(x + Center.X, y + Center.Y);
+            Vector2D vX = v_Placement.Direction.Normalized();
+            return Center + vX * x + vX.Perpendicular() * y;
         }
 
         /// <summary>
@@ -185,12 +186,9 @@ namespace Core
             Center = new Point2D(Center.X + deltaX, Center.Y + deltaY);
         }
 
-        /// <summary>
-        /// The copy always gets the default X-axis placement, not this circle's placement.
-        /// </summary>
         public CurveGeometry Clone()
         {
-            return new CircleCurve2(Center, v_Radius);
+            return new CircleCurve2(Center, v_Radius, v_Placement);
         }
 
         /// <summary>

@@ -168,6 +168,21 @@ namespace SteelPlugin.Tests.Geometry
         }
 
         [Fact]
+        public void TurnedCircleTakesItsAnglesFromItsPlacement_AndSoDoesItsCopy()
+        {
+            // Centre (1,1), radius 2, placed along +Y: the angle 0 lies at (1,3), so (1,4) above the centre snaps there,
+            // and π/2 a quarter turn further left, at (-1,1).
+            var centre = new global::Geometry.Point2D(1, 1);
+            var circle = new Core.CircleCurve2(centre, 2, new global::Geometry.Axis2D(centre, new global::Geometry.Vector2D(0, 1)));
+            var snapped = circle.Snap(new global::Geometry.Point2D(1, 4));
+            Assert.Equal(1.0, snapped.X, Digits);
+            Assert.Equal(3.0, snapped.Y, Digits);
+            var quarter = ((Core.CircleCurve2)circle.Clone()).PointAt(Math.PI / 2);
+            Assert.Equal(-1.0, quarter.X, Digits);
+            Assert.Equal(1.0, quarter.Y, Digits);
+        }
+
+        [Fact]
         public void ContextCountsItsMessagesAndChildrenApart()
         {
             // Two messages stored and one child context made: 2 messages, 1 child.
