@@ -1080,8 +1080,8 @@ namespace App.Codes
         }
 
         /// <summary>
-        /// Picking a second node removes the object from the panel selection. If no first node
-        /// remains, the command goes back to first-node picking.
+        /// The second node is set beside the first. If no first node is set yet, the command
+        /// goes back to first-node picking.
         /// </summary>
         private void SelectingSecondNode(CursorArgs args)
         {

@@ -485,7 +485,7 @@ namespace App.Codes
         }
 
         /// <summary>
-        /// Удаляет объект из выбора.
+        /// Устанавливает второй узел выбора.
         /// </summary>
         /// <param name="item"> Предоставляет объект модели.</param>
         public void SetSecondNode(ModelObject item)
@@ -494,7 +494,7 @@ namespace App.Codes
         }
 
         /// <summary>
-        /// Переключает объект в выборе.
+        /// Устанавливает ребро выбора.
         /// </summary>
         /// <param name="item"> Предоставляет объект модели.</param>
         public void SetEdge(ModelObject item)
