@@ -307,8 +307,11 @@ namespace BeamDistribution
                         // the model.
                         GetDocument().FileLinks.RefreshNonActual();
                         // After a commit, a fresh parameter set is created, so the next row starts
-                        // empty instead of editing the one just written.
+                        // empty instead of editing the one just written; the panel is rebuilt on the
+                        // fresh set.
                         parameters = new DistributionParameters(ModelFactory.A(GetDocument()));
+                        editor.Dispose();
+                        Init_pluginParams();
                         editor.ClearPreviewObjects();
                         editor.Undo();
                         editor.Redo();

@@ -117,6 +117,38 @@ namespace SteelPlugin.Tests.Commands
         }
 
         [Fact]
+        public void AfterEnterThePanelSetsTheNextRow()
+        {
+            using (var profile = new StraightBeam.StraightBeamCommandTests.BeamProfile(started))
+            {
+                var document = Document3D();
+                var path = new Path3D();
+                path.Geometry.Contour = new ModelBodies(new ModelBody { Edges = new[] { new ModelEdge { Curve = new LineCurve(new Axis(new Point3D(0, 0, 0), new Direction(1, 0, 0))), Interval = new BaseInterval(0, 1) } } });
+                var state = Send(document);
+                // a row along the 1 m path: the path picked, then in the panel the profile and the count of beams
+                void Row(int count)
+                {
+                    Press(state, KeyCode.None, path);
+                    var controls = Controls(state).ToList();
+                    var profiles = controls.OfType<SelectControl>().Single(c => c.Items.Any(i => i.Tag is Status.SteelSection));
+                    profiles.SelectedItem = profiles.Items.Single(i => ((Status.SteelSection)i.Tag).Guid == profile.Profile.Guid);
+                    var method = controls.OfType<SelectControl>().Single(c => c.Items.Any(i => i.Tag is DistanceSettings.DistanceMethod));
+                    method.SelectedItem = method.Items.Single(i => (DistanceSettings.DistanceMethod)i.Tag == DistanceSettings.DistanceMethod.BeamCount);
+                    controls.OfType<NumericInputControl>().Single(c => c.Label == "ElementsCountParameterName").Value = count;
+                }
+                Row(4);
+                Press(state, KeyCode.ENTER);
+
+                // the next row, set in the panel after Enter: two beams at the path's thirds, in the preview and made
+                Row(2);
+                Assert.Equal(new[] { 0.333333, 0.666667 }, DecorationManager.GetManager(document).Decorations.OfType<DecorationLine>().Select(line => Math.Round(line.Start.X, 6)).OrderBy(x => x));
+                Press(state, KeyCode.ENTER);
+                Assert.Equal(new[] { 0.2, 0.333333, 0.4, 0.6, 0.666667, 0.8 }, document.GetObjects().OfType<Fragment3D>().Select(b => Math.Round(b.TargetLCS.Geometry.Origin.X, 6)).OrderBy(x => x));
+                Press(state, KeyCode.ESCAPE);
+            }
+        }
+
+        [Fact]
         public void WithNothingPickedAcceptIsDisabledAndEnterMakesNoBeams()
         {
             var document = Document3D();
