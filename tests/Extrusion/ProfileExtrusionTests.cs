@@ -123,11 +123,12 @@ namespace SteelPlugin.Tests.Extrusion
             operation.Regenerate(true);
             Assert.Equal(0.010, Extent(((ProxyOperation)operation.ConstObject).Solids.Single(), new Direction(0, 0, 1)), 9);
 
-            // without a profile (as the host makes it for a document it opens, before anything is set or referenced) the
-            // references can't be read: the operation raises its own error
+            // without a profile (as the host makes it for a document it opens, before anything is set or referenced) it
+            // builds nothing and says the profile is missing
             var empty = new ExternalOperation(started.Plugin.CreateProxy(document, IntPtr.Zero, 1001), document, null);
-            h.ReferenceReadException error = Assert.Throws<h.ReferenceReadException>(() => empty.Regenerate(true));
-            Assert.Equal(797, error.Code);
+            empty.Regenerate(true);
+            Assert.Empty(((ProxyOperation)empty.ConstObject).Solids);
+            Assert.Equal(E.FailureMessages.ah(), Assert.Single(document.Diagnostics).Text);
         }
     }
 }

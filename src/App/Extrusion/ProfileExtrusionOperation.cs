@@ -868,7 +868,7 @@ namespace App.Extrusion
                 }
 
                 string profileName = Strings.StringTable.Text1();
-                if (!string.IsNullOrEmpty(SourceProfile.GetName()))
+                if (SourceProfile != null && !string.IsNullOrEmpty(SourceProfile.GetName()))
                     profileName = SourceProfile.GetName();
                 // The display name holds the profile name and the total length Thickness +
                 // UpperOffset + LowerOffset.
@@ -876,8 +876,7 @@ namespace App.Extrusion
             }
             catch (Exception ex)
             {
-                // Any failure while reading references, including a null SourceProfile here, is
-                // rethrown as a single wrapped exception.
+                // Any failure while reading references is rethrown as a single wrapped exception.
                 throw new h.ReferenceReadException(ex.Message, 797, Strings.StringTable.Text5(), Strings.StringTable.Text6());
             }
         }
