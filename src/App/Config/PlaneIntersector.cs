@@ -99,9 +99,10 @@ namespace App.Config {
                     k = null;
                 }
                 else {
-                    // A negative value means the hit lies behind the origin against widthDirection, so it is
-                    // dropped too.
-                    if ((App.Config.VectorMath.Dot(((TFlex.Model.Model3D.Geometry.Direction)(this.widthDirection)), ((TFlex.Model.Model3D.Geometry.Direction)(l))) < 0D)) {
+                    // A negative value means the hit lies behind the origin against widthDirection, or
+                    // before the strip start against lengthDirection, so it is dropped too.
+                    if ((App.Config.VectorMath.Dot(((TFlex.Model.Model3D.Geometry.Direction)(this.widthDirection)), ((TFlex.Model.Model3D.Geometry.Direction)(l))) < 0D)
+                                || (App.Config.VectorMath.Dot(((TFlex.Model.Model3D.Geometry.Direction)(this.lengthDirection)), ((TFlex.Model.Model3D.Geometry.Direction)(l))) < 0D)) {
                         k = null;
                     }
                 }
