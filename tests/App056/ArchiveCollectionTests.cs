@@ -41,6 +41,19 @@ namespace SteelPlugin.Tests.App056
             Directory.Delete(folder, true);
         }
 
+        // Saving into a folder that does not exist cannot write the structure file: the failure is shown in one message
+        // box, not thrown, and no archive appears.
+        [Fact]
+        public void SaveIntoAMissingFolderShowsTheFailureInsteadOfThrowing()
+        {
+            string zip = Path.Combine(Path.GetTempPath(), "arch056_" + Guid.NewGuid().ToString("N"), "set.zip");
+
+            var shown = CustomProfiles.MessageBoxes.Answer(() => new ArchiveCollection().SaveArchive(zip));
+
+            Assert.Single(shown);
+            Assert.False(File.Exists(zip));
+        }
+
         // A fragment linked to a profile file is taken only while the file exists, under the file's bare name (the
         // file sits at the archive's root), its link keeping the full path of the file that goes into the zip.
         [Fact]

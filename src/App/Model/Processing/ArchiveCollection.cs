@@ -62,16 +62,16 @@ namespace App.Model.Processing
             // finally block even when zipping fails.
             string tempStrucFile = Path.Combine(fi.Directory.FullName, ResourceStrings.StructureFileName());
 
-            XmlDocument xmlDocument = new XmlDocument();
-            XmlNode rootArchiveNode = xmlDocument.CreateElement(ResourceStrings.ItemListNodeName());
-
-            items.ForEach(item => rootArchiveNode.AppendChild(item.ToXmlNode(xmlDocument)));
-
-            xmlDocument.AppendChild(rootArchiveNode);
-            xmlDocument.Save(tempStrucFile);
-
             try
             {
+                XmlDocument xmlDocument = new XmlDocument();
+                XmlNode rootArchiveNode = xmlDocument.CreateElement(ResourceStrings.ItemListNodeName());
+
+                items.ForEach(item => rootArchiveNode.AppendChild(item.ToXmlNode(xmlDocument)));
+
+                xmlDocument.AppendChild(rootArchiveNode);
+                xmlDocument.Save(tempStrucFile);
+
                 if (File.Exists(filePath))
                 {
                     FileInfo fileInfo = new FileInfo(filePath);
