@@ -297,9 +297,8 @@ namespace App.Dialogs
 				Row17Text.Text = settings.MaterialGroup();
 				if (settings.HasLoadBearingFragment() && settings.LoadBearingDesignation() != null)
 				{
-					// settings.BuildingElementPartDesignation() is dereferenced here with only HasLoadBearingFragment() and LoadBearingDesignation() checked, so a
-					// non-null BuildingElementPartDesignation() is assumed whenever row 2 is shown.
-					if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO || settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.Sn)
+					// Without a BuildingElementPartDesignation(), row 2 shows the LoadBearingDesignation() title.
+					if (settings.BuildingElementPartDesignation()?.GetCategory() == ConnectorType.SO || settings.BuildingElementPartDesignation()?.GetCategory() == ConnectorType.Sn)
 					{
 						Row2Text.Text = ResourceStrings2.ResourceText1902() + abO() + settings.BuildingElementPartDesignation().GetTitle();
 					}
@@ -330,8 +329,8 @@ namespace App.Dialogs
 				if (settings.HasBuildingElementFragment() && settings.BuildingElementDesignation() != null)
 				{
 					// This follows the same rule as row 2: SO and Sn build the text from BuildingElementPartDesignation(),
-					// other types from BuildingElementDesignation().
-					if (settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.SO || settings.BuildingElementPartDesignation().GetCategory() == ConnectorType.Sn)
+					// other types and a missing BuildingElementPartDesignation() from BuildingElementDesignation().
+					if (settings.BuildingElementPartDesignation()?.GetCategory() == ConnectorType.SO || settings.BuildingElementPartDesignation()?.GetCategory() == ConnectorType.Sn)
 					{
 						Row4Text.Text = ResourceStrings2.ResourceText2003() + abO() + settings.BuildingElementPartDesignation().GetTitle();
 					}
@@ -538,8 +537,12 @@ namespace App.Dialogs
 			// This removes every diagnostic in the active document, not only the ones this dialog
 			// added. Each ShowObject call therefore replaces the whole error list.
 			ClearDiagnostics();
-			// This assumes settings.BuildingElementPartDesignation() is non-null. A value not contained in settings.BuildingElementPartDesignation().GetValues()
-			// gives exactly one error.
+			// Without a BuildingElementPartDesignation() there is nothing to check, and no error is reported.
+			if (settings.BuildingElementPartDesignation() == null)
+			{
+				return;
+			}
+			// A value not contained in settings.BuildingElementPartDesignation().GetValues() gives exactly one error.
 			if (!settings.BuildingElementPartDesignation().GetValues().Contains(settings.SheetThickness()))
 			{
 				List<string> list = new List<string>
