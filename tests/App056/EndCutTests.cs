@@ -41,6 +41,28 @@ namespace SteelPlugin.Tests.App056
             Assert.Equal(600.0, profile.Range().End, 6);
         }
 
+        // A profile bent on a circle of radius 100 about Z, from (100, 0, 0) on: the plane x = 50 crosses it at 60 degrees
+        // ahead of its start and 60 degrees behind it. The hit behind cuts the near end (Rectangular, angles in max/min), the
+        // hit ahead the far end (None, angles in start/end); the angle is the one between the plane's normal and the radius
+        // at the hit, 60 degrees.
+        [Fact]
+        public void CircularProfileCutBehindIsTheNearEndAndAheadTheFarEnd()
+        {
+            var start = new Point3D(100, 0, 0);
+            var section = new List<Point2D> { new Point2D(-10, -10), new Point2D(10, 10) };
+            var path = new CircleCurve(100, new Point3D(0, 0, 0), new Direction(0, 0, 1), new Direction(1, 0, 0));
+            var frame = new CoordinateSystem(start, new Direction(0, 1, 0), new Direction(1, 0, 0), 1.0);
+            var plane = new Plane(new Point3D(50, 0, 0), new Direction(1, 0, 0), new Direction(0, 1, 0));
+
+            var behind = new CurveSampler(null, section, path, new Interval(0, Math.PI), frame, start);
+            Assert.Equal(NotchKind.Rectangular, behind.ApplyPlaneHit(MateBuilder.FindMateByType(behind, plane, JointStyle.Plain, 0)));
+            Assert.Equal(60.0, Math.Abs(behind.Solution().MaxValue()), 6);
+
+            var ahead = new CurveSampler(null, section, path, new Interval(0, Math.PI), frame, start);
+            Assert.Equal(NotchKind.None, ahead.ApplyPlaneHit(MateBuilder.FindMateByType(ahead, plane, JointStyle.Reinforced, 0)));
+            Assert.Equal(60.0, Math.Abs(ahead.Solution().EndValue()), 6);
+        }
+
         // A piece of a profile between two points with its end cuts (Dimensioning.AngularDimension, the piece of a
         // member that split or dimension fragments are made of): the fragment made of it stands in the document.
         [Fact]

@@ -724,7 +724,7 @@ namespace App.Geometry.Contracts
 			{
 				dimensions.SetMaxValue(notch.GetWidth());
 				dimensions.SetMinValue(-notch.GetDepth());
-				kind = NotchKind.None;
+				kind = NotchKind.Rectangular;
 			}
 			else
 			{
@@ -745,7 +745,7 @@ namespace App.Geometry.Contracts
 				}
 				dimensions.SetEndValue(width);
 				dimensions.SetStartValue(depth);
-				kind = NotchKind.Rectangular;
+				kind = NotchKind.None;
 			}
 			result = new FeatureParameter(dimensions.Clone(), kind, dimension.GetPoint().Point);
 			return result;
