@@ -54,6 +54,18 @@ namespace SteelPlugin.Tests.App056
             Assert.Equal(20.0, layout.Section.GetInnerSettings().GetThickness().Value);
         }, ("ahL", "ain"), ("aIo", 6), ("aIN", 45), ("aIn", 70), ("ahU", 1));
 
+        // A trapezoid plate storing a hole count of 3 in the short set: the displaced three-hole pattern on its 2 x 2 grid,
+        // as the extended set and saved settings give it.
+        [Fact]
+        public void ShortAttributeSetOfThreeHolesOnATrapezoidGivesTheDisplacedTwoByTwoGrid() => WithPlate(fragment =>
+        {
+            ParameterSet layout = DimensionBuilder.CreateFragmentLayout(fragment);
+
+            Assert.Equal(PatternKind.DisplacedThreeHoles, layout.Section.GetKind());
+            Assert.Equal(2.0, layout.Section.GetColumns().Value);
+            Assert.Equal(2.0, layout.Section.GetRows().Value);
+        }, ("ahL", "aio"), ("aIo", 3), ("ahU", 1));
+
         // A plate made by the plug-in stores its grid and pattern key (the extended set FragmentOperation reads for its own
         // marked plates): the displaced key on one column of two rows is the displaced two-hole pattern, its steps are
         // read one by one, and a side flag of 1 keeps the pattern on.

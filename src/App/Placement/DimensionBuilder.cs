@@ -100,7 +100,7 @@ namespace App.Placement
 			}
 			// Circular patterns keep the grid set by the section defaults. For other kinds the
 			// count maps to a fixed grid: 8 gives 3x3, 6 gives 3x2, 4 gives 2x2, 2 gives 2x1, 3
-			// gives 1x1. Any other count leaves the grid unchanged.
+			// gives 2x2. Any other count leaves the grid unchanged.
 			if (parameters.Section.GetKind() != PatternKind.Circular)
 			{
 				if (num == 8)
@@ -127,8 +127,8 @@ namespace App.Placement
 				}
 				else if (num == 3)
 				{
-					parameters.Section.SetColumns(1.0);
-					parameters.Section.SetRows(1.0);
+					parameters.Section.SetColumns(2.0);
+					parameters.Section.SetRows(2.0);
 				}
 			}
 			// One primary and one secondary value are stored, and every slot of each list gets
@@ -450,8 +450,7 @@ namespace App.Placement
 			}
 			if (parameters.Section.GetKind() != PatternKind.Circular)
 			{
-				// The count-to-grid map here differs from CreateFragmentLayout for a count of 3:
-				// this method gives 2x2 and CreateFragmentLayout gives 1x1. Counts not listed
+				// The count-to-grid map is the same as in CreateFragmentLayout. Counts not listed
 				// leave the grid as it is.
 				switch (num)
 				{
