@@ -263,8 +263,8 @@ namespace Paths
         }
 
         /// <summary>
-        /// Only the first RowCount − 1 entries of each list are summed, matching the count of
-        /// spacings between RowCount positions. The column sum also uses RowCount as its bound.
+        /// Only the first RowCount − 1 row entries and ColumnCount − 1 column entries are summed,
+        /// matching the count of spacings between that many positions.
         /// </summary>
         private static double ComputeDiagonal(PatternSettings c)
         {
@@ -281,7 +281,7 @@ namespace Paths
                 k += c.RowValues()[m - 1].Value;
             }
 
-            for(var n = 1; n < c.RowCount(); n++)
+            for(var n = 1; n < c.ColumnCount(); n++)
             {
                 l += c.ColumnValues()[n - 1].Value;
             }
