@@ -383,10 +383,9 @@ namespace Dimensioning
 
 		public override int GetHashCode()
 		{
-			// Hashes the lists, parameters and nested set through their default comparers, while
-			// equality compares the lists element by element; two equal instances with distinct
-			// list objects can hash differently.
-			return (((((((((((((unchecked(668592777 * -1521134295) + this.GetKind().GetHashCode()) * -1521134295 + this.GetMode().GetHashCode()) * -1521134295 + EqualityComparer<List<Parameter>>.Default.GetHashCode(this.GetPrimaryValues())) * -1521134295 + EqualityComparer<List<Parameter>>.Default.GetHashCode(this.GetSecondaryValues())) * -1521134295 + EqualityComparer<Parameter>.Default.GetHashCode(this.GetColumns())) * -1521134295 + EqualityComparer<Parameter>.Default.GetHashCode(this.GetRows())) * -1521134295 + EqualityComparer<Parameter>.Default.GetHashCode(this.GetLayers())) * -1521134295 + this.GetAlignment().GetHashCode()) * -1521134295 + this.GetSecondAlignment().GetHashCode()) * -1521134295 + EqualityComparer<ParameterSet>.Default.GetHashCode(this.GetInnerSettings())) * -1521134295 + EqualityComparer<Parameter>.Default.GetHashCode(this.GetOffsetX())) * -1521134295 + EqualityComparer<Parameter>.Default.GetHashCode(this.GetSpacingX())) * -1521134295 + EqualityComparer<Parameter>.Default.GetHashCode(this.GetOffsetY())) * -1521134295 + EqualityComparer<Parameter>.Default.GetHashCode(this.GetSpacingY());
+			// Hashes the parameters by value, the lists element by element and the nested set by its
+			// own hash, as equality compares them, so equal instances hash alike.
+			return (((((((((((((unchecked(668592777 * -1521134295) + this.GetKind().GetHashCode()) * -1521134295 + this.GetMode().GetHashCode()) * -1521134295 + this.GetPrimaryValues().Aggregate(0, (int hash, Parameter value) => hash * -1521134295 + value.Value.GetHashCode())) * -1521134295 + this.GetSecondaryValues().Aggregate(0, (int hash, Parameter value) => hash * -1521134295 + value.Value.GetHashCode())) * -1521134295 + this.GetColumns().Value.GetHashCode()) * -1521134295 + this.GetRows().Value.GetHashCode()) * -1521134295 + this.GetLayers().Value.GetHashCode()) * -1521134295 + this.GetAlignment().GetHashCode()) * -1521134295 + this.GetSecondAlignment().GetHashCode()) * -1521134295 + EqualityComparer<ParameterSet>.Default.GetHashCode(this.GetInnerSettings())) * -1521134295 + this.GetOffsetX().Value.GetHashCode()) * -1521134295 + this.GetSpacingX().Value.GetHashCode()) * -1521134295 + this.GetOffsetY().Value.GetHashCode()) * -1521134295 + this.GetSpacingY().Value.GetHashCode();
 		}
 
 		public void AppendNodeContent(XmlNode node)

@@ -284,15 +284,15 @@ namespace Dimensioning
             unchecked
             {
                 hash = (hash * -1521134295) + GetCategory().GetHashCode();
-                hash = (hash * -1521134295) + EqualityComparer<Parameter>.Default.GetHashCode(GetLength());
-                hash = (hash * -1521134295) + EqualityComparer<Parameter>.Default.GetHashCode(GetOffset());
-                hash = (hash * -1521134295) + EqualityComparer<Parameter>.Default.GetHashCode(GetAngle());
-                hash = (hash * -1521134295) + EqualityComparer<Parameter>.Default.GetHashCode(GetDepth());
-                hash = (hash * -1521134295) + EqualityComparer<Parameter>.Default.GetHashCode(GetRadius());
-                hash = (hash * -1521134295) + EqualityComparer<Parameter>.Default.GetHashCode(GetThickness());
-                hash = (hash * -1521134295) + EqualityComparer<Parameter>.Default.GetHashCode(GetPitch());
-                hash = (hash * -1521134295) + EqualityComparer<Parameter>.Default.GetHashCode(GetBias());
-                hash = (hash * -1521134295) + EqualityComparer<Parameter>.Default.GetHashCode(GetClearance());
+                hash = (hash * -1521134295) + GetLength().Value.GetHashCode();
+                hash = (hash * -1521134295) + GetOffset().Value.GetHashCode();
+                hash = (hash * -1521134295) + GetAngle().Value.GetHashCode();
+                hash = (hash * -1521134295) + GetDepth().Value.GetHashCode();
+                hash = (hash * -1521134295) + GetRadius().Value.GetHashCode();
+                hash = (hash * -1521134295) + GetThickness().Value.GetHashCode();
+                hash = (hash * -1521134295) + GetPitch().Value.GetHashCode();
+                hash = (hash * -1521134295) + GetBias().Value.GetHashCode();
+                hash = (hash * -1521134295) + GetClearance().Value.GetHashCode();
                 hash = (hash * -1521134295) + GetShape().GetHashCode();
                 hash = (hash * -1521134295) + GetMode().GetHashCode();
                 hash = (hash * -1521134295) + GetSide().GetHashCode();

@@ -34,6 +34,17 @@ namespace SteelPlugin.Tests.App056
         }
 
         [Fact]
+        public void AnEqualCloneFindsItsSourceInAHashSet()
+        {
+            var settings = new LayoutSettings();
+            settings.SetColumns(new Parameter(4));
+            settings.GetInnerSettings().SetDepth(new Parameter(12.0));
+            var set = new HashSet<LayoutSettings> { settings };
+
+            Assert.Contains(settings.Clone(), set);
+        }
+
+        [Fact]
         public void ThePanelsTwoSpacingInputsEachSetTheirOwnSpacing()
         {
             // the panel's spacing input of the Y column and the one of the X column, typed one after the other
