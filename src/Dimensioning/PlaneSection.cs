@@ -188,6 +188,7 @@ namespace Dimensioning
             sectionPlane = null;
             // With loops null, IsReady is false until loops are assigned again.
             loops = null;
+            hasLoops = false;
         }
 
         /// <summary>
@@ -217,7 +218,7 @@ namespace Dimensioning
                 if (skipEmptyBounds && quad == null) { return; }
                 Pair<bool, List<Pair<bool, BaseEdge>>> chain = GeometryHelpers.ChainEdges(edges, 1e-06);
                 if (chain.Key) {
-                    // hasLoops stays true once any loop has chained.
+                    // hasLoops stays true once any loop has chained, until Reset.
                     hasLoops = true;
                     loops.Add(chain.Value);
                     if (collected == null) {
