@@ -635,9 +635,9 @@ namespace Dimensioning
             frames.Clear();
             sections.Clear();
             CoordinateSystem[] array = new CoordinateSystem[0];
-            // isBuilding is true only while BuildFrames runs. A nested call leaves the array empty
-            // and returns below.
-            if (!isBuilding)
+            // isBuilding is true only while BuildFrames runs. A nested call, or one without the
+            // tangent or sampler that BuildFrames needs, leaves the array empty and returns below.
+            if (!isBuilding && Tangent() != null && Sampler() != null)
             {
                 array = BuildFrames();
             }
@@ -648,7 +648,7 @@ namespace Dimensioning
                 return;
             }
             frames.AddRange(array);
-            // Frames are kept even without a tangent or sampler, but no sections are made.
+            // No sections are made without a tangent or sampler.
             if (Tangent() == null || Sampler() == null)
             {
                 return;
